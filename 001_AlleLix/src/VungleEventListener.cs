@@ -1,0 +1,8 @@
+#if UNITY_ANDROID || UNITY_IOS
+using UnityEngine;
+
+
+public class VungleEventListener : MonoBehaviour
+{
+}
+#endif

@@ -1,0 +1,65 @@
+using UnityEngine;
+using AlleLix;
+
+public class scGameResult 
+{
+	public GUISkin MainSkin;
+	
+	public AlleLix.zInterFaceCtrl UICtrl;
+	
+	public scGameResult()
+	{
+		UICtrl = new zInterFaceCtrl(new Vector2(640, 960), null, null, true);
+		UICtrl.LoadXML("GameResult");
+		MainSkin = zLanguage.InitLanguage(UICtrl);
+		
+		UICtrl.PrjLst[0].Objlst[42].visible = false;
+		
+		
+	}
+	
+	public void SetText(int GetCoin,int item1,int item2)
+	{
+		UICtrl.PrjLst[0].Objlst[2].FileName = (PlayerPrefs.GetInt("LastRecord")).ToString("#,0");
+		UICtrl.PrjLst[0].Objlst[12].FileName = (PlayerPrefs.GetInt("BestRecord")).ToString("#,0");
+		UICtrl.PrjLst[0].Objlst[18].FileName = GetCoin.ToString();
+		UICtrl.PrjLst[0].Objlst[22].Page = item1;
+		UICtrl.PrjLst[0].Objlst[24].Page = item2;	
+
+		UICtrl.PrjLst[0].Objlst[36].FileName = (item1*40 + item2*60).ToString();
+		PlayerPrefs.SetInt("GoldCnt",PlayerPrefs.GetInt("GoldCnt",0)+GetCoin+ item1*40 + item2*60);
+	}
+	
+	public void Update()
+	{
+		int index,pj;
+		
+		if (UICtrl.GetObjectFromPosition(out pj, out index, true, true, zAttrib.MouseClickToTouchAble))
+		{
+			Debug.Log(((zGameResult.Proj)pj) + " / " + index);
+			
+			switch ((zGameResult.Proj)pj)
+			{
+				case zGameResult.Proj.Main : 
+					switch ((zGameResult.OJ_GameResult)index)
+					{
+						case zGameResult.OJ_GameResult.gamecenterIcon : break;
+						case zGameResult.OJ_GameResult.rtMain : Application.LoadLevel("ItemReady");break;
+						case zGameResult.OJ_GameResult.rtReplay : Application.LoadLevel("NewRank");break;	
+					}
+					break;
+			}
+			
+		}
+		else
+		{			
+		}
+		UICtrl.Update();
+	}
+	
+	public void OnGUI()
+	{
+		GUI.skin = MainSkin;
+        UICtrl.DrawAllObject(true);
+	}
+}

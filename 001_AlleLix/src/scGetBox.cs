@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class scGetBox : MonoBehaviour {
+	[HideInInspector]
+	public bool Hit = false;
+	
+	void Start () {	
+	}
+	
+	void OnTriggerStay () 
+	{		
+		if(Hit == true) return;
+		
+		Hit = true;
+		Debug.Log("touch");
+		renderer.enabled = false;
+		GameObject fox = GameObject.Find("fox");
+		scRunFox s = fox.GetComponent<scRunFox>();
+		if(name == "TBox(Clone)")
+		{
+			s.GetBox();			
+		}
+	}
+	
+}

@@ -1,0 +1,991 @@
+using UnityEngine;
+
+using AlleLix;
+using System.IO;
+using System.Text;
+
+public class scRunFox : MonoBehaviour
+{
+    private enum eWebText
+    {
+        _Ranking
+    };
+	private const int CoinPrice = 1;
+	public GameObject MainChar;
+	public AudioClip SuccessSound;
+	public AudioClip FailSound;
+	public AudioClip GetCoinSound;
+	public AudioClip GetBoxSound;
+	public AudioClip TickSound;
+	private bool Endless;
+	private bool isDead;
+	private bool isProcessEndless;
+	[HideInInspector] public float Speed = 0.2f;
+	
+	public Texture2D FailImage;
+	[HideInInspector] public float StartTime;
+	[HideInInspector] public int Gtime;
+	[HideInInspector] public int Stime;
+	[HideInInspector] public bool isEnd;
+	[HideInInspector] public bool isSuccess;
+	[HideInInspector] private AlleLix.zMoveCtrl zmov;
+	private zBubbleCtrl zBub;
+	private zUIBubble zBubble;
+	private AlleLix.zWebData zWebdata;
+	private bool ShowRankPrj;
+	private string DebugStr = string.Empty;
+	private int LastMiter = 1;
+	private int StartPos =0;
+	public GUISkin MainSkin;
+	[HideInInspector] public zInterFaceCtrl UICtrl;
+	private zPlayGame.Proj LastIndex;
+	private int GetCoin;
+	[HideInInspector] public int ShowCoin;
+	private scPlayTimeCheck zPlayTime;
+	public int bannerH = Screen.height;
+	private bool GameResultView;
+	private scGameResult sGameResult;
+	private int MyRecord = 10;
+	private int[] ItemsInfo = new int[7];
+	private int[] PresentGet = new int[7];
+   
+	private int GetBoxIndex;
+	public int[] gtemp = new int[2];
+	private scFPS gFPS = new scFPS();
+   	private CameraMove cmrmove;
+	private GameObject Cam1;
+	private int oldcnt;
+	private string allrecord;
+  //--------------------------------------------------------------------------------------
+    private void OnArrived(object ReturnIndex, Vector2 FinishPos)
+    {
+    	// ReturnIndex is the present slot that zmov.AddMove received in BubbleFinish; its icon now
+    	// shows as collected.
+    	UICtrl.PrjLst[3].Objlst[0+(int)ReturnIndex].Page = (int)ReturnIndex;				
+		UICtrl.PrjLst[3].Objlst[0+(int)ReturnIndex].visible = true;    
+		Debug.Log(" Done");
+    }
+    public void GetBox()
+    {
+    	audio.PlayOneShot(GetBoxSound);		
+		
+		// The upper bound is exclusive, so index is 0 to 6, which matches the seven PresentGet
+		// slots.
+		int index = Random.Range(0, 7);
+		UICtrl.PrjLst[3].Objlst[7].Page = index;	
+		UICtrl.PrjLst[3].Objlst[7].x = 300;
+		UICtrl.PrjLst[3].Objlst[7].y = 450;
+		UICtrl.PrjLst[3].Objlst[7].visible = true;
+		
+		zBub.Action(3, 7, false, 1, 500);
+			
+		GetBoxIndex = index;
+		
+		Debug.Log(" 오케이 얻었다 " + index);
+		    	
+    	// The collected presents are saved as seven comma-separated flags, each followed by a
+    	// comma; Start reads this list back.
+    	PresentGet[GetBoxIndex] = 1;
+    	string tmpStr = string.Empty;
+    		
+    	for(int i=0;i<7;i++)
+    		tmpStr += PresentGet[i] +",";    	
+    	
+    	PlayerPrefs.SetString("PresentGet", tmpStr);
+    }
+    
+    private void OnLoadWeb(bool Sucess, int ReturnIndex, System.Object ReturnValue)
+    {
+        string Value = (string)ReturnValue;
+        Debug.Log(" / "+ Sucess + "--" + Value);    
+        if (!Sucess) return;
+		string[] s_lst = Value.Split('|');
+		if(s_lst.Length<1) return;
+    }
+	private void SetProjectFocus(zPlayGame.Proj PrjIdx, bool clear = false)
+	{
+	}
+    private void onScrollButtonClick(int PrjIdx, int index, int x, int y)
+    {
+    }
+
+    private void onPrjDrawFinish(int PrjIdx)
+    {    	
+    }
+
+	public void RankingRead()
+	{
+		WWWForm form = new WWWForm();					
+		form.AddField("GameIndex", 1);		
+		form.AddField("ClientID", SystemInfo.deviceUniqueIdentifier);					
+		form.AddField("BestRecord", PlayerPrefs.GetInt("BestRecord"));
+		form.AddField("isRecord", 1);//Write
+
+		StartCoroutine(zWebdata.iLoadWebText((int)eWebText._Ranking, "http://www.ranking.example:8844/Client/FoxRank.aspx", form)); //Write						
+	}
+    private void BubbleFinish(int Prj, int Obj)
+    {
+		switch((zPlayGame.Proj)Prj)
+		{
+			case zPlayGame.Proj.GetItemView :
+			
+				// When the item pop-up bubble ends, the icon moves from the center to its present
+				// slot; OnArrived then runs with the slot index.
+				zmov.AddMove(UICtrl.PrjLst[3].Objlst[7], new Vector2(300, 450) , new Vector2(UICtrl.PrjLst[3].Objlst[0+GetBoxIndex].x,UICtrl.PrjLst[3].Objlst[0+GetBoxIndex].y), 1000,GetBoxIndex);
+			
+			return;
+			
+			case zPlayGame.Proj.GameOver :
+									
+				if((int)zPlayGame.OJ_GameOver.Gift_Icon == Obj)
+				{
+					return;
+				}
+				break;
+				
+			case zPlayGame.Proj.Channel:
+				switch((zPlayGame.OJ_Channel)Obj)
+				{
+					case zPlayGame.OJ_Channel.but_left:
+					case zPlayGame.OJ_Channel.but_jump:
+					case zPlayGame.OJ_Channel.but_right:
+					case zPlayGame.OJ_Channel.timeup:
+					case zPlayGame.OJ_Channel.speeddown:
+							return;
+					case zPlayGame.OJ_Channel.Stage:
+						
+					break;
+					
+					case zPlayGame.OJ_Channel.banner:				
+						UICtrl.PrjLst[2].Objlst[16].visible = false;	//NEW icon	
+						UICtrl.PrjLst[2].Objlst[17].visible = false;	//New icon		
+						for(int i=19;i<=24;i++)UICtrl.PrjLst[2].Objlst[i].visible = false;	//font		
+					break;			
+				}
+				break;			
+				
+		}
+		// Cases that return above keep their object visible; every other finished bubble hides its
+		// object.
+		UICtrl.PrjLst[Prj].Objlst[Obj].visible=false;		
+	}
+   //--------------------------------------------------------------------------------------
+    void Start()
+    {		
+		if(PlayerPrefs.GetInt("SoundONOFF", 1) == 1)	
+		{	
+			GameObject.Find ("fox").GetComponent<AudioListener>().audio.mute = false;
+		}
+		else
+		{		
+			GameObject.Find ("fox").GetComponent<AudioListener>().audio.mute = true;
+		}
+  
+    	zmov = new AlleLix.zMoveCtrl(new zMoveCtrl.OnArrived(OnArrived));
+		UICtrl = new zInterFaceCtrl(new Vector2(640,960), null, new OnScrollClick(onScrollButtonClick), true);
+		UICtrl.LoadXML("PlayGame");
+		UICtrl.PrjLst[6].Objlst[4].FileName = "msg_getreview";
+		MainSkin = zLanguage.InitLanguage(UICtrl);               
+		zPlayTime = new scPlayTimeCheck();
+		zWebdata = new zWebData(OnLoadWeb);
+		
+		Cam1 = GameObject.Find("Camera1");
+		GameObject Cam2 = GameObject.Find("Camera2");
+		GameObject Cam3 = GameObject.Find("Camera3");
+		
+		Cam1.camera.enabled = true;
+		Cam2.camera.enabled = false;
+		Cam3.camera.enabled = false;
+
+		StartTime = Time.time;
+		Speed = (float)PlayerPrefs.GetFloat("GameSpeed");
+		
+		Debug.Log("Speed :" + Speed);
+		
+		Gtime = (int)PlayerPrefs.GetInt("GoldTime");
+		Stime = (int)PlayerPrefs.GetInt("SilverTime");
+						
+		zBubble = new zUIBubble(UICtrl, BubbleFinish);
+		zBub = new zBubbleCtrl(UICtrl, BubbleFinish);	
+		
+		zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Cho2, true, 1, 500);
+		zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Cho3, true, 1, 500);
+		zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Cho4, true, 1, 500);		
+			
+		if((int)PlayerPrefs.GetInt("Endless") == 1)
+		{
+			
+			UICtrl.PrjLst[3].visible = true;
+			
+			
+			string[] iItemsInfo = PlayerPrefs.GetString("ItemInfo").Split(',');
+			Debug.Log(PlayerPrefs.GetString("ItemInfo") + " / " + iItemsInfo.Length );
+			// Only five entries are checked, but the loop reads seven, so the stored string needs
+			// all seven values.
+			if(iItemsInfo.Length>=5)
+			{
+				for(int i=0;i<7;i++)
+					ItemsInfo[i] = int.Parse(iItemsInfo[i]);				
+			}
+			
+			// The default string gives seven zeros, so a first endless run starts with no presents
+			// collected.
+			iItemsInfo = PlayerPrefs.GetString("PresentGet", "0,0,0,0,0,0,0").Split(',');			
+			if(iItemsInfo.Length>=5)
+			{
+				for(int i=0;i<7;i++)
+				{
+					PresentGet[i] = int.Parse(iItemsInfo[i]);					
+					if(PresentGet[i] == 1)
+					{
+						UICtrl.PrjLst[3].Objlst[0+i].Page = i;
+					}
+					else
+					{
+						// Page 7 is the image shown for a present that has not been collected yet;
+						// pages 0 to 6 show each present.
+						UICtrl.PrjLst[3].Objlst[0+i].Page = 7;
+					}
+				}	
+			}	
+			
+			// Endless mode always starts with a 25-second countdown for both the gold and silver
+			// limits, whatever the stage prefs say.
+			Stime = Gtime = 25;
+			if(ItemsInfo[5] != 0)
+			{
+
+				StartPos = (int)500;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].visible = true;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].Page = 5;
+				zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.CharView, true, 3, 1000);			
+				Speed = 15.0f;				
+			}
+			else if(ItemsInfo[6] != 0)
+			{
+					
+				StartPos = (int)1500;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].visible = true;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].Page = 6;
+				zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.CharView, true, 3, 1000);			
+				Speed = 20.0f;
+			}
+			else
+			{				
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].visible = false;
+				Speed = 11.0f;
+				StartPos = 0;
+			}
+			
+			string[] iCharLv = PlayerPrefs.GetString(zUtil.Base64Encode("ChLevel")).Split(',');					
+			// CharStyle indexes the comma-separated level list, so the list must have an entry for
+			// every character style.
+			int iMyLv = int.Parse(iCharLv[PlayerPrefs.GetInt("CharStyle")]);		
+
+			// Each character level above 1 moves the start point 30 units further along the
+			// course.
+			StartPos += (iMyLv-1)*30;
+			
+			TextAsset strText = (TextAsset)Resources.Load("disdata", typeof(TextAsset));
+			
+			string[] ApText = strText.text.Split('|');
+			
+			Debug.Log(ApText.Length + " / " +(StartPos/30*30));
+			
+			// The disdata asset is a '|'-separated list with one speed per 30 units of start
+			// distance. For example, StartPos 500 with level 3 gives 500 + 60 = 560, so the speed
+			// is read from entry 18. The asset must have at least StartPos/30 + 1 entries.
+			Speed = float.Parse(ApText[StartPos/30]);			
+			Debug.Log(StartPos+ " / " + Speed);
+		
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_01].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_02].visible = true;
+			
+			Debug.Log( "ItemsInfo[0] : " + ItemsInfo[0]);
+			
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_02].Page = ItemsInfo[0];						
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.but_left].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.s_04].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.s_04].Page = ItemsInfo[1];						
+			
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Pause].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.but_jump].visible = true;
+				
+			if(ItemsInfo[2]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ItemView1].visible = true;					
+			if(ItemsInfo[3]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ItemView2].visible = true;
+			if(ItemsInfo[4]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ItemView3].visible = true;
+			
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Speed1].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Time1].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Time2].visible = true;
+		
+
+			Endless = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stage_Icon].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_0_0].visible = false;
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_0_1].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_0_2].visible = false;
+			
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_1].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_2].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_3].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_4].visible = false;
+			
+			MyRecord = PlayerPrefs.GetInt("BestRecord",0);
+		}
+		else
+		{
+			Endless = false;
+			UICtrl.PrjLst[3].visible = false;			
+			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.S_04_0_0, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Stage.ThounandMeter);
+			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_2, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Stage.S_Font_s);
+			
+			
+			zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_1); 
+			zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_1, 2, 1300);
+			
+			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_2].visible == true)
+			{
+				zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_2);
+				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_2, 2, 1300);		
+			}	
+			
+			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_3].visible == true)
+			{
+				zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_3);
+				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_3, 2, 1300);		
+			}				
+			
+			
+			zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_4);			
+			zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_4, 2, 1300);		
+		
+		}
+		
+		if((int)PlayerPrefs.GetInt("CharStyle") == 3 || (int)PlayerPrefs.GetInt("CharStyle") == 5 )
+		{
+			// Character styles 3 and 5 add 35 seconds to the silver limit, and the gold limit is
+			// set to match it.
+			Gtime = ( Stime = (Stime + (int)35));
+		
+		}		
+		
+		
+		
+		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.TIME_Img_1); 
+		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.NewIcon);
+		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Flash);
+		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_0);
+		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.but_jump);
+		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Pause);
+		zBubble.AddBubble((int)zPlayGame.Proj.GameOver, (int)zPlayGame.OJ_GameOver.Gift_Icon);
+		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Record_font, 0, 100000);
+		
+		sGameResult = new scGameResult();
+		sGameResult.MainSkin = MainSkin;
+    }
+    public void TakeCoin(float addtime = 5.0f, bool isItem = false)		//gettime	
+    {    
+		// A negative addtime is a time penalty; the item in slot 4 and character styles 1, 4 and 5
+		// ignore it entirely.
+		if(addtime < 0 )
+		{
+			if(ItemsInfo[4] > 0 || (int)PlayerPrefs.GetInt("CharStyle") == 1 || (int)PlayerPrefs.GetInt("CharStyle") == 4 || (int)PlayerPrefs.GetInt("CharStyle") == 5)
+				return;
+		}
+		
+		
+		// Coin count changes only for real coin pickups, not for time bonuses from items. With
+		// both bonuses and a style 2 to 4 character, one pickup counts 1 + 10 + 5 = 16.
+		if(isItem == false && addtime > 0 )
+		{
+			GetCoin ++;
+			if(ItemsInfo[2] > 0)
+			{
+				addtime = 10.0f;
+			}
+			
+			if(ItemsInfo[3] > 0)
+			{
+				GetCoin += 10;
+			}
+			if((int)PlayerPrefs.GetInt("CharStyle") == 2 || (int)PlayerPrefs.GetInt("CharStyle") == 3 || (int)PlayerPrefs.GetInt("CharStyle") == 4)
+			{
+				GetCoin += 5;
+			}			
+		}
+		
+		zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Flash, 1, 100);		
+		
+		audio.PlayOneShot(GetCoinSound);
+		// Moving StartTime forward lowers the elapsed time, which adds addtime seconds back to the
+		// countdown.
+		StartTime = (StartTime + addtime);
+		
+		if(addtime > 0)
+		{
+			if(ItemsInfo[2] > 0)
+			{
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].Page = 2;
+			}
+			else
+			{
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].Page = 0;
+			}
+		}
+		else
+		{
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].Page =1;
+		}
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].visible = true;			
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = false;	
+		
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stage_Icon].Page = 2;
+    }
+
+    //--------------------------------------------------------------------------------------
+    void Update()
+    {						
+		zmov.Update();
+		
+		// While results are shown, only the result screen updates and UI input is ignored.
+		if(GameResultView == true)
+		{
+			sGameResult.Update();
+			return;
+		}
+		
+		if(UICtrl.PrjLst[0].visible)	
+			zPlayTime.Update();
+			
+		zBubble.Update();	
+		int proj=0;
+		int Obj=0;
+		
+		if(UICtrl.GetObjectFromPosition(out proj,out Obj, true, true, zAttrib.Transition) == true)
+		{
+			switch( (zPlayGame.Proj)proj )
+			{
+				case zPlayGame.Proj.RatingWin:
+					switch((zPlayGame.OJ_RatingWin)Obj)
+					{
+						case zPlayGame.OJ_RatingWin.BtCancel :
+							UICtrl.PrjLst[6].visible = false;	
+							PlayerPrefs.SetInt("Reply", 1);	
+						break;
+						case zPlayGame.OJ_RatingWin.BtOk :
+							UICtrl.PrjLst[6].visible = false;	
+							
+							zPlayTime.AddTailCnt(5);										
+							PlayerPrefs.SetInt("RouletteCnt", PlayerPrefs.GetInt("RouletteCnt") + 3);
+							PlayerPrefs.SetInt("TotRouletteCnt", PlayerPrefs.GetInt("TotRouletteCnt") + 3);
+							
+							Application.OpenURL(scStartMenu.LinkURL);			
+						break;						
+					}						
+				break;
+				
+				case zPlayGame.Proj.BuyWin:	
+
+					switch((zPlayGame.OJ_BuyWin)Obj)
+					{
+						case zPlayGame.OJ_BuyWin.CancelBt :
+							UICtrl.PrjLst[5].visible = false;	
+							UICtrl.PrjLst[4].visible = false;										
+						break;
+						case zPlayGame.OJ_BuyWin.BuyBt :
+							UICtrl.PrjLst[5].visible = false;							
+							PlayerPrefs.SetInt("Store", 1);	
+							Application.LoadLevel("Store");						
+						break;						
+					}					
+				break;
+				
+				case zPlayGame.Proj.Channel:
+		
+					switch((zPlayGame.OJ_Channel)Obj)
+					{
+					   		case zPlayGame.OJ_Channel.but_left:
+							break;
+							
+							case zPlayGame.OJ_Channel.but_right:
+							break;	
+							
+							
+							case zPlayGame.OJ_Channel.speeddown:		
+							case zPlayGame.OJ_Channel.Speed1:		
+							case zPlayGame.OJ_Channel.Speed2:		
+										
+								// Slowing down uses up one item from slot 0 and does nothing at 9
+								// or below. For example, speed 12 becomes 11.4.
+								if(ItemsInfo[0] == 0)	return;
+													
+								if(Speed > 9.0f)
+								{									
+									Speed -= (Speed*0.05f);							
+									ItemsInfo[0] --;
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_02].Page = ItemsInfo[0];
+									
+									zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_1_1, true, 1, 500);
+									
+								}
+								else
+								{
+									zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_1, true, 1, 500)	;
+								}
+							break;	
+							
+							
+							
+							case zPlayGame.OJ_Channel.timeup:	
+							case zPlayGame.OJ_Channel.Time1:	
+							case zPlayGame.OJ_Channel.Time2:	
+								
+								// A time-up item uses one item from slot 1 and runs the default
+								// TakeCoin, which adds 5 seconds.
+								if(ItemsInfo[1] == 0)	return;
+								
+								
+								ItemsInfo[1] --;
+								UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.s_04].Page = ItemsInfo[1];
+								zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.but_jump, 1, 100);
+								
+								//Time Add Code--
+								TakeCoin();			
+								
+								return;
+							
+							case zPlayGame.OJ_Channel.Pause:	
+								// Pausing sets timeScale to 0, which stops the Time.time-based
+								// countdown and FixedUpdate as well.
+								if(Time.timeScale != 0.0f)
+								{
+									Time.timeScale = 0.0f;
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stop].visible = true;	
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_1_2].visible = true;	
+								}
+								else
+								{
+									Time.timeScale = 1.0f;
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stop].visible = false;	
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_1_2].visible = false;	
+								} 
+							break;								
+					}
+				break;
+				
+				
+				case zPlayGame.Proj.GameOver:					
+					switch((zPlayGame.OJ_GameOver)Obj)
+					{
+						
+						case zPlayGame.OJ_GameOver.buy_icon:
+							
+							UICtrl.PrjLst[4].visible = true;	
+							PlayerPrefs.SetInt("Store", 0);	
+							Application.LoadLevel("Store");
+						break;						
+						
+						case zPlayGame.OJ_GameOver.BtSelect:
+							UICtrl.PrjLst[4].visible = true;	
+							Application.LoadLevel("SelectLv");
+						break;
+						case zPlayGame.OJ_GameOver.BtReplay:
+						UICtrl.PrjLst[4].visible = true;	
+							Application.LoadLevel("PlayGame");
+						break;
+						case zPlayGame.OJ_GameOver.BtNext:			
+							Debug.Log("PlayStage / " + (int)PlayerPrefs.GetInt("PlayStage"));			
+							// The rating prompt appears once after stage 19 and once more after
+							// stage 59; Reply keeps track of which prompts have already been
+							// shown.
+							if((int)PlayerPrefs.GetInt("Reply", 0) == 0 && (int)PlayerPrefs.GetInt("PlayStage") == 19)
+							{
+								UICtrl.PrjLst[4].visible = false;	
+								UICtrl.PrjLst[6].visible = true;									
+								PlayerPrefs.SetInt("Reply", 1);								
+								return;
+							}
+							
+							if((int)PlayerPrefs.GetInt("Reply", 0) < 2 && (int)PlayerPrefs.GetInt("PlayStage") == 59)
+							{
+								UICtrl.PrjLst[4].visible = false;	
+								UICtrl.PrjLst[6].visible = true;									
+								PlayerPrefs.SetInt("Reply", 2);								
+								return;
+							}
+							
+							
+							
+							// Stages 27, 67 and 107 end a chapter and go to a scenario scene; 27
+							// and 67 also load the settings of the next stage first.
+							if((int)PlayerPrefs.GetInt("PlayStage") == 27)
+							{
+								PlayerPrefs.SetInt("PlayStage", PlayerPrefs.GetInt("PlayStage") + 1);
+								
+								SetGamePlayPrefs(PlayerPrefs.GetInt("PlayStage"));
+								PlayerPrefs.SetInt("Scenario", 2);								
+								Application.LoadLevel("Scenario");
+								
+								return;
+							}
+							
+							if((int)PlayerPrefs.GetInt("PlayStage") == 47 && (int)PlayerPrefs.GetInt("Level03",1) == 1)
+							{									
+								Application.LoadLevel("SelectLv");
+								return;
+							}
+							
+							
+							if((int)PlayerPrefs.GetInt("PlayStage") == 67)
+							{
+								PlayerPrefs.SetInt("PlayStage", PlayerPrefs.GetInt("PlayStage") + 1);
+								
+								SetGamePlayPrefs(PlayerPrefs.GetInt("PlayStage"));
+									PlayerPrefs.SetInt("Scenario", 3);								
+								Application.LoadLevel("Scenario");
+						
+								return;
+							}
+							
+							if((int)PlayerPrefs.GetInt("PlayStage") == 87 && (int)PlayerPrefs.GetInt("Level05",1) == 1)
+							{		
+								UICtrl.PrjLst[4].visible = true;
+								Application.LoadLevel("SelectLv");
+								return;
+							}
+							
+							
+							if((int)PlayerPrefs.GetInt("PlayStage") == 107)
+							{
+								UICtrl.PrjLst[4].visible = true;		
+								PlayerPrefs.SetInt("Scenario", 4);
+								Application.LoadLevel("Scenario");
+								return;
+							}
+					
+							int tmpStage = PlayerPrefs.GetInt("PlayStage")+1;
+							// Opening a stage for the first time costs one TimeCnt; when it is 0,
+							// the buy window opens and play does not continue.
+							if((int)PlayerPrefs.GetInt("StateFirst" + tmpStage,0) == 0)
+							{
+								
+								
+								if(zPlayTime.TimeCnt == 0)
+								{
+									UICtrl.PrjLst[4].visible = false;	
+									UICtrl.PrjLst[5].visible = true;	
+									
+									return;
+								}
+								else
+								{									
+									zPlayTime.TimeCnt-- ;		
+									PlayerPrefs.SetInt("TailCnt", zPlayTime.TimeCnt);
+								
+									PlayerPrefs.SetInt("StateFirst" + tmpStage,1);									
+								}								
+							}
+							
+							UICtrl.PrjLst[4].visible = true;	
+							// PlayStage must be advanced before SetGamePlayPrefs so that the
+							// reloaded scene reads the next stage's speed and time limits.
+							PlayerPrefs.SetInt("PlayStage", PlayerPrefs.GetInt("PlayStage") + 1);
+							SetGamePlayPrefs(PlayerPrefs.GetInt("PlayStage"));
+							Application.LoadLevel("PlayGame");						
+							
+							
+							//--Next Stage Call							
+						break;
+					}
+				break;
+			}
+		}
+    }
+    
+    private void FixedUpdate()
+    {  
+    	zBub.Update();
+    	if(isEnd == true)
+    	{
+    		
+    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Cho3].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Cho2].visible = false;						
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Cho4].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.but_jump].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Pause].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_2].visible = false;
+			
+    		// isProcessEndless makes the end-of-game handling run only once, even though isEnd
+    		// stays true in later FixedUpdate calls.
+    		if(isProcessEndless == false)
+    		{ 
+		    	string fanimName =	"fail";
+		    	if(isDead)
+		    	{
+		    		fanimName =	"fail";
+		    		audio.PlayOneShot(FailSound);
+		    		
+		    		if(Endless == true)
+		    		{
+						PlayerPrefs.SetInt("LastRecord", (int)(MainChar.transform.position.z + StartPos));	    	
+							GameResultView = true;
+							
+				    			// Only the first two item counts carry over to the next run; the
+				    			// three one-run item slots are reset to zero here.
+				    			PlayerPrefs.SetString("ItemInfo", ItemsInfo[0].ToString() + "," + ItemsInfo[1].ToString()+ ",0,0,0" );
+							
+							// The 9999999 value set during the run is the flag that a new best was
+							// reached; only then is BestRecord overwritten and sent to the ranking
+							// service.
+							if(MyRecord == 9999999)
+							{
+								//Record Post
+				    			PlayerPrefs.SetInt("BestRecord", (int)(MainChar.transform.position.z + StartPos) );
+				    			PlayerPrefs.SetInt("BestRecordWrite", 0 );
+				    			RankingRead();
+								
+							}
+							
+							UICtrl.PrjLst[2].visible = false;
+		    		}
+		    		else
+		    		{
+		    			UICtrl.PrjLst[0].Objlst[0].visible = false;
+						UICtrl.PrjLst[0].Objlst[15].visible = false;							
+						UICtrl.PrjLst[0].Objlst[3].visible = true;		
+						UICtrl.PrjLst[0].Objlst[4].visible = true;
+						UICtrl.PrjLst[0].Objlst[5].visible = true;
+						UICtrl.PrjLst[0].visible = true;
+		    		}
+		    		
+		    		sGameResult.SetText((GetCoin*CoinPrice), ItemsInfo[0], ItemsInfo[1]);
+			    	
+		    	}
+		    	else if(isSuccess)	//success
+		    	{
+		    		UICtrl.PrjLst[0].visible = true;		    		
+		    		fanimName =	"success";		    		
+		    		audio.PlayOneShot(SuccessSound);		    		
+		    		
+		    		// Time bonuses have already moved StartTime forward, so this value is the
+		    		// effective play time.
+		    		int RecordTime = (int)(Time.time - StartTime);
+		    			
+		    		int ctrState = PlayerPrefs.GetInt("PlayStage"); 
+					int dstMias = 0;
+					// Clearing under the gold time gives State 2. The 50 gold bonus is given only
+					// the first time a stage reaches State 2, and State 3 never replaces an
+					// existing 2.
+					if(RecordTime < Gtime)
+					{
+						if(PlayerPrefs.GetInt("State" + ctrState) < 2)
+						{
+							dstMias = 50;
+						}
+		    			PlayerPrefs.SetInt("State" + ctrState, 2);
+		    			
+					}
+					else
+					{
+						if(PlayerPrefs.GetInt("State" + ctrState) != 2)
+		    				PlayerPrefs.SetInt("State" + ctrState, 3);
+					}
+		    		
+					if(ctrState < 107 )
+					{
+						// State 1 means the next stage is locked; it is unlocked only if it is
+						// still locked.
+						if(PlayerPrefs.GetInt("State" + (ctrState + 1)) == 1)
+						{
+			    			PlayerPrefs.SetInt("State" + (ctrState + 1), 0);	//	다음 lock 풀기
+						}
+					} 
+					else
+					{
+						UICtrl.PrjLst[0].Objlst[2].visible = false;
+						UICtrl.PrjLst[0].Objlst[1].visible = false;
+					}
+		    		
+					UICtrl.PrjLst[1].visible = true;	
+		    		UICtrl.PrjLst[1].Objlst[2].FileName = ((GetCoin*CoinPrice)).ToString("#,0");		    			    		
+		    		UICtrl.PrjLst[1].Objlst[1].FileName = (Stime - RecordTime).ToString("#,0");		    			    		
+		    		UICtrl.PrjLst[1].Objlst[3].FileName = dstMias.ToString();
+		    		UICtrl.PrjLst[1].Objlst[4].FileName = ((GetCoin*CoinPrice) + (Stime - RecordTime) + dstMias).ToString("#,0");		    			    		
+					// The gold reward is the coin total plus the seconds left under the silver
+					// time plus the bonus. For example, 12 coins with 8 seconds left and the bonus
+					// gives 70.
+					PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt", 0) + (GetCoin*CoinPrice) + (Stime - RecordTime) + dstMias);		
+
+		    		
+		    		DebugStr = "Coin " + GetCoin.ToString() + "/" + ShowCoin.ToString(); 
+		    		Debug.Log(DebugStr);
+		    		
+		    	}
+		    	//---------------------------------
+		   		DbJumpController main = MainChar.GetComponent<DbJumpController>();
+		   		main.enabled  = false;
+		    	
+		    	
+		   		foxAni myani = MainChar.GetComponent<foxAni>();
+		   		myani.enabled  = false;
+		   		
+		   		Cam1 = GameObject.Find("Camera1");
+				GameObject Cam2 = GameObject.Find("Camera2");
+				GameObject Cam3 = GameObject.Find("Camera3");
+				
+				if(isSuccess == true)
+				{
+					Cam1.camera.enabled = false;
+					Cam2.camera.enabled = false;
+					Cam3.camera.enabled = true;
+				}
+				else
+				{				
+					Cam1.camera.enabled = false;
+					Cam2.camera.enabled = true;
+					Cam3.camera.enabled = false;
+				}
+		    	
+		    	MainChar.animation.Play(fanimName);
+		    	
+		    	isProcessEndless = true;
+		    	
+		    	// The fox turns 180 degrees so it faces the result camera.
+		    	MainChar.transform.Rotate(new Vector3(0, 180, 0));
+    		}
+    		else
+    		{
+    			
+    		}
+    	}
+    	else
+    	{		
+		
+
+    		// Falling below y = -10 counts as death and ends the run.
+    		if(MainChar.transform.position.y < -10.0f)	
+    		{    			
+	    		isDead = true;
+	    		isEnd = true;    		
+	    		audio.PlayOneShot(FailSound);	    		    		
+    		}
+    		else    		
+    		{
+				DbJumpController main = GetComponent<DbJumpController>();
+				main.moveFront(Speed);
+				if(Endless == true)				
+					Speed += (Time.deltaTime * 0.1f);
+				else
+					Speed += (Time.deltaTime * 0.03f);
+    		}
+   
+    		int RecordTime = (int)(Time.time - StartTime);    	
+    		
+				    				
+    		// While under the gold time, the countdown shows time left to gold. After that, it
+    		// shows time left to silver and the stage icon changes to page 3. Past silver, the run
+    		// fails.
+    		if(RecordTime < Gtime)
+    		{
+    			RecordTime = (int)Gtime - RecordTime;
+    			
+    			// A tick sounds only when the shown second changes, which keeps it from repeating
+    			// every fixed step within the same second.
+    			if(Endless == true && RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page != RecordTime)
+    			{
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page = RecordTime;
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = true;	
+    				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.TIME_Img_1, 1, 500);
+    				audio.PlayOneShot(TickSound);
+    			}
+    		}
+    		else if(RecordTime < Stime)
+    		{
+    			RecordTime = (int)Stime - RecordTime;
+    			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stage_Icon].Page = 3;			
+    			
+    			if(RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page != RecordTime)
+    			{
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page = RecordTime;
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = true;	
+    				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.TIME_Img_1, 1, 500);
+    				audio.PlayOneShot(TickSound);
+    			}
+    		}
+    		else
+    		{
+    			isDead = true;
+	    		isEnd = true;
+	    		
+	    		audio.PlayOneShot(FailSound);	    		    		
+	    		RecordTime = 0;
+    		}
+    		
+    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Point_font, RecordTime, 100);
+    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Speed_font, (int)Speed, 10);
+    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Record_font, (int)(MainChar.transform.position.z + StartPos), 100000);
+
+    		
+    		if(Endless == true)
+    		{
+			    	if(MyRecord < (int)(MainChar.transform.position.z + StartPos))
+			    	{
+			    		MyRecord = 9999999;
+			    		zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.NewIcon, 1, 1000);
+			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.NewIcon].visible = true;	//NEW icon	
+			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.NewIcon1].visible = true;	//New icon	
+			    	}
+			    	
+			    	
+			    	LastMiter = (int)(MainChar.transform.position.z + StartPos);		    	
+			    	// This shows a distance banner at every multiple of 500, but only when the
+			    	// truncated distance lands exactly on that value during a frame.
+			    	if(LastMiter > 0 && (LastMiter%500) == 0)
+			    	{
+			    		zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.NewIcon, 1, 1000);
+				    	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.NewIcon].visible = true;	//NEW icon	
+						UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ThounandMeter].visible = true;	//font	
+						UICtrl.SetNumberCenter((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.ReachMeter, LastMiter, 5, (int)zPlayGame.OJ_Stage.S_Font_s);
+			    	}
+			 }  
+    	}
+    }
+   
+    private void OnGUI()
+    {    	
+        if(GameResultView == true)
+		{
+			sGameResult.OnGUI();
+			return;
+		}
+		
+		GUI.skin = MainSkin;			
+		UICtrl.DrawAllObject(true);        
+    }
+        
+    private void SetGamePlayPrefs(int index)
+    {
+		
+		
+		TextAsset strText = (TextAsset)Resources.Load("MapData/Stage" + index.ToString(), typeof(TextAsset));
+		if(strText == null)
+		{
+			Debug.Log("Not File");
+			return;
+		}
+	
+		StringReader rdr = new StringReader(strText.text);		
+		
+	 	// Stage files store speed, gold time and silver time on their first three lines, in that
+	 	// order; a missing line makes the parse fail.
+	 	PlayerPrefs.SetFloat("GameSpeed", float.Parse(rdr.ReadLine()));
+	  	PlayerPrefs.SetInt("GoldTime", int.Parse(rdr.ReadLine()));
+	 	PlayerPrefs.SetInt("SilverTime", int.Parse(rdr.ReadLine())); 
+	  	PlayerPrefs.SetInt("PlayStage", index);
+	 		
+    }  
+    
+    
+}
