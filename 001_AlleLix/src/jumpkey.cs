@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using AlleLix;
+using zPlayGame = AlleLix.zPlayGame;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -126,7 +127,7 @@ public class jumpkey : MonoBehaviour
 
                     int chn;
 
-                    if (scF.UICtrl.GetObjectFromPosition(scF.UICtrl.PrjLst[2].Objlst,(int)x, (int)y, out chn, true,zAttrib.TouchMask|zAttrib.ChannelMask))
+                    if (scF.UICtrl.GetObjectFromPosition(scF.UICtrl.PrjLst[2].Objlst,(int)x, (int)y, out chn, true,zAttrib.aButton))
                     {
                         switch ((AlleLix.zPlayGame.OJ_Channel)chn)
                         {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using AlleLix;
+using zAdJoin = AlleLix.zAdJoin;
 using System.Collections.Generic;
 
 // 광고 참여 창 UI
@@ -71,7 +72,7 @@ public class scAdJoin
 		int index,pj;
 		
 		// GetObjectFromPosition(프로젝트 IndexOut, 오브젝트 IndexOut, 해상도에 의하여 터치 포지션 보정? , 프로젝트 정지의 유무, 터치방법)
-		if (UICtrl.GetObjectFromPosition(out pj, out index, true, true, zAttrib.MouseClickToTouchAble))
+		if (UICtrl.GetObjectFromPosition(out pj, out index, true, true, zAttrib.aButton))
 		{
 			Debug.Log(((zAdJoin.Proj)pj) + " / " + index + " / " + UICtrl.LastGroupObj);
 			switch ((zAdJoin.Proj)pj)

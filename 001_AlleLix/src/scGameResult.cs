@@ -1,5 +1,6 @@
 using UnityEngine;
 using AlleLix;
+using zGameResult = AlleLix.zGameResult;
 
 public class scGameResult 
 {
@@ -34,13 +35,13 @@ public class scGameResult
 	{
 		int index,pj;
 		
-		if (UICtrl.GetObjectFromPosition(out pj, out index, true, true, zAttrib.MouseClickToTouchAble))
+		if (UICtrl.GetObjectFromPosition(out pj, out index, true, true, zAttrib.aButton))
 		{
 			Debug.Log(((zGameResult.Proj)pj) + " / " + index);
 			
 			switch ((zGameResult.Proj)pj)
 			{
-				case zGameResult.Proj.Main : 
+				case zGameResult.Proj.GameResult : 
 					switch ((zGameResult.OJ_GameResult)index)
 					{
 						case zGameResult.OJ_GameResult.gamecenterIcon : break;

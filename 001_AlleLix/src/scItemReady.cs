@@ -1,5 +1,7 @@
 using UnityEngine;
 using AlleLix;
+using zLoading = AlleLix.zLoading;
+using zItemStart = AlleLix.zItemStart;
 
 public class scItemReady : MonoBehaviour
 {

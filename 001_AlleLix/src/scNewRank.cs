@@ -1,5 +1,6 @@
 using UnityEngine;
 using AlleLix;
+using zNewRank = AlleLix.zNewRank;
 using P31RestKit;
 using System;
 using System.Collections.Generic;
@@ -92,7 +93,7 @@ public class scNewRank : MonoBehaviour
 		switch (WebKinds)
 		{
 		case eWebText._notice :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.msg].FileName = ReturnText;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txText].FileName = ReturnText;
 			break;
 		case eWebText._AddFriend :
 			if (tt[0] == "0") 
@@ -125,7 +126,7 @@ public class scNewRank : MonoBehaviour
 			PlayerPrefs.SetInt("BestRecord", int.Parse(tt1[2]));
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.MyNick].FileName = zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " "));
 			Debug.Log("NickName/" + tt1[0]);
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRank].FileName = tt1[1] + " st";
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = tt1[1] + " st";
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRecord].FileName = PlayerPrefs.GetInt("BestRecord", 0).ToString("#,0") + " m";
 			RankingSet(tt[2]);
 			break;
@@ -159,7 +160,7 @@ public class scNewRank : MonoBehaviour
 		case eWebText._SetICON : 
 			PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt",0) - 500);
 			PlayerPrefs.SetInt("MyICON", selectIcon);
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.MyIcon].Page = selectIcon;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.icons].Page = selectIcon;
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.MyGoldCnt].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
 			RankingRead();
 			WWW_FriendRanking();
@@ -238,7 +239,7 @@ public class scNewRank : MonoBehaviour
 		string[]      UserList = FriendRank.Split(new char[]{'$'});
 		UICtrl.ScrollCtr.RemoveScroll((int)zNewRank.Proj.RankFriend);
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.RankFriend, 
-		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.PopUp].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
+		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.rtFriend].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
 		for(int i=0; i<UserList.Length; i++)
 		{
 			string[]  Users = UserList[i].Split(new char[]{','});
@@ -306,7 +307,7 @@ public class scNewRank : MonoBehaviour
 		}
 		int KCnt = PlayerPrefs.GetInt("BestRank");
 		if (KCnt > 9999 || KCnt == 0  || PlayerPrefs.GetInt("BestRecord") < 20) KCnt = 9999;
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRank].FileName = KCnt.ToString("#,0") + "st";
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = KCnt.ToString("#,0") + "st";
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRecord].FileName = PlayerPrefs.GetInt("BestRecord").ToString("#,0") + "m";
 		PlayerPrefs.SetInt("BestRecordWrite", 0);
 	}
@@ -382,7 +383,7 @@ public class scNewRank : MonoBehaviour
 		// webdata 읽어오기
 		zWebdata = new zWebData(OnLoadWeb,null, null);
 		
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.MyIcon].Page = PlayerPrefs.GetInt("MyICON", 5);
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.icons].Page = PlayerPrefs.GetInt("MyICON", 5);
 		
 		for(int i=0; i<9; i++)
 		{
@@ -393,7 +394,7 @@ public class scNewRank : MonoBehaviour
 		{
 			for(int j=0; j<10; j++)
 			{
-				zObject   StoreObj = UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst[(int)zNewRank.OJ_BackGround.Ground].Clone();
+				zObject   StoreObj = UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst[(int)zNewRank.OJ_BackGround.bgpattern].Clone();
 				StoreObj.x = j * 64;
 				StoreObj.y = i * 64;
 				UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst.Add(StoreObj);
@@ -403,7 +404,7 @@ public class scNewRank : MonoBehaviour
 		// 내 랭크
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRecord].FileName = "---";
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.RankAll, 
-		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.PopUp].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
+		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.rtRankAll].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
 		for(int i=0; i<100; i++)
 		{
 			zGroup    G = UICtrl.GroupLst[0].Clone();
@@ -417,7 +418,7 @@ public class scNewRank : MonoBehaviour
 
 		// 친구 추가 리스트
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.InviteFriend, 
-		                           UICtrl.PrjLst[(int)zNewRank.Proj.InviteFriend].Objlst[(int)zNewRank.OJ_InviteFriend.invitelist].rect, UICtrl.GroupLst[2].Width, UICtrl.GroupLst[2].Height, false);
+		                           UICtrl.PrjLst[(int)zNewRank.Proj.InviteFriend].Objlst[(int)zNewRank.OJ_InviteFriend.FriendScroll].rect, UICtrl.GroupLst[2].Width, UICtrl.GroupLst[2].Height, false);
 		for(int i=0; i<10; i++)
 		{
 			zGroup    G = UICtrl.GroupLst[2].Clone();
@@ -431,7 +432,7 @@ public class scNewRank : MonoBehaviour
 
 		UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.Email].FileName = PlayerPrefs.GetString("UserEmail" , " ");
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.MyGoldCnt].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.MyGrapeCnt].FileName = PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txGrape].FileName = PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
 
 		// 데이터 불러오기
 		RankingRead();
@@ -474,10 +475,10 @@ public class scNewRank : MonoBehaviour
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.RecordTimeCnt].FileName = zLanguage.txText["msg_CanGift"] + " " + ztc.TimeCnt.ToString() + ".";
 
 		zPlayTime.Update();
-		UICtrl.SetNumberCenter((int)zNewRank.Proj.RankUI,(int)zNewRank.OJ_RankUI.tTime, zPlayTime.TimeCnt, 3, 17);
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.tPlayTime].FileName = zPlayTime.TimeStr;
+		UICtrl.SetNumberCenter((int)zNewRank.Proj.RankUI,(int)zNewRank.OJ_RankUI.NUM01, zPlayTime.TimeCnt, 3, 17);
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txTailCnt].FileName = zPlayTime.TimeStr;
 
-		UICtrl.PrjLst[(int)zNewRank.Proj.Loading].Objlst[(int)zNewRank.OJ_Loading.Loader].Animate(zFPS.FrameCnt);
+		UICtrl.PrjLst[(int)zNewRank.Proj.Loading].Objlst[(int)zNewRank.OJ_Loading.loading].Animate(zFPS.FrameCnt);
 
 		int      PrjIdx, Obj;	
 		if (UICtrl.GetObjectFromPosition(out PrjIdx, out Obj))
@@ -564,7 +565,7 @@ public class scNewRank : MonoBehaviour
 				break;
 			case zNewRank.Proj.IconChange :
 				// Icon 적용 / 취소
-				if ((int)zNewRank.OJ_IconChange.icon1 <= Obj && Obj <= (int)zNewRank.OJ_IconChange.icon9)
+				if ((int)zNewRank.OJ_IconChange.icon1 <= Obj && Obj <= (int)zNewRank.OJ_IconChange.icons09)
 				{
 					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.SelectIcon].x = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[Obj].x;
 					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.SelectIcon].y = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[Obj].y;
@@ -672,7 +673,7 @@ public class scNewRank : MonoBehaviour
 		else
 		{
 			UICtrl.PrjLst[(int)zNewRank.Proj.Loading].visible = true;
-			UICtrl.PrjLst[(int)zNewRank.Proj.Loading].Objlst[(int)zNewRank.OJ_Loading.Loader].Animate(zFPS.FrameCnt);
+			UICtrl.PrjLst[(int)zNewRank.Proj.Loading].Objlst[(int)zNewRank.OJ_Loading.loading].Animate(zFPS.FrameCnt);
 		}
 	}
 	

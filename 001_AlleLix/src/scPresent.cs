@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using AlleLix;
+using zPresent = AlleLix.zPresent;
 
 
 /// <summary>

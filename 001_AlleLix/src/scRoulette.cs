@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using AlleLix;
+using zRoulette = AlleLix.zRoulette;
 
 /// <summary>
 /// One wheel slot: Part is the reward kind (1 life credits, 2 grapes, 3 coins, 4 spins), Cnt the
@@ -393,9 +394,10 @@ public class scRoulette
 		
 	}
 
-	enum eWebText
+	public enum eWebText
 	{
 		_GetItem ,
+		_SetSpin,
 	}
 
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using AlleLix;
+using zPlayGame = AlleLix.zPlayGame;
 using System.IO;
 using System.Text;
 
@@ -137,7 +138,7 @@ public class scRunFox : MonoBehaviour
 			
 			case zPlayGame.Proj.GameOver :
 									
-				if((int)zPlayGame.OJ_GameOver.Gift_Icon == Obj)
+				if((int)zPlayGame.OJ_GameOver.buy_icon == Obj)
 				{
 					return;
 				}
@@ -378,7 +379,7 @@ public class scRunFox : MonoBehaviour
 		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_0);
 		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.but_jump);
 		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Pause);
-		zBubble.AddBubble((int)zPlayGame.Proj.GameOver, (int)zPlayGame.OJ_GameOver.Gift_Icon);
+		zBubble.AddBubble((int)zPlayGame.Proj.GameOver, (int)zPlayGame.OJ_GameOver.buy_icon);
 		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Record_font, 0, 100000);
 		
 		sGameResult = new scGameResult();
@@ -462,7 +463,7 @@ public class scRunFox : MonoBehaviour
 		int proj=0;
 		int Obj=0;
 		
-		if(UICtrl.GetObjectFromPosition(out proj,out Obj, true, true, zAttrib.Transition) == true)
+		if(UICtrl.GetObjectFromPosition(out proj,out Obj, true, true, zAttrib.aButton) == true)
 		{
 			switch( (zPlayGame.Proj)proj )
 			{

@@ -2,6 +2,7 @@ using UnityEngine;
 using AlleLix.zstory;
 using System;
 using AlleLix;
+using zstory = AlleLix.zstory;
 
 public class scScenario : MonoBehaviour
 {
@@ -150,7 +151,7 @@ public class scScenario : MonoBehaviour
                     {
                         switch ((AlleLix.zstory.OJ_Scenario)obj)
                         {
-                            case AlleLix.zstory.OJ_Scenario.Button:
+                            case AlleLix.zstory.OJ_Scenario.Next:
 
                                 // Taps are ignored until the current slide finishes, so stStep
                                 // moves by only one page per animation.
@@ -166,7 +167,7 @@ public class scScenario : MonoBehaviour
                                 // the code below still runs once.
                                 if (((UICtrl.PrjLst[(int)Proj.Scenario].Objlst.Count - 2)) * -640 == stStep)
                                 {
-                                    UICtrl.PrjLst[(int)AlleLix.zstory.Proj.StageNotice].visible = true;
+                                    UICtrl.PrjLst[(int)AlleLix.zstory.Proj.Loading].visible = true;
                                     Application.LoadLevel("SelectLv");
                                 }
                                 // stStep keeps the current page offset as a multiple of -640;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using AlleLix;
+using zMainPage = AlleLix.zMainPage;
 
 public class scStartMenu : MonoBehaviour 
 {	
@@ -475,7 +476,7 @@ public class scStartMenu : MonoBehaviour
         form.AddField("GameIndex", 1);
         form.AddField("ClientID", SystemInfo.deviceUniqueIdentifier);
         Debug.Log( SystemInfo.deviceUniqueIdentifier);
-        StartCoroutine( sPresent.zWebdata.iLoadWebText((int)scPresent.eWebText._GetPresentInfo, "http://www.game-server.example:8844/Client/Gift.aspx", form ));
+        StartCoroutine( sPresent.zWebdata.iLoadWebText((int)scPresent.eWebText._Present, "http://www.game-server.example:8844/Client/Gift.aspx", form ));
     }
 
     // 받은 포도 받기
@@ -488,7 +489,7 @@ public class scStartMenu : MonoBehaviour
         form.AddField("ClientID", SystemInfo.deviceUniqueIdentifier);
         Debug.Log(SystemInfo.deviceUniqueIdentifier);
         form.AddField("ItemIndex", ItemIndex);
-        StartCoroutine(sPresent.zWebdata.iLoadWebText((int)scPresent.eWebText._SetGetPresentInfo, "http://www.game-server.example:8844/Client/GiftGet.aspx", form ) );
+        StartCoroutine(sPresent.zWebdata.iLoadWebText((int)scPresent.eWebText._ItemReceive, "http://www.game-server.example:8844/Client/GiftGet.aspx", form ) );
     }
     #endregion
 
@@ -520,7 +521,7 @@ public class scStartMenu : MonoBehaviour
         }
         
 
-        else if (UICtrl.GetObjectFromPosition(out prjIdx, out objIdx, true, true, zAttrib.NonFocus))
+        else if (UICtrl.GetObjectFromPosition(out prjIdx, out objIdx, true, true, zAttrib.aButton))
         {
             switch ((zMainPage.Proj)prjIdx)
             {

@@ -1,6 +1,8 @@
 using UnityEngine;
 using AlleLix;
+using zStore = AlleLix.zStore;
 using P31RestKit;
+using scAndroidIAB = SamsungIAB;
 
 public class scStore : MonoBehaviour {
 
@@ -91,7 +93,7 @@ public class scStore : MonoBehaviour {
 
 		int PrjIdx, ObjIdx;
 
-		if (UICtrl.GetObjectFromPosition(out PrjIdx, out ObjIdx, true, true, zAttrib.At_Button)) {
+		if (UICtrl.GetObjectFromPosition(out PrjIdx, out ObjIdx, true, true, zAttrib.aButton)) {
 			Debug.Log ((zStore.Proj)PrjIdx+" / "+ObjIdx);
 
 			//일반 버튼 클릭 체크...
@@ -239,7 +241,7 @@ public class scStore : MonoBehaviour {
 			case 2:
 				GameObject go = GameObject.Find("AndroidIAB");
 				scAndroidIAB aif = go.GetComponent<scAndroidIAB>();
-				aif.BuyItem(scAndroidIAB.skus[SelectItem]);
+				aif.BuyItem(SelectItem);
 				UICtrl.PrjLst[5].visible = true;//로딩..
 			break;
 		}

@@ -13,6 +13,21 @@ public static class zLanguage
         _Chinese,
     }
 
+    /// <summary>
+    /// Pages of language-dependent images: the store title per language, and the gift icon
+    /// (grape, tail, gold as elsewhere).
+    /// </summary>
+    public enum _Language
+    {
+        _txt_store_ko = 0,
+        _txt_store_en = 1,
+        _txt_store_ja = 2,
+        _txt_store_cn = 3,
+        _buy_button_grape = 4,
+        _buy_button_view = 5,
+        _buy_button_gold = 6,
+    }
+
     public static Language eLang;
 
     public static GUISkin MainSkin;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of scSelectLevel's BubbleRect field, which nothing reads.
+/// </summary>
+public class scBubbleButton
+{
+}

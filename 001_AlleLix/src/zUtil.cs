@@ -1,0 +1,44 @@
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Base64 of UTF-8 text (pref keys and nicknames), the app's storage folder and PNG files in it.
+/// </summary>
+public static class zUtil
+{
+	public static string Base64Encode(string str)
+	{
+		return System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(str));
+	}
+
+	/// <summary>
+	/// A blank value (a missing pref read as "" or " ") decodes to "".
+	/// </summary>
+	public static string Base64Decode(string str)
+	{
+		if (str.Trim().Length == 0) return "";
+		return System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(str));
+	}
+
+	/// <summary>
+	/// Ends in a separator, so a file name can be appended directly. The folder is created if
+	/// missing.
+	/// </summary>
+	public static string GetStoragePath()
+	{
+		Directory.CreateDirectory(Application.persistentDataPath);
+		return Application.persistentDataPath + "/";
+	}
+
+	public static Texture2D LoadTextureFile(string path)
+	{
+		Texture2D tex = new Texture2D(2, 2, TextureFormat.ARGB32, false);
+		if (!tex.LoadImage(File.ReadAllBytes(path))) return null;
+		return tex;
+	}
+
+	public static void SaveTextureFile(string path, Texture2D tex)
+	{
+		File.WriteAllBytes(path, tex.EncodeToPNG());
+	}
+}
