@@ -138,8 +138,9 @@ namespace AlleLix
             float x = Input.mousePosition.x;
             float y = Input.mousePosition.y;
 
-            // The raw mouse values are replaced by LastMousePos, which DrawAllObject keeps in
-            // layout coordinates.
+            // The raw mouse values are mapped into layout coordinates through the matrix that
+            // DrawAllObject set, so the press frame sees where this press is, not the last one.
+            LastMousePos = Matrix.inverse.MultiplyPoint3x4(new Vector3(x, Screen.height - y, 0));
             GetMouseUIPos(ref x, ref y);
 
             return GetObjectFromPosition((int)x, (int)y, out pj, out oj, AllCheck, At);
