@@ -14,6 +14,8 @@ public static class Program
 			if (args[i] == "--scene") first = args[i + 1];
 		if (string.IsNullOrEmpty(first)) first = "Main";
 
+		// The engine prints every log line itself; Application.Quit logs "Quit".
+		quit = false;
 		EngineHost.Log += line => { if (line == "Quit") quit = true; };
 		Scenes.Register();
 		Prefabs.Register();
@@ -33,7 +35,7 @@ public static class Program
 		return 0;
 	}
 
-	static void Run(string cmd)
+	public static void Run(string cmd)
 	{
 		string[] a = cmd.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (a[0])

@@ -63,7 +63,7 @@ public static class Scenes
 	static void BuildPlayGame()
 	{
 		GameObject fox = new GameObject("fox");
-		fox.transform.position = new Vector3(0, 1, 0);
+		fox.transform.position = new Vector3(0, 2, 0);
 		fox.AddComponent<CharacterController>();
 		fox.AddComponent<AudioSource>();
 		fox.AddComponent<AudioListener>();

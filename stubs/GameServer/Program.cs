@@ -3,7 +3,7 @@ using System;
 using System.IO;
 using System.Threading;
 
-public static class Program
+static class Program
 {
 	public static void Main(string[] args)
 	{
