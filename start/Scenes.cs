@@ -147,12 +147,13 @@ public static class Scenes
 
 	static Texture2D Blank(string name) { return new Texture2D(4, 4) { name = name }; }
 
+	// Each style draws its own picture (named as the style), as the skins of the scene do.
 	static GUISkin Skin(params string[] styles)
 	{
 		GUISkin skin = new GUISkin();
 		skin.customStyles = new GUIStyle[styles.Length];
 		for (int i = 0; i < styles.Length; i++)
-			skin.customStyles[i] = new GUIStyle { name = styles[i] };
+			skin.customStyles[i] = new GUIStyle { name = styles[i], normal = { background = Blank(styles[i]) } };
 		return skin;
 	}
 }

@@ -162,10 +162,10 @@ public class scScenario : MonoBehaviour
                                 {
                                     Application.LoadLevel("Main");
                                 }
-                                // Count - 2 pages is treated as the last page; tapping there opens
-                                // level selection. Since LoadLevel takes effect after the frame,
-                                // the code below still runs once.
-                                if (((UICtrl.PrjLst[(int)Proj.Scenario].Objlst.Count - 2)) * -640 == stStep)
+                                // The panel holds Next and episodetext before the pictures, so a tap
+                                // on the last picture opens level selection (chapter 4 keeps Main).
+                                // Since LoadLevel takes effect after the frame, the code below still runs once.
+                                else if (((UICtrl.PrjLst[(int)Proj.Scenario].Objlst.Count - 4)) * -640 == stStep)
                                 {
                                     UICtrl.PrjLst[(int)AlleLix.zstory.Proj.Loading].visible = true;
                                     Application.LoadLevel("SelectLv");
@@ -194,15 +194,16 @@ public class scScenario : MonoBehaviour
             // ps runs from 0 to 1 in steps of 0.015, so a slide takes about 67 fixed steps.
             float ts = Mathf.SmoothStep(stStep, stStep - 640, ps);
             ps += 0.015f;
-            for (int i = 0; i < UICtrl.PrjLst[(int)Proj.Scenario].Objlst.Count; i++)
+            for (int i = 2; i < UICtrl.PrjLst[(int)Proj.Scenario].Objlst.Count; i++)
             {
-                // Panels are laid out again from their list index, which keeps the 640 spacing and
-                // 86 margin used when they were created.
-                UICtrl.PrjLst[(int)Proj.Scenario].Objlst[i].x = ts + i * 640 + 86;
+                // Only the pictures, after Next and episodetext, are laid out again from their
+                // order, which keeps the 640 spacing and 86 margin used when they were created.
+                UICtrl.PrjLst[(int)Proj.Scenario].Objlst[i].x = ts + (i - 2) * 640 + 86;
             }
             if (ps >= 1)
             {
                 Scroll = false;
+                UICtrl.PrjLst[2].Objlst[0].visible = true;
             }
             
         }

@@ -83,12 +83,13 @@ public class scSelectLevel : MonoBehaviour
     void Start()
     {
         // One saved state per cell of the 7x7 grid. The keys "State1" to "State49" are 1-based and
-        // default to 0, which is locked.
+        // saved as 1 locked, 0 open, 2 gold and 3 silver clear; + 3 mod 4 turns them into the
+        // grid's 0 locked, 1 gold, 2 silver and 3 open.
         ButtonList = new int[LvColCount*LvRowCount];
 
         for (int i = 0; i < LvColCount * LvRowCount; i++)
         {
-            ButtonList[i] = PlayerPrefs.GetInt("State" + (i + 1));
+            ButtonList[i] = (PlayerPrefs.GetInt("State" + (i + 1)) + 3) % 4;
         }
 
         // Loads the settings of the last stage played so a single tap on it starts play at once.
@@ -134,7 +135,7 @@ public class scSelectLevel : MonoBehaviour
                 // Stage numbers are 1-based and count row by row: x 2, y 1 gives 10.
                 int LvNumber = x + 1 + (y * LvColCount);
 
-                // 0 is locked, 1 is gold, 2 is silver, 3 is the current stage, which shows its
+                // 0 is locked, 1 is gold, 2 is silver, 3 is the open stage, which shows its
                 // gold and silver times and a Go button. Any other value draws nothing.
                 switch (ButtonList[LvNumber-1])
                 {

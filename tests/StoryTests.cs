@@ -1,0 +1,70 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests
+{
+	const string Next = "tap 530 870";
+
+	// What the first row of the level select draws for its first n stages (the style's picture).
+	static string[] Stages(int n) => EngineHost.Draws.Where(d => (int)d.Rect.y == 386).Take(n).Select(d => d.Texture).ToArray();
+
+	static string Picture() => EngineHost.Draws.Last(d => (int)d.Rect.x == 86 && (int)d.Rect.y == 300).Texture;
+
+	static void Slides(int taps)
+	{
+		for (int i = 0; i < taps; i++) Game.Run(Next, "wait 70");
+	}
+
+	// Job 1: a first start's Story button plays chapter 1 picture by picture, then opens the level select with stage 1 open.
+	[Fact]
+	public void FirstStoryEndsOnLevelSelect()
+	{
+		Game.Start("Main");
+		Game.Run("wait 10", "tap 320 333", "type Reader", "tap 440 765", "wait 10", "tap 320 340", "wait 2");
+		Assert.Equal("Scenario", EngineHost.SceneName);
+		Assert.Equal("1-1", Picture());
+		Slides(6);
+		Assert.Equal("2-8", Picture());
+		Game.Run(Next, "wait 2");
+		Assert.Equal("SelectLv", EngineHost.SceneName);
+		Assert.Equal(new[] { "Go!!", "Lock" }, Stages(2));
+	}
+
+	// Job 2: saved states as the run writes them; a locked stage does nothing, an open one loads its settings, then plays.
+	[Fact]
+	public void LevelSelectPlaysAnOpenStage()
+	{
+		Game.Start("Main");
+		PlayerPrefs.SetInt("State1", 2);
+		PlayerPrefs.SetInt("State2", 3);
+		PlayerPrefs.SetInt("State3", 0);
+		Game.Start("SelectLv", keepPrefs: true);
+		Assert.Equal(new[] { "Gold", "Silver", "Go!!", "Lock" }, Stages(4));
+		Game.Run("tap 318 425");
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayStage"));
+		Game.Run("tap 227 425");
+		Assert.Equal(new object[] { 3, 8.1f, 17, 27 }, new object[] { PlayerPrefs.GetInt("PlayStage"), PlayerPrefs.GetFloat("GameSpeed"), PlayerPrefs.GetInt("GoldTime"), PlayerPrefs.GetInt("SilverTime") });
+		Assert.Equal("SelectLv", EngineHost.SceneName);
+		Game.Run("tap 227 425");
+		Assert.Equal("PlayGame", EngineHost.SceneName);
+	}
+
+	// A tap during a slide is ignored; chapter 4 ends on Main after its seventh picture, and the title button also leads there.
+	[Fact]
+	public void ChapterFourAndTitleGoToMain()
+	{
+		Game.Start("Main");
+		PlayerPrefs.SetInt("Scenario", 4);
+		Game.Start("Scenario", keepPrefs: true);
+		Game.Run(Next, "wait 10", Next, "wait 70");
+		Assert.Equal("4-2", Picture());
+		Slides(5);
+		Assert.Equal("4-7", Picture());
+		Game.Run(Next, "wait 2");
+		Assert.Equal("Main", EngineHost.SceneName);
+		Game.Start("SelectLv", keepPrefs: true);
+		Game.Run("tap 90 341");
+		Assert.Equal("Main", EngineHost.SceneName);
+	}
+}
