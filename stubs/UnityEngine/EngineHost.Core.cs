@@ -62,6 +62,7 @@ namespace UnityEngine
                 if (!go.transform.root.gameObject.keepOnLoad) DestroyNow(go);
             scene.RemoveAll(g => g.destroyed);
             SceneName = name;
+            downPos = new Vector2(-1, -1);   // a press made in the old scene is no GUI press in the new one
             List<MonoBehaviour> outer = awakeLater, built = awakeLater = new List<MonoBehaviour>();
             try { build(); }
             finally { awakeLater = outer; }
