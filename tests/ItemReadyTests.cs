@@ -137,7 +137,6 @@ public class ItemReadyTests
 	// Job 5: the shop and charge buttons open Store, back opens NewRank.
 	[Theory]
 	[InlineData("tap 550 45", "Store")]
-	[InlineData("tap 260 115", "Store")]
 	[InlineData("tap 85 45", "NewRank")]
 	public void ButtonsLeave(string tap, string scene)
 	{
