@@ -145,7 +145,7 @@ public class scStore : MonoBehaviour {
 										UICtrl.PrjLst[4].visible = true;
 										return;
 									}
-									sMsg = zLanguage.txText["cs_gold"]+iGold[SelectItem*2].ToString()+"  "+sMsg;
+									sMsg = zLanguage.txText["cs_gold"]+" "+iGold[SelectItem*2].ToString()+"  "+sMsg;
 									UICtrl.PrjLst[3].Objlst[5].Page = (int)zLanguage._Language._buy_button_gold;
 									break;
 								case 2:
@@ -159,7 +159,8 @@ public class scStore : MonoBehaviour {
 									break;
 							}
 							
-							PucheseItem();
+							UICtrl.PrjLst[3].Objlst[4].FileName=sMsg;
+							UICtrl.PrjLst[3].visible=true;
 							break;
 						case zStore.OJ_Store.rtTabSelect01: case zStore.OJ_Store.rtTabSelect02: case zStore.OJ_Store.rtTabSelect03:
 							SelectTab = ObjIdx - 8;
