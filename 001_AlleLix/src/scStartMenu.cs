@@ -205,7 +205,7 @@ public class scStartMenu : MonoBehaviour
                     
                     if (zLanguage.eLang == zLanguage.Language._Korean)
                         scAdWeb.handle.Get_GetList();
-                    int rxidx = UICtrl.AddResource("", "event.png", 1, 1);
+                    int rxidx = UICtrl.AddResource("", "event.png", 1, 1, false);
                     if (rxidx == -1) { 
                         switch ( zLanguage.eLang )
                         {
@@ -313,7 +313,7 @@ public class scStartMenu : MonoBehaviour
 
                 zUtil.SaveTextureFile(zUtil.GetStoragePath() + "event.png", t);
                 
-                int rxidx = UICtrl.AddResource("", "event.png", 1, 1);
+                int rxidx = UICtrl.AddResource("", "event.png", 1, 1, false);
                 Debug.Log("rxidx : " + rxidx);
                 UICtrl.PrjLst[2].Objlst[1].index = rxidx;
                 UICtrl.PrjLst[2].Objlst[1].Resource = UICtrl.ResLst[rxidx];
