@@ -21,7 +21,7 @@ public class StoryTests
 	public void FirstStoryEndsOnLevelSelect()
 	{
 		Game.Start("Main");
-		Game.Run("wait 10", "tap 320 333", "type Reader", "tap 440 765", "wait 10", "tap 320 340", "wait 2");
+		Game.Run("wait 10", "tap 320 333", "type Reader", "tap 440 765", "wait 10", "tap 320 480", "tap 320 340", "wait 2");
 		Assert.Equal("Scenario", EngineHost.SceneName);
 		Assert.Equal("1-1", Picture());
 		Slides(6);
