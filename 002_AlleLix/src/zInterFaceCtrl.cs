@@ -413,7 +413,7 @@ namespace AlleLix
                     nListObj.SetAttribute("SubDir", obj.SubDir);
                     // Colour is written with alpha first, then r, g and b, which is the order the
                     // loader reads back: element 0 is alpha.
-                    nListObj.SetAttribute("color", obj.color.a + "," + obj.color.r + "," + obj.color.g + "," + obj.color.b);
+                    nListObj.SetAttribute("color", ((Color32)obj.color).a + "," + ((Color32)obj.color).r + "," + ((Color32)obj.color).g + "," + ((Color32)obj.color).b);
                     nListObj.SetAttribute("index", obj.index.ToString());       //이미지 인덱스
 
 
@@ -466,7 +466,7 @@ namespace AlleLix
                         nListObj.SetAttribute("FileName", obj.FileName);
                         nListObj.SetAttribute("SubDir", obj.SubDir);
                         nListObj.SetAttribute("index", obj.index.ToString());       //이미지 인덱스
-                        nListObj.SetAttribute("color", obj.color.a + "," + obj.color.r + "," + obj.color.g + "," + obj.color.b);
+                        nListObj.SetAttribute("color", ((Color32)obj.color).a + "," + ((Color32)obj.color).r + "," + ((Color32)obj.color).g + "," + ((Color32)obj.color).b);
                     }
                     nGroupItem.AppendChild(nListObj);
                 }
@@ -510,7 +510,7 @@ namespace AlleLix
                         nListObj.SetAttribute("FileName", obj.FileName);
                         nListObj.SetAttribute("SubDir", obj.SubDir);
                         nListObj.SetAttribute("index", obj.index.ToString());       //이미지 인덱스
-                        nListObj.SetAttribute("color", obj.color.a + "," + obj.color.r + "," + obj.color.g + "," + obj.color.b);
+                        nListObj.SetAttribute("color", ((Color32)obj.color).a + "," + ((Color32)obj.color).r + "," + ((Color32)obj.color).g + "," + ((Color32)obj.color).b);
                     }
                     nTileItem.AppendChild(nListObj);
                 }
@@ -614,8 +614,8 @@ namespace AlleLix
                 newResource.PageX = int.Parse(node.Attributes.GetNamedItem("PageX").Value);
                 newResource.PageY = int.Parse(node.Attributes.GetNamedItem("PageY").Value);
                 newResource.PageCount = int.Parse(node.Attributes.GetNamedItem("PageCount").Value);
-                newResource.PageWidth = int.Parse(node.Attributes.GetNamedItem("PageWidth").Value);
-                newResource.PageHeight = int.Parse(node.Attributes.GetNamedItem("PageHeight").Value);
+                newResource.PageWidth = float.Parse(node.Attributes.GetNamedItem("PageWidth").Value);
+                newResource.PageHeight = float.Parse(node.Attributes.GetNamedItem("PageHeight").Value);
                 // PageWidth and PageHeight from the file are replaced by one cell's fraction of
                 // the texture (PageX 4 gives 0.25), which is what the UV rect in DrawResource and
                 // DrawObject expects. AddResource fills the same fields with pixel sizes, so code
@@ -1263,7 +1263,7 @@ namespace AlleLix
             bool first = true;
 
             // Values above the slot range are shown as 0.
-            if (value > man * 10) value = 0;
+            if (value >= man * 10) value = 0;
 
             while (!(man < 10))
             {
@@ -1904,9 +1904,9 @@ namespace AlleLix
         public void MixTexture(ref Texture2D baseImage, Texture2D compositeImage, Vector2 DesPos, Rect SourcePos, bool ApplyTexture = true)
         {
             // Texture rows start at the bottom, so a DesPos.y measured from the top is turned into
-            // a row from the bottom. For example, base height 256, composite height 64 and
+            // a row from the bottom. For example, base height 256, copied cell height 64 and
             // DesPos.y 10 give row 182.
-            DesPos.y = baseImage.height - compositeImage.height - DesPos.y;
+            DesPos.y = baseImage.height - (SourcePos.height - SourcePos.y) - DesPos.y;
 
             for (int y = (int)SourcePos.y; y < SourcePos.height; y++)
             {
@@ -1942,7 +1942,7 @@ namespace AlleLix
 
             texPixel.SetPixels32(baseImage.GetPixels32());
 
-            DesPos.y = baseImage.height - compositeImage.height - DesPos.y;
+            DesPos.y = baseImage.height - (SourcePos.height - SourcePos.y) - DesPos.y;
 
             for (int y = (int)SourcePos.y; y < SourcePos.height; y++)
             {

@@ -65,6 +65,7 @@ namespace AlleLix
                 width = width,
                 height = height,
                 Speed = Speed,
+                TxtAnchor = TxtAnchor,
                 Resource = Resource,
                 FileName = FileName,
                 SubDir = SubDir,
