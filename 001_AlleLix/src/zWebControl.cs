@@ -215,6 +215,7 @@ public class zWebControl  {
 		form.AddField("GameIndex", GameIndex.ToString());
 		form.AddField("DeviceID", DeviceID);
 		form.AddField("BestRecord", BestRecord.ToString());
+		form.AddField("isRecord", isRecord ? 1 : 0);
 		cw.Http = new WWW(baseUrl+"FoxRank.aspx", form);
 		cw.Page = eHttpPage._FoxRank;
 		CallWebList.Add(cw);

@@ -82,8 +82,8 @@ namespace AlleLix
 			{
 				string Text;
 				try{Text = reader.ReadLine();
-				// Blank or whitespace-only lines are dropped.
-				if( Text.Trim()!= string.Empty)
+				// Blank or whitespace-only lines, and the end of the stream, are dropped.
+				if( Text != null && Text.Trim()!= string.Empty)
 						{ 
 					RevString.Add(Text);
 				}
