@@ -205,7 +205,7 @@ public class scStartMenu : MonoBehaviour
                     
                     if (zLanguage.eLang == zLanguage.Language._Korean)
                         scAdWeb.handle.Get_GetList();
-                    int rxidx = UICtrl.AddResource("", "event.png", 1, 1);
+                    int rxidx = UICtrl.AddResource("", "event.png", 1, 1, false);
                     if (rxidx == -1) { 
                         switch ( zLanguage.eLang )
                         {
@@ -313,7 +313,7 @@ public class scStartMenu : MonoBehaviour
 
                 zUtil.SaveTextureFile(zUtil.GetStoragePath() + "event.png", t);
                 
-                int rxidx = UICtrl.AddResource("", "event.png", 1, 1);
+                int rxidx = UICtrl.AddResource("", "event.png", 1, 1, false);
                 Debug.Log("rxidx : " + rxidx);
                 UICtrl.PrjLst[2].Objlst[1].index = rxidx;
                 UICtrl.PrjLst[2].Objlst[1].Resource = UICtrl.ResLst[rxidx];
@@ -338,8 +338,6 @@ public class scStartMenu : MonoBehaviour
         handle = this;
 
         VungleAndroid.init("YOUR_VUNGLE_APP_ID");
-
-        zPlayTime = new scPlayTimeCheck();
 
         if (PlayerPrefs.HasKey(zUtil.Base64Encode("ChLv")))
         {
@@ -372,6 +370,7 @@ public class scStartMenu : MonoBehaviour
             PlayerPrefs.SetInt("TailCnt", 5);
             PlayerPrefs.SetString("datetime", DateTime.Now.AddMinutes(3).ToString());
         }
+        zPlayTime = new scPlayTimeCheck();
 
 
         for (int i = 0; i < 2; i++)
