@@ -151,9 +151,8 @@ public class scPresent
 	{
 		// -1 or an index past the list gives 0, which is also the value passed by "receive all".
 		if (index==-1) return 0;
-		if (PItems.Count<=index) return 0;
-		string[] vs=PItems[index].Split(new char[]{','});
-		return int.Parse(vs[0]);
+		if (UICtrl.PrjLst[2].Objlst.Count<=index) return 0;
+		return UICtrl.GroupLst[UICtrl.PrjLst[2].Objlst[index].index].Objlst[4].Tag;
 	}
 
 	void onScrollButtonClick(int PrjIdx,int index,int x,int y)
