@@ -339,8 +339,6 @@ public class scStartMenu : MonoBehaviour
 
         VungleAndroid.init("YOUR_VUNGLE_APP_ID");
 
-        zPlayTime = new scPlayTimeCheck();
-
         if (PlayerPrefs.HasKey(zUtil.Base64Encode("ChLv")))
         {
             Debug.Log("PlayerPrefs.HasKey");
@@ -372,6 +370,7 @@ public class scStartMenu : MonoBehaviour
             PlayerPrefs.SetInt("TailCnt", 5);
             PlayerPrefs.SetString("datetime", DateTime.Now.AddMinutes(3).ToString());
         }
+        zPlayTime = new scPlayTimeCheck();
 
 
         for (int i = 0; i < 2; i++)
