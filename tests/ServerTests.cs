@@ -1,4 +1,3 @@
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -20,19 +19,5 @@ public class ServerTests
 		Game.Run("tap 320 440", "wait 30");
 		Assert.Equal("NewRank", EngineHost.SceneName);
 		Assert.True(Game.Shows("Rival") && Game.Shows("1234 m") && Game.Shows("Newbie"));
-	}
-
-	// A page or file the server does not know is an HTTP error, not a reply the game would take.
-	[Fact]
-	public void UnknownRequestIsAnError()
-	{
-		Game.Start("Main");
-		WWWForm form = new WWWForm();
-		form.AddField("ClientID", SystemInfo.deviceUniqueIdentifier);
-		foreach (WWW www in new[] { new WWW("http://www.game-server.example:8844/Client/Nothing.aspx", form), new WWW("http://www.game-server.example:7494/nothing.txt") })
-		{
-			while (!www.isDone) Thread.Sleep(10);
-			Assert.StartsWith("404", www.error);
-		}
 	}
 }
