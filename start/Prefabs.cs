@@ -9,11 +9,11 @@ public static class Prefabs
 		// One tile cell, 4.5 x 4.5 wide and 2.35 deep, its top at the tile's position; StageManager sets two materials.
 		foreach (string name in new string[] { "Tile0", "Tile1", "Tile2", "Tile3", "Tile4", "Tile5Slope", "Tile6TriLT", "Tile7TriRT", "Tile8TriRB", "Tile9TriLB" })
 			EngineHost.RegisterPrefab("Prefab/Tile/Forest/" + name, () => Make(name, 2, new Vector3(0, 0, -1.175f), new Vector3(4.5f, 4.5f, 2.35f), false));
-		EngineHost.RegisterPrefab("Prefab/Obj/Coin", () => Make("Coin", 1, new Vector3(0, 0, 1.6f), new Vector3(3, 3, 3), true));
-		EngineHost.RegisterPrefab("Prefab/Obj/CoinR", () => Make("CoinR", 1, new Vector3(0, 0, 1.6f), new Vector3(3, 3, 3), true));
-		EngineHost.RegisterPrefab("Prefab/Obj/goal", () => Make("goal", 1, new Vector3(0, 0, 3), new Vector3(6, 2, 6), true));
+		EngineHost.RegisterPrefab("Prefab/Obj/Coin", () => Pickup(Make("Coin", 1, new Vector3(0, 0, 1.6f), new Vector3(3, 3, 3), true)));
+		EngineHost.RegisterPrefab("Prefab/Obj/CoinR", () => Pickup(Make("CoinR", 1, new Vector3(0, 0, 1.6f), new Vector3(3, 3, 3), true)));
+		EngineHost.RegisterPrefab("Prefab/Obj/goal", () => Pickup(Make("goal", 1, new Vector3(0, 0, 3), new Vector3(6, 2, 6), true)));
 		EngineHost.RegisterPrefab("Prefab/Obj/EndTrigger", () => { GameObject o = Make("EndTrigger", 1, new Vector3(0, 0, 3), new Vector3(6, 2, 6), true); o.renderer.enabled = false; return o; });
-		EngineHost.RegisterPrefab("Prefab/Obj/tbox", () => { GameObject o = Make("TBox", 1, new Vector3(0, 0, 1.6f), new Vector3(3, 3, 3), true); o.AddComponent<scGetBox>(); return o; });
+		EngineHost.RegisterPrefab("Prefab/Obj/tbox", () => Pickup(Make("TBox", 1, new Vector3(0, 0, 1.6f), new Vector3(3, 3, 3), true)));
 		EngineHost.RegisterPrefab("Prefab/Obj/Winds", () => Make("Winds", 1, new Vector3(0, 0, 3), new Vector3(4.5f, 4.5f, 6), true));
 		// Obstacles: DbJumpController pushes the fox back from a side hit on a tag "EN" + three digits.
 		// StageData moves MushRoom 2 back (down), so its box starts 2 higher.
@@ -39,6 +39,13 @@ public static class Prefabs
 		for (int i = 0; i < materials; i++)
 			mats[i] = new Material(Shader.Find("Unlit/Texture"));
 		o.AddComponent<MeshRenderer>().materials = mats;
+		return o;
+	}
+
+	// scGetBox tells the fox by the clone's name: treasure box, goal, coin or red coin.
+	static GameObject Pickup(GameObject o)
+	{
+		o.AddComponent<scGetBox>();
 		return o;
 	}
 

@@ -20,6 +20,15 @@ public class scGetBox : MonoBehaviour {
 		{
 			s.GetBox();			
 		}
+		else if(name == "goal(Clone)")
+		{
+			s.isSuccess = true;
+			s.isEnd = true;
+		}
+		else
+		{
+			s.TakeCoin(name == "CoinR(Clone)" ? -5.0f : 5.0f);
+		}
 	}
 	
 }
