@@ -80,9 +80,10 @@ public static class Scenes
 		ani.collisonAnimation = clips[7]; ani.successAnimation = clips[8]; ani.failAnimation = clips[9];
 		ani.Wave_Jump = Sound("Jump");
 		fox.AddComponent<DbJumpController>().Wave_Jump = ani.Wave_Jump;
-		fox.AddComponent<jumpkey>();
 		fox.AddComponent<CameraMove>();
 		scRunFox run = fox.AddComponent<scRunFox>();
+		// After scRunFox: its Update maps a new press to UICtrl.LastMousePos, which jumpkey then reads.
+		fox.AddComponent<jumpkey>();
 		run.MainChar = fox;
 		run.SuccessSound = Sound("Success");
 		run.FailSound = Sound("Fail");
