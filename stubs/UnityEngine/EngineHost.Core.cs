@@ -62,6 +62,7 @@ namespace UnityEngine
                 if (!go.transform.root.gameObject.keepOnLoad) DestroyNow(go);
             scene.RemoveAll(g => g.destroyed);
             SceneName = name;
+            downPos = new Vector2(-1, -1);  // a press made in the last scene is no GUI.Button press in this one
             List<MonoBehaviour> outer = awakeLater, built = awakeLater = new List<MonoBehaviour>();
             try { build(); }
             finally { awakeLater = outer; }
