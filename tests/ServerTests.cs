@@ -9,6 +9,7 @@ public class ServerTests
 	public void RegisteredPlayerIsFoundAgainAndRanked()
 	{
 		Game.Start("Main");
+		Game.Server.Players.Clear();
 		Game.Server.Players["rival-device"] = new GameServer.Player { ClientID = "rival-device", NickName = "Rival", BestRecord = 1234 };
 		Game.Run("wait 10", "tap 320 333", "type Newbie", "tap 440 765", "wait 10");
 		Assert.Equal("Newbie", Game.Server.Players[EngineHost.DeviceId].NickName);
