@@ -15,18 +15,19 @@ public static class Game
 	static int runs;
 
 	// A new run of the game: fresh prefs and storage unless keepPrefs, the scene loaded and one frame run.
+	static Game()
+	{
+		Server = new GameServer(null, 0);
+		Server.Start();
+		Scenes.Register();
+		Prefabs.Register();
+		EngineHost.LogToConsole = false;
+		EngineHost.Log += line => Log.Add(line);
+		EngineHost.ServerProxy = "http://127.0.0.1:" + Server.Port;
+	}
+
 	public static void Start(string scene, string device = null, bool keepPrefs = false)
 	{
-		if (Server == null)
-		{
-			Server = new GameServer(null, 0);
-			Server.Start();
-			Scenes.Register();
-			Prefabs.Register();
-			EngineHost.LogToConsole = false;
-			EngineHost.Log += line => Log.Add(line);
-			EngineHost.ServerProxy = "http://127.0.0.1:" + Server.Port;
-		}
 		if (!keepPrefs)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "allelix-tests", Guid.NewGuid().ToString("N"));

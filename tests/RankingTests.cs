@@ -6,9 +6,6 @@ using Xunit;
 
 public class RankingTests
 {
-	// The harness starts its server with the first start; players are seeded before the screen asks for them.
-	public RankingTests() { if (Game.Server == null) Game.Start("NewRank"); }
-
 	static GameServer.Player Seed(string id, string nick, int record, params string[] friends)
 	{
 		GameServer.Player p = new GameServer.Player { ClientID = id, NickName = nick, Email = nick + "@mail.example", BestRecord = record };
