@@ -93,9 +93,9 @@ public static class Scenes
 		run.FailImage = Blank("fail");
 
 		// Camera1 follows behind; Camera2 (fail) and Camera3 (success) look back at the fox from ahead.
-		GameObject cam1 = Child(fox, "Camera1", new Vector3(0, 5, -8));
-		Child(fox, "Camera2", new Vector3(0, 3, 6));
-		Child(fox, "Camera3", new Vector3(2, 3, 6));
+		GameObject cam1 = CameraChild(fox, "Camera1", new Vector3(0, 5, -8));
+		CameraChild(fox, "Camera2", new Vector3(0, 3, 6));
+		CameraChild(fox, "Camera3", new Vector3(2, 3, 6));
 
 		StageManager stage = new GameObject("StageManager").AddComponent<StageManager>();
 		stage.player = fox;
@@ -118,7 +118,7 @@ public static class Scenes
 		hills.AddComponent<scChangeTexture>().TileRes = new Texture[] { Blank("hill_sea"), Blank("hill_desert"), Blank("hill_lava") };
 	}
 
-	static GameObject Child(GameObject parent, string name, Vector3 offset)
+	static GameObject CameraChild(GameObject parent, string name, Vector3 offset)
 	{
 		GameObject o = new GameObject(name);
 		o.transform.parent = parent.transform;

@@ -14,7 +14,7 @@ public static class Game
 	public static readonly List<string> Log = new List<string>();
 	static int runs;
 
-	// A new run of the game: fresh prefs and storage unless keepPrefs, the scene loaded and one frame run.
+	// One server stand-in and one set of tables for all tests.
 	static Game()
 	{
 		Server = new GameServer(null, 0);
@@ -26,6 +26,7 @@ public static class Game
 		EngineHost.ServerProxy = "http://127.0.0.1:" + Server.Port;
 	}
 
+	// A new run of the game: fresh prefs and storage unless keepPrefs, the scene loaded and one frame run.
 	public static void Start(string scene, string device = null, bool keepPrefs = false)
 	{
 		if (!keepPrefs)
