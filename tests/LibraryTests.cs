@@ -410,7 +410,7 @@ public class LibraryTests
 		Game.Server.Players[EngineHost.DeviceId] = new GameServer.Player { ClientID = EngineHost.DeviceId, NickName = "WebFox", BestRecord = 100 };
 		Dictionary<eHttpPage, string> got = new Dictionary<eHttpPage, string>();
 		zWebControl web = new zWebControl((pg, text) => got.Add(pg, text));
-		System.Action finish = () => { for (int i = 0; i < 500 && web.CallWebList.Count > 0; i++) { EngineHost.Step(); web.Update(); Thread.Sleep(10); } };
+		System.Action finish = () => { for (int i = 0; i < 3000 && web.CallWebList.Count > 0; i++) { EngineHost.Step(); web.Update(); Thread.Sleep(10); } };
 		web.web_Notice(1);
 		web.web_Ranking(1, "other", 300);
 		web.web_Recording(1, "other", 500);

@@ -132,9 +132,10 @@ public class RunTests
 		Game.Server.Players[EngineHost.DeviceId] = new GameServer.Player { ClientID = EngineHost.DeviceId, NickName = "Runner" };
 		Game.Run("tap 595 235", "tap 595 475");
 		Assert.Equal(0, Run.UICtrl.PrjLst[2].Objlst[(int)AlleLix.zPlayGame.OJ_Stage.S_02].Page);
-		// Gaps can only be at row 14 and at row 3 of each random six-row block: jump them all.
+		// Gaps can only be at row 14 and at row 3 of each random six-row block: jump them all, short,
+		// so that the fox lands on the row after the gap, where the treasure box may stand.
 		for (int row = 14; !Run.isEnd && (Fox.position.z < 1000f || !PlayerPrefs.GetString("PresentGet").Contains('1')); row = row == 14 ? 27 : row + 6)
-			JumpAt((row - 0.5f) * 4.5f - 1.5f, 12);
+			JumpAt((row - 0.5f) * 4.5f - 1.5f, 6);
 		Game.Run("wait 100");
 		Assert.Contains(" Done", Game.Log);
 		Game.Run("down 90 880", "wait 100");
