@@ -85,6 +85,12 @@ public class ItemReadyTests
 		Game.Run("tap 200 570", "tap 78 538", "tap 510 747");
 		Assert.False(Game.Shows(Game.Text("is_nograpes")));
 		Assert.True(Game.Shows(Game.Text("is_nogold")));
+		Open(178);   // gold reserved for items counts against a level-up, so Start never takes the gold below 0
+		Game.Run("tap 80 530", "tap 160 530", "tap 120 865", "tap 510 747");
+		Assert.True(Game.Shows(Game.Text("is_nogold")));
+		Assert.StartsWith("1,", Levels);
+		Game.Run("tap 200 570", "tap 105 422", "down 500 865", "up");
+		Assert.Equal(78, PlayerPrefs.GetInt("GoldCnt"));
 		Open(seed: () => PlayerPrefs.SetString(zUtil.Base64Encode("ChLevel"), "101,0,0,0,0,0,0"));
 		Game.Run("tap 120 865", "tap 510 747");
 		Assert.True(Game.Shows(Game.Text("msg_nobuy")));

@@ -95,6 +95,23 @@ public class RankingTests
 		Assert.True(Game.Shows(Game.Text("msg_CanGift") + " 4."));
 	}
 
+	// Where a row shows no button (an empty row, the own row) a tap sends neither a gift nor a friend delete.
+	[Fact]
+	public void TapWhereNoButtonShowsSendsNothing()
+	{
+		Game.Server.Players.Clear();
+		GameServer.Player friend = Seed("nb-b", "Nobutton", 900);
+		GameServer.Player me = Seed("nb-me", "Nbme", 800, "nb-b");
+		Open("nb-me");
+		Game.Run("tap 565 " + Row("Nbme"), "wait 5", "tap 565 " + (2 * Row("Nbme") - Row("Nobutton")), "wait 5");
+		Game.Run("tap 165 185", "wait 2", "tap 565 " + Row("Nbme"), "wait 5", "tap 535 320", "wait 2", "tap 565 " + Row("Nbme"), "wait 5");
+		Assert.Equal(5, PlayerPrefs.GetInt("SendYouGift"));
+		Assert.Empty(friend.Gifts);
+		Assert.Empty(me.Gifts);
+		Assert.False(Says("msg_nothere"));
+		Assert.Equal(new[] { "nb-b" }, me.Friends);
+	}
+
 	[Fact]
 	public void GiftCreditsRunOutAndRefill()
 	{

@@ -586,9 +586,10 @@ public class scItemReady : MonoBehaviour
 							if( nl == 101 )
 								return;
 							
-							// The level-up cost matches the n*100 shown by InitLevel; with too
-							// little gold the buy-gold window opens and nothing changes.
-							if( ( nl * 100 ) > PlayerPrefs.GetInt( "GoldCnt", 0 ) ) // 보석이 부족함
+							// The level-up cost matches the n*100 shown by InitLevel and, as for items,
+							// counts the gold reserved in gTotPrice; with too little gold the buy-gold
+							// window opens and nothing changes.
+							if( ( gTotPrice + nl * 100 ) > PlayerPrefs.GetInt( "GoldCnt", 0 ) ) // 보석이 부족함
 							{
 								UICtrl.PrjLst[(int)zItemStart.Proj.BuyGold].visible = true; // 골드 부족하다는 창을 띄움
 								return;

@@ -41,7 +41,7 @@ public class scNewRank : MonoBehaviour
 		case zNewRank.Proj.RankAll :
 			if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[0].Objlst, x, y, out Obj) && Obj == 5)
 			{
-				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page == 10) return;
+				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page == 10 || !UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].visible) return;
 				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page == 9)
 				{
 					WWW_AddFriend(UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[1].FileName, 2);
