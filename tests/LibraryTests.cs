@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using AlleLix;
 using UnityEngine;
@@ -428,7 +430,7 @@ public class LibraryTests
 		Assert.Contains(Game.Log, l => l.StartsWith("404"));
 	}
 
-	// Lines go out to a loopback peer; the peer's lines come back in order, blank ones dropped.
+	// Lines go out to a loopback peer; the peer's lines come back whole and in order as they arrive, blank ones dropped; its close ends the reader.
 	[Fact]
 	public void NetClientTalksToALoopbackPeer()
 	{
@@ -441,13 +443,15 @@ public class LibraryTests
 		Assert.True(net.SendText("hello"));
 		net.SendText(new[] { "MOVE", "3", "4" });
 		Assert.Equal("hello|MOVE 3 4 ", reader.ReadLine() + "|" + reader.ReadLine());
-		writer.Write("one\n\n  \ntwo\nthree\n");
+		new Thread(() => { writer.Write("\n  \n"); for (int i = 0; i < 4000; i++) writer.WriteLine(i); }).Start();
 		List<string> got = new List<string>();
 		string line;
-		for (int i = 0; i < 500 && got.Count < 3; i++)
-			if (net.ReadStr(out line)) got.Add(line); else Thread.Sleep(10);
-		Assert.Equal(new[] { "one", "two", "three" }, got);
+		for (Stopwatch t = Stopwatch.StartNew(); got.Count < 4000 && t.ElapsedMilliseconds < 30000; )
+			if (net.ReadStr(out line)) got.Add(line); else Thread.Sleep(1);
+		Assert.Equal(Enumerable.Range(0, 4000).Select(n => n.ToString()), got);
 		Assert.False(net.ReadStr(out line));
+		side.Close();   // the end of the stream ends the reader thread
+		Assert.True(((Thread)typeof(NetClient).GetField("ReadTh", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net)).Join(1000));
 		net.EndClient();
 		peer.Stop();
 	}

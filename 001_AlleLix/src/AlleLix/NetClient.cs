@@ -82,10 +82,11 @@ namespace AlleLix
 			{
 				string Text;
 				try{Text = reader.ReadLine();
-				// Blank or whitespace-only lines, and the end of the stream, are dropped.
-				if( Text != null && Text.Trim()!= string.Empty)
+				// The end of the stream ends the loop; blank or whitespace-only lines are dropped.
+				if( Text == null ) break;
+				if( Text.Trim()!= string.Empty)
 						{ 
-					RevString.Add(Text);
+					lock(RevString) RevString.Add(Text);
 				}
 					
 					
@@ -104,6 +105,7 @@ namespace AlleLix
 		public bool ReadStr(out string Rev)
 		{
 			Rev = string.Empty;
+			lock(RevString)
 			if(RevString.Count == 0)
 			{
 				return (false);
