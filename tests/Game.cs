@@ -17,6 +17,7 @@ public static class Game
 	// One server stand-in and one set of tables for all tests.
 	static Game()
 	{
+		Environment.SetEnvironmentVariable("ALLELIX_SEED", "1");   // the same random numbers in every test run
 		Server = new GameServer(null, 0);
 		Server.Start();
 		Scenes.Register();

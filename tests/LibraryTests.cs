@@ -466,4 +466,14 @@ public class LibraryTests
 		Assert.Equal("7 -1 40", back.x + " " + back.y + " " + back.z);
 		Assert.Equal("3 -3 0", Util.FloatToInt(2.5f) + " " + Util.FloatToInt(-2.5f) + " " + Util.FloatToInt(-0.4f));
 	}
+
+	// csTest logs its Hangul text back unchanged from the euc-kr round trip.
+	[Fact]
+	public void CsTestRoundTripsHangulThroughEucKr()
+	{
+		Fresh();
+		new GameObject("csTest").AddComponent<csTest>();
+		EngineHost.Step();
+		Assert.Contains("홍길동", Game.Log);
+	}
 }

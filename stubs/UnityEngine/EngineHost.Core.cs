@@ -16,6 +16,9 @@ namespace UnityEngine
         public static string DeviceId = Environment.GetEnvironmentVariable("ALLELIX_DEVICE") ?? "device-1";
         public static bool LogToConsole = true;
 
+        // Mono, which Unity runs on, has the code pages (euc-kr and others); .NET has them once this provider is registered.
+        static EngineHost() { System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance); }
+
         static string DefaultResources()
         {
             for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)

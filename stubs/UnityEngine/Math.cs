@@ -205,7 +205,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random(1);
+        // Each start draws other numbers, as in Unity; the setting ALLELIX_SEED=N repeats the numbers of seed N.
+        static System.Random rng = int.TryParse(Environment.GetEnvironmentVariable("ALLELIX_SEED"), out int seed) ? new System.Random(seed) : new System.Random();
         public static int Range(int min, int max) { return min >= max ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + rng.Next(0, 16777217) / 16777216f * (max - min); }
     }
