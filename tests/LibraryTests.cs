@@ -57,10 +57,16 @@ public class LibraryTests
 		return t;
 	}
 
-	// A layout from the Resources folder, with a pack, a tile and text tables added, saved and read back the same.
+	// Every layout of the Resources folder, and one with a pack, a tile, text tables and an object at a fractional place added, saved and read back as it was.
 	[Fact]
-	public void LayoutAndTextTablesRoundTrip()
+	public void LayoutsAndTextTablesRoundTrip()
 	{
+		foreach (string layout in Directory.GetFiles(EngineHost.ResourcesPath, "*.xml").Select(Path.GetFileNameWithoutExtension))
+		{
+			zInterFaceCtrl each = Fresh(layout);
+			string loaded = Dump(each);
+			Assert.Equal(loaded, Dump(SavedAndLoaded(each, layout)));
+		}
 		zInterFaceCtrl ui = Fresh("Present");
 		zImagePack pack = new zImagePack { Name = "Icons" };
 		pack.indexes.Add(0);
@@ -72,16 +78,24 @@ public class LibraryTests
 		ui.FontLst.AddRange(new[] { "font0", "font1" });
 		ui.TextLst.Add(new zText(1, "Hello", 20, TextAnchor.MiddleLeft));
 		ui.TextLst.Add(new zText(0, "Far away", 12, TextAnchor.MiddleRight));
-		string file = Path.Combine(Dir, "layout");
+		ui.PrjLst[1].Objlst[0].x = 332.6375f;
+		string before = Dump(ui);
+		zInterFaceCtrl back = SavedAndLoaded(ui, "layout");
+		Assert.Equal(before, Dump(back));
+		Assert.Equal(332.6375f, back.PrjLst[1].Objlst[0].x);
+		Assert.Equal(4, back.PrjLst.Count);
+		Assert.Equal(160, ((Color32)back.PrjLst[3].Objlst[0].color).a);
+	}
+
+	static zInterFaceCtrl SavedAndLoaded(zInterFaceCtrl ui, string name)
+	{
+		string file = Path.Combine(Dir, name);
 		ui.SaveXML("", file + ".xml");
 		ui.SaveXMLForText("English", file + "_txt.xml");
-
 		zInterFaceCtrl back = new zInterFaceCtrl(new Vector2(640, 960), null, null);
 		back.LoadXML(file);
 		back.LoadXMLForText(file);
-		Assert.Equal(Dump(ui), Dump(back));
-		Assert.Equal(4, back.PrjLst.Count);
-		Assert.Equal(160, ((Color32)back.PrjLst[3].Objlst[0].color).a);
+		return back;
 	}
 
 	// Projects back to front, hidden and unclickable objects skipped, groups, tiles, edit mode; the pointer mapped through the zoom.
