@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,11 +19,22 @@ public class RunTests
 		Game.Start("PlayGame", keepPrefs: true);
 	}
 
-	// Runs on until the fox reaches z, then holds the jump button.
-	static void JumpAt(float z, int hold = 15)
+	// Runs on until the fox reaches z, then holds the jump button; a red coin touched on the way adds its change of the countdown to red.
+	static void JumpAt(float z, int hold = 15, List<float> red = null)
 	{
-		while (Fox.position.z < z && !Run.isEnd) Game.Run("wait 1");
-		Game.Run("down 550 880", "wait " + hold, "up");
+		while (Fox.position.z < z && !Run.isEnd) Frame(red);
+		Game.Run("down 550 880");
+		for (int i = 0; i < hold; i++) Frame(red);
+		Game.Run("up");
+	}
+
+	static void Frame(List<float> red)
+	{
+		scGetBox coin = GameObject.Find("CoinR(Clone)")?.GetComponent<scGetBox>();
+		bool hit = coin == null || coin.Hit;
+		float start = Run.StartTime;
+		Game.Run("wait 1");
+		if (!hit && coin.Hit) red?.Add(Run.StartTime - start);
 	}
 
 	// Main has set Endless on the way to ItemReady; gold to buy items with, from earlier stages.
@@ -143,6 +155,19 @@ public class RunTests
 		Assert.True(best > 1000);
 		Assert.Equal(best, Game.Server.Players[EngineHost.DeviceId].BestRecord);
 		Assert.Equal("0,0,0,0,0", PlayerPrefs.GetString("ItemInfo"));
+	}
+
+	// Red coins lie on the endless course: each touched takes 5 s, and none with the "No red coins" item.
+	[Theory]
+	[InlineData("tap 60 530", -5f)]
+	[InlineData("tap 380 530", 0f)]
+	public void EndlessRedCoinsTakeTimeUnlessTheItemIsOn(string item, float each)
+	{
+		StartEndless(item);
+		List<float> red = new List<float>();
+		for (int row = 14; !Run.isEnd && red.Count < 2; row = row == 14 ? 27 : row + 6)
+			JumpAt((row - 0.5f) * 4.5f - 1.5f, 6, red);
+		Assert.Equal(new[] { each, each }, red);
 	}
 
 	[Fact]
