@@ -45,7 +45,7 @@ public static class Scenes
 		AddClips(hero.AddComponent<Animation>(), Clip("success"));
 		scSelectLevel sel = new GameObject("SelectLevel").AddComponent<scSelectLevel>();
 		sel.guiSkin = Skin("Lock", "Gold", "Silver", "Go!!", "mainMenuTitle");
-		sel.ButtonSkin = Skin("mainMenuTitle");
+		sel.ButtonSkin = Skin("mainMenuTitle", "ArrowLeft", "ArrowRight");
 		for (int i = 0; i < 10; i++)
 			sel.NumberImg[i] = Blank("num" + i);
 		sel.TitleImage = Blank("title");

@@ -50,6 +50,33 @@ public class StoryTests
 		Assert.Equal("PlayGame", EngineHost.SceneName);
 	}
 
+	// Chapter 3 ends on the level select's page of stage 68, open and loaded, so one tap plays it; the arrows page through all 107 stages.
+	[Fact]
+	public void LevelSelectPagesThroughAllStages()
+	{
+		Game.Start("Main");
+		foreach ((string key, int value) in new[] { ("State1", 2), ("State2", 3), ("State49", 2), ("State68", 0), ("PlayStage", 68), ("Scenario", 3) })
+			PlayerPrefs.SetInt(key, value);
+		Game.Start("Scenario", keepPrefs: true);
+		Slides(5);
+		Game.Run(Next, "wait 2");
+		Assert.Equal("SelectLv", EngineHost.SceneName);
+		Assert.Equal("Go!!", EngineHost.Draws.Single(d => d.Rect == new Rect(366, 550, 87, 78)).Texture);
+		Game.Run("tap 410 589");
+		Assert.Equal("PlayGame", EngineHost.SceneName);
+		Assert.Equal(68, PlayerPrefs.GetInt("PlayStage"));
+
+		Game.Start("SelectLv", keepPrefs: true);
+		Game.Run("tap 565 341", "wait 1");
+		Assert.Equal(2, EngineHost.Draws.Count(d => (int)d.Rect.y == 468));   // stages 106 and 107
+		Assert.DoesNotContain(EngineHost.Draws, d => d.Texture == "ArrowRight");
+		Game.Run("tap 445 341", "tap 445 341", "wait 1");
+		Assert.Equal(new[] { "Gold", "Silver" }, Stages(2));
+		Assert.DoesNotContain(EngineHost.Draws, d => d.Texture == "ArrowLeft");
+		Game.Run("tap 592 917");
+		Assert.Equal(49, PlayerPrefs.GetInt("PlayStage"));
+	}
+
 	// A tap during a slide is ignored; chapter 4 ends on Main after its seventh picture, and the title button also leads there.
 	[Fact]
 	public void ChapterFourAndTitleGoToMain()

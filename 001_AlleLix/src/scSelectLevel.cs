@@ -20,6 +20,10 @@ public class scSelectLevel : MonoBehaviour
     int LvColCount = 7;
     int LvRowCount = 7;
 
+    // The stages of the program; the grid shows one page of LvColCount * LvRowCount of them.
+    int StageCount = 107;
+    int LvPage;
+
     public GameObject Hero;
 
     public scBubbleButton BubbleRect;
@@ -82,18 +86,20 @@ public class scSelectLevel : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // One saved state per cell of the 7x7 grid. The keys "State1" to "State49" are 1-based and
+        // One saved state per stage. The keys "State1" to "State107" are 1-based and
         // saved as 1 locked, 0 open, 2 gold and 3 silver clear; + 3 mod 4 turns them into the
         // grid's 0 locked, 1 gold, 2 silver and 3 open.
-        ButtonList = new int[LvColCount*LvRowCount];
+        ButtonList = new int[StageCount];
 
-        for (int i = 0; i < LvColCount * LvRowCount; i++)
+        for (int i = 0; i < StageCount; i++)
         {
             ButtonList[i] = (PlayerPrefs.GetInt("State" + (i + 1)) + 3) % 4;
         }
 
         // Loads the settings of the last stage played so a single tap on it starts play at once.
         SetGamePlayPrefs(PlayerPrefs.GetInt("PlayStage"));
+        // Opens on that stage's page (endless mode's 9999 on the last one).
+        LvPage = System.Math.Min((PlayerPrefs.GetInt("PlayStage") - 1) / (LvColCount * LvRowCount), (StageCount - 1) / (LvColCount * LvRowCount));
     }
 
     // Update is called once per frame
@@ -124,6 +130,15 @@ public class scSelectLevel : MonoBehaviour
         {
             Application.LoadLevel("Main");
         }
+        // The arrows page through the stages, each shown only where such a page exists.
+        if (LvPage > 0 && GUI.Button(new Rect(Screen.width - 250, StartPosy - 75, 110, 65), string.Empty, "ArrowLeft"))
+        {
+            LvPage--;
+        }
+        if ((LvPage + 1) * LvColCount * LvRowCount < StageCount && GUI.Button(new Rect(Screen.width - 130, StartPosy - 75, 110, 65), string.Empty, "ArrowRight"))
+        {
+            LvPage++;
+        }
 
         GUI.skin = guiSkin;
         for (int y = 0; y < LvRowCount; y++)
@@ -132,8 +147,10 @@ public class scSelectLevel : MonoBehaviour
             {
                 Rect ButtonRect = new Rect(Wsub * x+2, Hsub * y + 2 + StartPosy, Wsub-4, Hsub-4);
 
-                // Stage numbers are 1-based and count row by row: x 2, y 1 gives 10.
-                int LvNumber = x + 1 + (y * LvColCount);
+                // Stage numbers are 1-based and count row by row: x 2, y 1 gives 10 on the first
+                // page, 59 on the second. Cells past the last stage draw nothing.
+                int LvNumber = x + 1 + (y * LvColCount) + LvPage * LvColCount * LvRowCount;
+                if (LvNumber > StageCount) continue;
 
                 // 0 is locked, 1 is gold, 2 is silver, 3 is the open stage, which shows its
                 // gold and silver times and a Go button. Any other value draws nothing.
