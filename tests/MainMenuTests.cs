@@ -183,31 +183,26 @@ public class MainMenuTests
 		Assert.Equal("Store", EngineHost.SceneName);
 	}
 
-	// Job 8: free grapes opens the offerwall with the ad client's (empty) list; back2 closes it.
+	// Job 8: free grapes opens the offerwall page; back2 closes it.
 	[Fact]
 	public void FreeGrapesOpensAndCloses()
 	{
 		Registered("Mfree");
 		Game.Run("tap 80 500");
 		Assert.True(Game.Shows(Game.Text("ad_free")));
-		Assert.Empty(scAdWeb.AdList);
+		Assert.True(scStartMenu.FreeGrapesOpen);
 		Game.Run("tap 560 50");
 		Assert.False(scStartMenu.FreeGrapesOpen);
 		Assert.True(Game.Shows(Game.Text("mp_story")));
 	}
 
-	// Job 9: a first start keeps 5 tails; below 5 a due refill adds one.
+	// Job 9: a first start keeps 5 tails (their refill: LibraryTests.TimersRefillUpToTheirCaps).
 	[Fact]
-	public void TailsStartAtFiveAndRefill()
+	public void TailsStartAtFive()
 	{
 		Game.Start("Main");
 		Game.Run("wait 10");
 		Assert.Equal(5, PlayerPrefs.GetInt("TailCnt"));
-		Assert.Equal(5, scStartMenu.handle.zPlayTime.TimeCnt);
-		PlayerPrefs.SetInt("TailCnt", 3);
-		PlayerPrefs.SetString("datetime", DateTime.Now.AddMinutes(-1).ToString());
-		Game.Start("Main", keepPrefs: true);
-		Assert.Equal(4, PlayerPrefs.GetInt("TailCnt"));
 	}
 
 	// Job 10: the loading overlay shows while the start's requests are in flight and hides after.
