@@ -1,6 +1,7 @@
 // Starts the game as the start does (its scene and prefab tables, its typed commands), against the server stand-in on a free loopback port.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -54,6 +55,14 @@ public static class Game
 	public static IEnumerable<string> Texts => EngineHost.Draws.Where(d => !string.IsNullOrEmpty(d.Text)).Select(d => d.Text);
 
 	public static bool Shows(string text) => Texts.Any(t => t.Contains(text));
+
+	// Runs part of a test on a device set to another culture (de-DE: a decimal comma, day.month dates).
+	public static void InCulture(string name, Action part)
+	{
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo(name);
+		try { part(); } finally { CultureInfo.CurrentCulture = before; }
+	}
 
 	// The translated text of a language key, as the screens show it.
 	public static string Text(string key) => zLanguage.txText[key];

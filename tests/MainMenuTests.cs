@@ -196,12 +196,15 @@ public class MainMenuTests
 		Assert.True(Game.Shows(Game.Text("mp_story")));
 	}
 
-	// Job 9: a first start keeps 5 tails (their refill: LibraryTests.TimersRefillUpToTheirCaps).
+	// Job 9: a first start keeps 5 tails (their refill: LibraryTests.TimersRefillUpToTheirCaps); the refill times it saves
+	// still read after the device's language changes.
 	[Fact]
 	public void TailsStartAtFive()
 	{
-		Game.Start("Main");
+		Game.InCulture("de-DE", () => Game.Start("Main"));
+		Game.InCulture("en-US", () => Game.Start("Main", keepPrefs: true));
 		Game.Run("wait 10");
+		Assert.DoesNotContain(Game.Log, l => l.Contains("Exception"));
 		Assert.Equal(5, PlayerPrefs.GetInt("TailCnt"));
 	}
 

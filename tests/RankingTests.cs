@@ -143,6 +143,12 @@ public class RankingTests
 		Assert.Equal(2, PlayerPrefs.GetInt("MyICON"));
 		Assert.Equal(200, PlayerPrefs.GetInt("GoldCnt"));
 		Assert.Contains("_Friend / True--1|2,Nknew,10", Game.Log);
+		// A change the server refuses costs nothing and keeps the icon.
+		Game.Server.Players.Remove("nk-me");
+		PlayerPrefs.SetInt("GoldCnt", 600);
+		Game.Run("tap 60 320", "tap 180 345", "tap 200 765", "wait 5");
+		Assert.Equal(600, PlayerPrefs.GetInt("GoldCnt"));
+		Assert.Equal(2, PlayerPrefs.GetInt("MyICON"));
 	}
 
 	[Fact]

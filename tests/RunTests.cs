@@ -51,11 +51,16 @@ public class RunTests
 	[Fact]
 	public void StageRunIsClearedAtTheGoal()
 	{
-		StartStage(1);
+		Game.InCulture("de-DE", () => StartStage(1));   // a device with a decimal comma reads the stage's speed 8.0 as 8
+		Assert.Equal(8f, PlayerPrefs.GetFloat("GameSpeed"));
 		Game.Run("wait 20", "down 90 880", "wait 10", "up");
 		float x = Fox.position.x;
-		Game.Run("down 250 880", "wait 10", "up");
+		Game.Run("down 250 880", "wait 10", "down 320 600", "wait 2");
 		Assert.True(x < -0.5f && Fox.position.x > x + 0.5f);
+		// The finger slid off the button: steering stops though it stays on the screen.
+		x = Fox.position.x;
+		Game.Run("wait 10", "up");
+		Assert.Equal(x, Fox.position.x);
 		JumpAt(58.5f);
 		Game.Run("wait 200");
 		Assert.True(Run.isSuccess);
@@ -155,6 +160,9 @@ public class RunTests
 		Assert.True(best > 1000);
 		Assert.Equal(best, Game.Server.Players[EngineHost.DeviceId].BestRecord);
 		Assert.Equal("0,0,0,0,0", PlayerPrefs.GetString("ItemInfo"));
+		// Another endless run starts from the five counts the last one saved.
+		Game.Start("PlayGame", keepPrefs: true);
+		Assert.DoesNotContain(Game.Log, l => l.Contains("Exception"));
 	}
 
 	// Red coins lie on the endless course: each touched takes 5 s, and none with the "No red coins" item.

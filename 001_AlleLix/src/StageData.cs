@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Globalization;
 
 public class StageData  {
 	public TextAsset[] stageFile;
@@ -76,7 +77,7 @@ public class StageData  {
 
 		// File layout is run speed, gold time, silver time, then one block index per line; a blank
 		// or non-numeric line throws from Parse.
-		runSpeed = float.Parse(reader.ReadLine());
+		runSpeed = float.Parse(reader.ReadLine(), CultureInfo.InvariantCulture);
 		limitTimeGlod = int.Parse(reader.ReadLine());
 		limitTimeSilver = int.Parse(reader.ReadLine());
 
@@ -100,7 +101,7 @@ public class StageData  {
 		// 첫 블록은 기본 블록으로 가정.
 		lastPos = new Util.Point3(0, 0, 0);
 
-		runSpeed = float.Parse(reader.ReadLine());
+		runSpeed = float.Parse(reader.ReadLine(), CultureInfo.InvariantCulture);
 		limitTimeGlod = int.Parse(reader.ReadLine());
 		limitTimeSilver = int.Parse(reader.ReadLine());
 

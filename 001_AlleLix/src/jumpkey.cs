@@ -104,8 +104,9 @@ public class jumpkey : MonoBehaviour
             Touch[] touches = Input.touches;
             scRunFox scF = Fox.GetComponent<scRunFox>();
 
-            // All three buttons are reset to the idle shade each frame; only those still touched
-            // below get darkened again.
+            // All three buttons are reset to the idle shade and steering stops each frame; only
+            // the buttons still touched below get darkened and steer again.
+            MoveState = 0;
             scF.UICtrl.PrjLst[2].Objlst[36].color = new Color(1, 1, 1, 0.4f);
             scF.UICtrl.PrjLst[2].Objlst[38].color = new Color(1, 1, 1, 0.4f);
             scF.UICtrl.PrjLst[2].Objlst[37].color = new Color(1, 1, 1, 0.4f);
@@ -151,8 +152,8 @@ public class jumpkey : MonoBehaviour
             }
             
            
-            // If no touch lands on the jump button, the jump is released, but MoveState keeps its
-            // value, so steering continues while a side button is held.
+            // If no touch lands on the jump button, the jump is released; MoveState was set above,
+            // so steering continues while a side button is held.
             if (!isjump)
             {
                 ResetControlState();

@@ -128,7 +128,7 @@ public class scAdJoin
 			zResource Res = new zResource(Ad.AppKey, Ad.Texture, 1,1,1 ); 
 			UICtrl.ResLst.Add(Res);
 			Group.Objlst[6].Resource = Res;			
-			Group.Objlst[6].index = main.UICtrl.ResLst.Count-1;
+			Group.Objlst[6].index = UICtrl.ResLst.Count-1;
 			Group.Objlst[2].TxtAnchor = TextAnchor.MiddleLeft;
 			Group.Objlst[3].TxtAnchor = TextAnchor.MiddleLeft;
 			Group.Objlst[1].Tag = Cnt;

@@ -579,11 +579,11 @@ public class scItemReady : MonoBehaviour
 						case zItemStart.OJ_CharWin.button_lvup:
 							string[] txt2 = PlayerPrefs.GetString( zUtil.Base64Encode( "ChLevel" ) ).Split(',');
 							
-							// Upgrades the saved current character (CharStyle), not NowSelectChar;
-							// they are the same only once a bought character has been selected.
-							int nl = int.Parse(txt2[PlayerPrefs.GetInt("CharStyle")]);
+							// Upgrades the character shown (NowSelectChar); one not bought yet
+							// (level 0) is bought with the buy button instead.
+							int nl = int.Parse(txt2[NowSelectChar]);
 							
-							if( nl == 101 )
+							if( nl == 101 || nl == 0 )
 								return;
 							
 							// The level-up cost matches the n*100 shown by InitLevel and, as for items,
@@ -600,7 +600,7 @@ public class scItemReady : MonoBehaviour
 								UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].visible = true;
 								PlayerPrefs.SetInt( "GoldCnt", PlayerPrefs.GetInt( "GoldCnt" ) - ( nl * 100 ) );
 								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[16].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
-								txt2[PlayerPrefs.GetInt("CharStyle")] = ( nl + 1 ).ToString( );
+								txt2[NowSelectChar] = ( nl + 1 ).ToString( );
 							
 								string str2 = string.Empty;
 								

@@ -158,6 +158,7 @@ public class scNewRank : MonoBehaviour
 			WWW_FriendRanking();
 			break;
 		case eWebText._SetICON : 
+			if (tt[0] == "0") return;
 			PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt",0) - 500);
 			PlayerPrefs.SetInt("MyICON", selectIcon);
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.icons].Page = selectIcon;
@@ -166,6 +167,7 @@ public class scNewRank : MonoBehaviour
 			WWW_FriendRanking();
 			break;
 		case eWebText._SendGift:
+			if (tt[0] == "0") return;
 			ztc.AddCnt(-1);
 			break;
 		}
@@ -345,7 +347,7 @@ public class scNewRank : MonoBehaviour
 		ztc = new zTimeCtrl("SendYouGift", 59, 5, 5);
 
 		// 다음 날짜 계산 
-		if (PlayerPrefs.HasKey("FinishDate2") == false || DateTime.Parse(PlayerPrefs.GetString("FinishDate2" , System.DateTime.Now.ToString())) < DateTime.Now)
+		if (PlayerPrefs.HasKey("FinishDate2") == false || zUtil.ParseTime(PlayerPrefs.GetString("FinishDate2" , System.DateTime.Now.ToString())) < DateTime.Now)
 		{
 			LeaveTime = new DateTime(2013,2,2,18,0,0);
             while (LeaveTime < DateTime.Now)
@@ -353,19 +355,19 @@ public class scNewRank : MonoBehaviour
 				LeaveTime = LeaveTime.AddDays(7.0f);
 			}
 			Debug.Log("날짜 초기화 " + LeaveTime);
-			PlayerPrefs.SetString("FinishDate2",LeaveTime.ToString());
+			PlayerPrefs.SetString("FinishDate2",LeaveTime.ToString("o"));
 		} 
 		else
 		{
-			LeaveTime = DateTime.Parse(PlayerPrefs.GetString("FinishDate2"));
+			LeaveTime = zUtil.ParseTime(PlayerPrefs.GetString("FinishDate2"));
 		}
 
 
-		if (PlayerPrefs.HasKey("SendPDate") == false || DateTime.Parse(PlayerPrefs.GetString("SendPDate" , System.DateTime.Now.ToString())) < DateTime.Now)
+		if (PlayerPrefs.HasKey("SendPDate") == false || zUtil.ParseTime(PlayerPrefs.GetString("SendPDate" , System.DateTime.Now.ToString())) < DateTime.Now)
 		{
 			DateTime      TD = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day,18,0,0);
 			TD = TD.AddDays(1.0f);
-			PlayerPrefs.SetString("SendPDate",TD.ToString());
+			PlayerPrefs.SetString("SendPDate",TD.ToString("o"));
 			Debug.Log("선물보낸 친구리스트 초기화");
 			PlayerPrefs.SetString("SendFriendList", string.Empty);
 		} 
@@ -461,7 +463,7 @@ public class scNewRank : MonoBehaviour
 		{
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.tLeaveTime].FileName = zLanguage.txText["msg_rankInit"];
 		}
-		if (TS.Days > 0)
+		else if (TS.Days > 0)
 		{
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.tLeaveTime].FileName = zLanguage.txText["msg_InitDay"] + " " + TS.Days + " day";
 		} 

@@ -17,9 +17,9 @@ public class scPlayTimeCheck {
 		// now.
 		if (PlayerPrefs.GetString("datetime"," ")==" ")
 		{
-			PlayerPrefs.SetString("datetime",System.DateTime.Now.ToString());			
+			PlayerPrefs.SetString("datetime",System.DateTime.Now.ToString("o"));			
 		}
-		ddt= System.DateTime.Parse(PlayerPrefs.GetString("datetime"));
+		ddt= zUtil.ParseTime(PlayerPrefs.GetString("datetime"));
 		TimeCnt= PlayerPrefs.GetInt("TailCnt");
 	}
 
@@ -59,7 +59,7 @@ public class scPlayTimeCheck {
 		{
 			TimeStr="---.--";
 			ddt=System.DateTime.Now.AddMinutes(5);
-			PlayerPrefs.SetString("datetime",ddt.ToString());
+			PlayerPrefs.SetString("datetime",ddt.ToString("o"));
 		}
 		else if(Timespan.TotalSeconds<0)
 		{
@@ -67,7 +67,7 @@ public class scPlayTimeCheck {
 			if (TimeCnt>4)
 			{
 				ddt= ddt.AddMinutes(9);
-				PlayerPrefs.SetString("datetime",ddt.ToString());
+				PlayerPrefs.SetString("datetime",ddt.ToString("o"));
 			}
 			else
 			{
@@ -76,7 +76,7 @@ public class scPlayTimeCheck {
 				// Steps from the old deadline, not from now, so only one credit is added per call
 				// even if many intervals passed while the game was closed.
 				ddt= ddt.AddMinutes(9);
-				PlayerPrefs.SetString("datetime",ddt.ToString());
+				PlayerPrefs.SetString("datetime",ddt.ToString("o"));
 			}
 		}
 		else

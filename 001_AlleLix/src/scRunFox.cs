@@ -4,6 +4,7 @@ using AlleLix;
 using zPlayGame = AlleLix.zPlayGame;
 using System.IO;
 using System.Text;
+using System.Globalization;
 
 public class scRunFox : MonoBehaviour
 {
@@ -221,11 +222,11 @@ public class scRunFox : MonoBehaviour
 			
 			string[] iItemsInfo = PlayerPrefs.GetString("ItemInfo").Split(',');
 			Debug.Log(PlayerPrefs.GetString("ItemInfo") + " / " + iItemsInfo.Length );
-			// Only five entries are checked, but the loop reads seven, so the stored string needs
-			// all seven values.
+			// A run ended by death saves only five entries, so the loop reads at most the entries
+			// stored and the last two stay 0.
 			if(iItemsInfo.Length>=5)
 			{
-				for(int i=0;i<7;i++)
+				for(int i=0;i<7 && i<iItemsInfo.Length;i++)
 					ItemsInfo[i] = int.Parse(iItemsInfo[i]);				
 			}
 			
@@ -296,7 +297,7 @@ public class scRunFox : MonoBehaviour
 			// The disdata asset is a '|'-separated list with one speed per 30 units of start
 			// distance. For example, StartPos 500 with level 3 gives 500 + 60 = 560, so the speed
 			// is read from entry 18. The asset must have at least StartPos/30 + 1 entries.
-			Speed = float.Parse(ApText[StartPos/30]);			
+			Speed = float.Parse(ApText[StartPos/30], CultureInfo.InvariantCulture);			
 			Debug.Log(StartPos+ " / " + Speed);
 		
 			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_01].visible = true;
@@ -472,7 +473,7 @@ public class scRunFox : MonoBehaviour
 					{
 						case zPlayGame.OJ_RatingWin.BtCancel :
 							UICtrl.PrjLst[6].visible = false;	
-							PlayerPrefs.SetInt("Reply", 1);	
+							PlayerPrefs.SetInt("Reply", System.Math.Max(PlayerPrefs.GetInt("Reply"), 1));	
 						break;
 						case zPlayGame.OJ_RatingWin.BtOk :
 							UICtrl.PrjLst[6].visible = false;	
@@ -542,8 +543,8 @@ public class scRunFox : MonoBehaviour
 							case zPlayGame.OJ_Channel.Time1:	
 							case zPlayGame.OJ_Channel.Time2:	
 								
-								// A time-up item uses one item from slot 1 and runs the default
-								// TakeCoin, which adds 5 seconds.
+								// A time-up item uses one item from slot 1 and adds 5 seconds
+								// through TakeCoin as an item, so it counts no coin.
 								if(ItemsInfo[1] == 0)	return;
 								
 								
@@ -552,7 +553,7 @@ public class scRunFox : MonoBehaviour
 								zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.but_jump, 1, 100);
 								
 								//Time Add Code--
-								TakeCoin();			
+								TakeCoin(5.0f, true);			
 								
 								return;
 							
@@ -781,7 +782,7 @@ public class scRunFox : MonoBehaviour
 					// existing 2.
 					if(RecordTime < Gtime)
 					{
-						if(PlayerPrefs.GetInt("State" + ctrState) < 2)
+						if(PlayerPrefs.GetInt("State" + ctrState) != 2)
 						{
 							dstMias = 50;
 						}
@@ -981,7 +982,7 @@ public class scRunFox : MonoBehaviour
 		
 	 	// Stage files store speed, gold time and silver time on their first three lines, in that
 	 	// order; a missing line makes the parse fail.
-	 	PlayerPrefs.SetFloat("GameSpeed", float.Parse(rdr.ReadLine()));
+	 	PlayerPrefs.SetFloat("GameSpeed", float.Parse(rdr.ReadLine(), CultureInfo.InvariantCulture));
 	  	PlayerPrefs.SetInt("GoldTime", int.Parse(rdr.ReadLine()));
 	 	PlayerPrefs.SetInt("SilverTime", int.Parse(rdr.ReadLine())); 
 	  	PlayerPrefs.SetInt("PlayStage", index);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 public class scSelectLevel : MonoBehaviour
 {
@@ -56,7 +57,7 @@ public class scSelectLevel : MonoBehaviour
         }
         StringReader sr = new StringReader(file.text);
 	
-        GameSpeed = float.Parse(sr.ReadLine());
+        GameSpeed = float.Parse(sr.ReadLine(), CultureInfo.InvariantCulture);
         GoldTime = int.Parse(sr.ReadLine());
         SilverTime = int.Parse(sr.ReadLine());
 

@@ -11,6 +11,6 @@ public class scSimpleMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Speed is in units per second along the object's forward axis.
-		base.gameObject.transform.Translate(base.gameObject.transform.forward * Time.deltaTime * Speed);
+		base.gameObject.transform.Translate(Vector3.forward * Time.deltaTime * Speed);
 	}
 }

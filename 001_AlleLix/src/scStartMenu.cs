@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using AlleLix;
 using zMainPage = AlleLix.zMainPage;
 
@@ -177,13 +178,13 @@ public class scStartMenu : MonoBehaviour
 
 
                 Ad_Ver_RevData = downloadHandlerText.Split('|');
-                if (float.Parse(Ad_Ver_RevData[0]) > Version)
+                if (float.Parse(Ad_Ver_RevData[0], CultureInfo.InvariantCulture) > Version)
                 {
                     UICtrl.PrjLst[4].visible = true;
                     return;                     //업데이트 다이얼로그 출력
                 }
 
-                if (float.Parse(Ad_Ver_RevData[1]) != PlayerPrefs.GetFloat("AD_Ver", 0))
+                if (float.Parse(Ad_Ver_RevData[1], CultureInfo.InvariantCulture) != PlayerPrefs.GetFloat("AD_Ver", 0))
                 {
                     //광고 버너 이미지 다름.
 
@@ -225,9 +226,9 @@ public class scStartMenu : MonoBehaviour
                     UICtrl.PrjLst[2].Objlst[1].index = rxidx;
                     UICtrl.PrjLst[2].Objlst[1].Resource = UICtrl.ResLst[rxidx];
 
-                    if (float.Parse(Ad_Ver_RevData[2]) != PlayerPrefs.GetFloat("AD_Cnt", 0))
+                    if (float.Parse(Ad_Ver_RevData[2], CultureInfo.InvariantCulture) != PlayerPrefs.GetFloat("AD_Cnt", 0))
                     {
-                        PlayerPrefs.SetFloat("AD_Cnt", float.Parse(Ad_Ver_RevData[2]));
+                        PlayerPrefs.SetFloat("AD_Cnt", float.Parse(Ad_Ver_RevData[2], CultureInfo.InvariantCulture));
                         Debug.Log( "광고 노출카운트 다름");
                         UICtrl.PrjLst[2].visible = true;        //이벤트 출력
                     }
@@ -319,8 +320,9 @@ public class scStartMenu : MonoBehaviour
                 UICtrl.PrjLst[2].Objlst[1].Resource = UICtrl.ResLst[rxidx];
                 UICtrl.PrjLst[2].visible = true;        //이벤트 출력
 
-                PlayerPrefs.SetFloat("AD_Ver", float.Parse(Ad_Ver_RevData[1]));
-                PlayerPrefs.SetFloat("AD_Cnt", float.Parse(Ad_Ver_RevData[2]));
+                if (Ad_Ver_RevData == null) break;      // the version reply has not come
+                PlayerPrefs.SetFloat("AD_Ver", float.Parse(Ad_Ver_RevData[1], CultureInfo.InvariantCulture));
+                PlayerPrefs.SetFloat("AD_Cnt", float.Parse(Ad_Ver_RevData[2], CultureInfo.InvariantCulture));
 
                 break;
 
@@ -328,7 +330,7 @@ public class scStartMenu : MonoBehaviour
         
     }
 
-    void OnDestorey()
+    void OnDestroy()
     {
         handle = null;
     }
@@ -368,7 +370,7 @@ public class scStartMenu : MonoBehaviour
         if (PlayerPrefs.GetInt("TailCnt", -1) == -1)
         {
             PlayerPrefs.SetInt("TailCnt", 5);
-            PlayerPrefs.SetString("datetime", DateTime.Now.AddMinutes(3).ToString());
+            PlayerPrefs.SetString("datetime", DateTime.Now.AddMinutes(3).ToString("o"));
         }
         zPlayTime = new scPlayTimeCheck();
 

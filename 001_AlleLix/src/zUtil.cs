@@ -1,8 +1,10 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Base64 of UTF-8 text (pref keys and nicknames), the app's storage folder and PNG files in it.
+/// Base64 of UTF-8 text (pref keys and nicknames), saved times, the app's storage folder and PNG
+/// files in it.
 /// </summary>
 public static class zUtil
 {
@@ -18,6 +20,18 @@ public static class zUtil
 	{
 		if (str.Trim().Length == 0) return "";
 		return System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(str));
+	}
+
+	/// <summary>
+	/// Reads a time saved with ToString("o"), which reads the same in every culture. One saved
+	/// earlier in the device culture's format still reads while that culture is set; one that reads
+	/// in neither gives now.
+	/// </summary>
+	public static System.DateTime ParseTime(string str)
+	{
+		System.DateTime t;
+		if (System.DateTime.TryParseExact(str, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out t) || System.DateTime.TryParse(str, out t)) return t;
+		return System.DateTime.Now;
 	}
 
 	/// <summary>

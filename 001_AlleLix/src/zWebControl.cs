@@ -49,7 +49,7 @@ public class zWebControl  {
 	/// seconds and true otherwise. Since this class is not a MonoBehaviour, a MonoBehaviour has to
 	/// run it as a coroutine.
 	/// </summary>
-	IEnumerator HaveConnect()  {
+	public IEnumerator HaveConnect()  {
 		float timeTaken = 0;
 		float maxTime = 2.0f;
 		while(true) {

@@ -26,9 +26,10 @@ namespace AlleLix
 		public NetClient(string ip, int port)
 		{
 			// Connects synchronously, so the constructor blocks until connected and throws if the
-			// connection fails.
+			// connection fails, after closing the socket.
 			socket = new TcpClient();
-			socket.Connect(ip, port);
+			try{ socket.Connect(ip, port); }
+			catch{ socket.Close(); throw; }
 			writer = new StreamWriter(socket.GetStream());
 			reader = new StreamReader(socket.GetStream());
 			ReadTh = new Thread(new ThreadStart(Reader));
@@ -63,7 +64,7 @@ namespace AlleLix
 		/// 문자열을 보냅니다.
 		/// </summary>
 		/// <param name="nn">string[]</param>
-		public void SendText(string[] nn)
+		public bool SendText(string[] nn)
 		{
 			string ss=string.Empty;
 			for(int i=0;i<nn.Length;i++)
@@ -72,7 +73,7 @@ namespace AlleLix
 				// An empty array sends an empty line.
 				ss=ss+nn[i]+" ";
 			}
-			SendText(ss);
+			return SendText(ss);
 		}
 		
 		

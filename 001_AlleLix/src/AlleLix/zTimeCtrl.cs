@@ -46,12 +46,12 @@ namespace AlleLix
 				Debug.Log("ini");
 				TimeStr = "---.--";
 				PlayerPrefs.SetInt(KeyName, InitCnt);
-				PlayerPrefs.SetString(KeyName + "Time", DateTime.Now.ToString());
+				PlayerPrefs.SetString(KeyName + "Time", DateTime.Now.ToString("o"));
 			}
 			Debug.Log( PlayerPrefs.GetString(KeyName + "Time"));
-			// The time is written with DateTime.ToString and read back with Parse, and both use
-			// the current culture.
-			ddt = System.DateTime.Parse( PlayerPrefs.GetString(KeyName + "Time"));
+			// The time is written in the round-trip format, so a change of the device's language
+			// or region keeps it readable.
+			ddt = zUtil.ParseTime( PlayerPrefs.GetString(KeyName + "Time"));
 			TimeCnt = PlayerPrefs.GetInt(KeyName);
 			Debug.Log(PlayerPrefs.GetInt("RouletteCnt"));
 			this.MaxCnt = MaxCnt;
@@ -80,7 +80,7 @@ namespace AlleLix
 				// While full, the refill time keeps moving RefreshTime minutes ahead, so a full
 				// countdown starts once the count drops below MaxCnt.
 				ddt = DateTime.Now.AddMinutes(RefreshTime);
-				PlayerPrefs.SetString(KeyName + "Time", ddt.ToString());
+				PlayerPrefs.SetString(KeyName + "Time", ddt.ToString("o"));
 			}
 			else if (Timespan.TotalSeconds < 0 )
 			{
@@ -89,7 +89,7 @@ namespace AlleLix
 				if(TimeCnt > MaxCnt)
 				{
 					ddt = ddt.AddMinutes(RefreshTime);
-					PlayerPrefs.SetString(KeyName + "Time", ddt.ToString());
+					PlayerPrefs.SetString(KeyName + "Time", ddt.ToString("o"));
 				}
 				else
 				{
@@ -99,7 +99,7 @@ namespace AlleLix
 					// one per call. For example, 30 minutes overdue with RefreshTime 10 adds three
 					// over three calls.
 					ddt = ddt.AddMinutes(RefreshTime);
-					PlayerPrefs.SetString(KeyName + "Time", ddt.ToString());
+					PlayerPrefs.SetString(KeyName + "Time", ddt.ToString("o"));
 				}
 
 			}
