@@ -55,7 +55,8 @@ public class LibraryTests
 		return t;
 	}
 
-	// Every layout of the Resources folder, and one with a pack, a tile, text tables and an object at a fractional place added, saved and read back as it was.
+	// Every layout of the Resources folder, and one with a pack, a tile, text tables and an object at a fractional place added, saved and read back as it was;
+	// a reload that reuses the textures keeps them alive.
 	[Fact]
 	public void LayoutsAndTextTablesRoundTrip()
 	{
@@ -66,6 +67,9 @@ public class LibraryTests
 			Assert.Equal(loaded, Dump(SavedAndLoaded(each, layout)));
 		}
 		zInterFaceCtrl ui = Fresh("Present");
+		ui.LoadXML("Present", ui.ResLst.ToList());
+		EngineHost.Step();
+		Assert.True(ui.ResLst[0].ImageData);
 		zImagePack pack = new zImagePack { Name = "Icons" };
 		pack.indexes.Add(0);
 		pack.ImageDatas.Add(ui.ResLst[0].ImageData);

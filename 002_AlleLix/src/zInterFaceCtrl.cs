@@ -559,8 +559,8 @@ namespace AlleLix
             TileLst.Clear();
 
 
-            // Textures are destroyed, so any outside reference to them, including one kept for
-            // reuse, no longer points at a valid texture.
+            // Textures are destroyed, so any outside reference to them no longer points at a
+            // valid texture. LoadXML takes those of its reuse list out of ResLst first.
             foreach (zResource res in ResLst)
                 UnityEngine.Object.Destroy(res.ImageData);
 
@@ -575,6 +575,7 @@ namespace AlleLix
             XmlDocument xDoc;
 
 
+            if (ReList != null) ResLst.RemoveAll(r => ReList.Exists(p => p.ImageData == r.ImageData));
             InitData();
 
             //Image----------------------
