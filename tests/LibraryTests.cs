@@ -356,7 +356,7 @@ public class LibraryTests
 		Assert.Equal("1 " + (int)((y + 300) / 90) + " 280 " + (int)((y + 300) % 90), Assert.Single(clicks));
 	}
 
-	// Animation pages; copies of a group and a tile keep every field and share no object with the original.
+	// Animation pages, and the page's cell drawn from a sheet added at run time; copies of a group and a tile keep every field and share no object with the original.
 	[Fact]
 	public void ObjectsAnimateAndCopy()
 	{
@@ -367,6 +367,10 @@ public class LibraryTests
 		Assert.Equal(2, bg.Animate(36));
 		Assert.Equal(3, bg.AnimateLength(2, 5, 10));
 		Assert.Equal(3, bg.Page);
+		ui.CreateObject(0, "cell", ui.AddResource("ImageRes/ui", "present", 4, 2), zAttrib.aImage, 0, 0, 10, 10, true, 0, 5);
+		new GameObject("Screen").AddComponent<Panel>().UI = ui;
+		Game.Run("wait 1");
+		Assert.Contains(EngineHost.Draws, d => d.TexCoords == new Rect(0.25f, 0, 0.25f, 0.5f));
 
 		zGroup copy = ui.GroupLst[0].Clone("Row");
 		Assert.Equal(Names(ui.GroupLst[0].Objlst, Dump), Names(copy.Objlst, Dump));

@@ -618,9 +618,9 @@ namespace AlleLix
                 newResource.PageWidth = float.Parse(node.Attributes.GetNamedItem("PageWidth").Value);
                 newResource.PageHeight = float.Parse(node.Attributes.GetNamedItem("PageHeight").Value);
                 // PageWidth and PageHeight from the file are replaced by one cell's fraction of
-                // the texture (PageX 4 gives 0.25), which is what the UV rect in DrawResource and
-                // DrawObject expects. AddResource fills the same fields with pixel sizes, so code
-                // reading them depends on which path created the resource.
+                // the texture (PageX 4 gives 0.25). AddResource fills the same fields with pixel
+                // sizes, so code reading them depends on which path created the resource; the UV
+                // rect in DrawResource and DrawObject is taken from PageX and PageY instead.
                 newResource.PageWidth = 1.0f / newResource.PageX;
                 newResource.PageHeight = 1.0f / newResource.PageY;
 
@@ -1008,8 +1008,8 @@ namespace AlleLix
                 // starts at the bottom, so the row is flipped. For example, PageX 4, PageY 2 and
                 // page 5 give u 0.25 and v 0 (column 1, bottom row).
                 GUI.DrawTextureWithTexCoords(Rc, Res.ImageData,
-                    new Rect((Page % Res.PageX) * Res.PageWidth,
-                            ((Res.PageY - 1 - (Page / Res.PageX))) * Res.PageHeight, Res.PageWidth, Res.PageHeight));
+                    new Rect((Page % Res.PageX) * (1.0f / Res.PageX),
+                            ((Res.PageY - 1 - (Page / Res.PageX))) * (1.0f / Res.PageY), 1.0f / Res.PageX, 1.0f / Res.PageY));
             }
 
         }
@@ -1050,8 +1050,8 @@ namespace AlleLix
                         else
                         {
                             GUI.DrawTextureWithTexCoords(rc, Obj.Resource.ImageData,
-                                new Rect((Obj.Page % Obj.Resource.PageX) * Obj.Resource.PageWidth,
-                                        ((Obj.Resource.PageY - 1 - (Obj.Page / Obj.Resource.PageX))) * Obj.Resource.PageHeight, Obj.Resource.PageWidth, Obj.Resource.PageHeight));
+                                new Rect((Obj.Page % Obj.Resource.PageX) * (1.0f / Obj.Resource.PageX),
+                                        ((Obj.Resource.PageY - 1 - (Obj.Page / Obj.Resource.PageX))) * (1.0f / Obj.Resource.PageY), 1.0f / Obj.Resource.PageX, 1.0f / Obj.Resource.PageY));
                         }
                     }
 

@@ -11,6 +11,7 @@ namespace UnityEngine
             public Rect Rect;       // screen coordinates after GUI.matrix, top-left origin
             public string Text;
             public string Texture;  // texture name
+            public Rect? TexCoords; // the part of the texture drawn, in UV, for DrawTextureWithTexCoords
         }
 
         // Injected between frames.
@@ -84,9 +85,9 @@ namespace UnityEngine
             GUI.ResetState();
         }
 
-        internal static void AddDraw(string kind, Rect screenRect, string text, Texture tex)
+        internal static void AddDraw(string kind, Rect screenRect, string text, Texture tex, Rect? texCoords = null)
         {
-            building.Add(new DrawItem { Kind = kind, Rect = screenRect, Text = text, Texture = tex == null ? null : tex.name });
+            building.Add(new DrawItem { Kind = kind, Rect = screenRect, Text = text, Texture = tex == null ? null : tex.name, TexCoords = texCoords });
         }
 
         internal static void InputReset()

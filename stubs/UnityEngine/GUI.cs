@@ -154,7 +154,7 @@ namespace UnityEngine
         public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords)
         {
             if (image == null) { Debug.Log("null texture passed to GUI.DrawTextureWithTexCoords"); return; }
-            Control("Texture", position, null, image);
+            EngineHost.AddDraw("Texture", ToScreen(position), null, image, texCoords);
         }
 
         // No scroll bars are drawn; the position is clamped to the content as Unity's scroll bars do.
