@@ -299,7 +299,7 @@ public class LibraryTests
 		Assert.Equal("T", ui.GroupLst[1].Name);
 	}
 
-	// Copies and blends on real pixels; rows are given from the top and stored from the bottom.
+	// Copies and blends on real pixels; rows are given from the top and stored from the bottom; a copy that leaves the destination is refused.
 	[Fact]
 	public void TexturesAreDrawnOnAndMixed()
 	{
@@ -308,7 +308,9 @@ public class LibraryTests
 		Assert.True(ui.DrawOnTexture(des, new Rect(2, 1, 4, 4), Fill(4, 4, Color.blue), new Rect(0, 0, 4, 4)));
 		Assert.Equal("blue blue red red red", string.Join(" ", new[] { des.GetPixel(2, 6), des.GetPixel(5, 3), des.GetPixel(2, 7), des.GetPixel(6, 3), des.GetPixel(1, 3) }
 			.Select(c => c == Color.blue ? "blue" : c == Color.red ? "red" : c.ToString())));
-		Assert.False(ui.DrawOnTexture(des, new Rect(0, 0, 4, 4), Fill(4, 4, Color.blue), new Rect(6, 6, 4, 4)));
+		Assert.True(ui.DrawOnTexture(des, new Rect(4, 0, 4, 4), Fill(8, 8, Color.green), new Rect(0, 0, 4, 4)));
+		Assert.Equal(Color.green, des.GetPixel(7, 4));
+		Assert.False(ui.DrawOnTexture(des, new Rect(6, 6, 4, 4), Fill(4, 4, Color.blue), new Rect(0, 0, 4, 4)));
 
 		// A 2x2 sheet: page 0 (top left) green, the other cells a quarter-opaque blue.
 		Texture2D sheet = Fill(8, 8, new Color(0, 0, 1, 0.25f));

@@ -1855,10 +1855,10 @@ namespace AlleLix
         {
             Rect DesSize = new Rect(0, 0, Des.width, Des.height);
 
-            if (DesSize.Contains(new Vector2(SourcePos.x, SourcePos.y)) == false) return false;
-            if (DesSize.Contains(new Vector2(SourcePos.x + SourcePos.width, SourcePos.y + SourcePos.height)) == false) return false;
+            if (DesSize.Contains(new Vector2(DesPos.x, DesPos.y)) == false) return false;
+            if (DesSize.Contains(new Vector2(DesPos.x + DesPos.width - 1, DesPos.y + DesPos.height - 1)) == false) return false;
 
-            Des.SetPixels((int)DesPos.x, Des.height - Source.height - (int)DesPos.y, (int)DesPos.width, (int)DesPos.height,
+            Des.SetPixels((int)DesPos.x, Des.height - (int)DesPos.height - (int)DesPos.y, (int)DesPos.width, (int)DesPos.height,
                 Source.GetPixels((int)SourcePos.x, (int)SourcePos.y, (int)SourcePos.width, (int)SourcePos.height));
 
 
