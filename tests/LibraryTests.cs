@@ -38,7 +38,7 @@ public class LibraryTests
 	static string Names<T>(IEnumerable<T> items, System.Func<T, string> name) => string.Join(" ", items.Select(name));
 
 	static string Dump(zObject o) => string.Join(",", o.Name, o.visible, o.attrib, o.Page, o.Speed, o.rect, o.FileName, o.SubDir, o.index,
-		((Color32)o.color).a, ((Color32)o.color).r, o.TxtAnchor, o.Resource?.FileName);
+		((Color32)o.color).a, ((Color32)o.color).r, o.TxtAnchor, o.Resource?.FileName, o.Scale, o.RotOffect, o.RotAngle);
 
 	static string Dump(zInterFaceCtrl ui) => string.Join("\n",
 		Names(ui.ResLst, r => r.SubDir + r.FileName + r.PageX + r.PageY + r.PageCount + r.PageWidth + r.PageHeight + (r.ImageData != null)),
@@ -374,6 +374,9 @@ public class LibraryTests
 		Game.Run("wait 1");
 		Assert.Contains(EngineHost.Draws, d => d.TexCoords == new Rect(0.25f, 0, 0.25f, 0.5f));
 
+		zObject turned = ui.GroupLst[0].Objlst[0];
+		turned.Scale = turned.RotOffect = new Vector2(2, 3);
+		turned.RotAngle = 30;
 		zGroup copy = ui.GroupLst[0].Clone("Row");
 		Assert.Equal(Names(ui.GroupLst[0].Objlst, Dump), Names(copy.Objlst, Dump));
 		copy.Objlst[2].FileName = "changed";
