@@ -202,7 +202,7 @@ namespace AlleLix
                     if (Objlst[i].attrib == zAttrib.aEdit || Objlst[i].attrib == zAttrib.aMemo)
                     {
                         isEditMode = true;
-                        GUI.FocusControl(Objlst[i].Name);
+                        GUI.FocusControl(Objlst[i].Name + Objlst[i].x.ToString());
                     }
                     else
                         isEditMode = false;
