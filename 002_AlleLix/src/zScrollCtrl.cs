@@ -192,6 +192,10 @@ namespace AlleLix
             {
                 int idx = oj.index;
                 Objlst.Remove(oj);
+                if (isVertical)
+                    InLineRect.width = ItemWidth * Objlst.Count;
+                else
+                    InLineRect.height = ItemHeight * Objlst.Count;
                 if (RemoveGroup && oj.attrib == zAttrib.aGroup)
                 {
                     string s = UICtrl.DeleteAttribObject(idx, zAttrib.aGroup, false);
@@ -438,7 +442,7 @@ namespace AlleLix
                 
 
                 // Check if stop scrolling.
-                if (lastVelocity.x == 0 && lastVelocity.y == 0)
+                if ((isVertical ? lastVelocity.x : lastVelocity.y) == 0)
                 {
                     isScroll = false;
                     skipClick = false;
