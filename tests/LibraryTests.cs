@@ -281,6 +281,7 @@ public class LibraryTests
 		Assert.Equal(-1, ui.AddResource("", "none.png", 1, 1, false));
 		zObject pic = ui.CreateObject(3, "pic", 2, zAttrib.aImage, 10, 20);
 		Assert.Equal(new Rect(10, 20, 4, 2), pic.rect);
+		Assert.Equal(new Rect(0, 0, ui.ResLst[0].ImageData.width / 4, ui.ResLst[0].ImageData.height / 4), ui.CreateObject(-1, "cell", 0).rect);
 
 		Assert.Equal(0, ui.AddGroupObj(ui.PrjLst[2].Objlst, 0, "row", "ScrollItem", 0, 0, 560, 90, true));
 		Assert.Equal("aGroup ScrollItem", ui.PrjLst[2].Objlst[0].attrib + " " + ui.PrjLst[2].Objlst[0].FileName);
@@ -330,6 +331,8 @@ public class LibraryTests
 		ui.MixTexture(ref bg, new Vector2(12, 12), cell);
 		Assert.Equal(Color.green, bg.GetPixel(15, 0));
 		Assert.Equal(Color.red, bg.GetPixel(11, 0));
+		cell.Resource.PageWidth = cell.Resource.PageHeight = 0.5f;   // the cell fractions that LoadXML stores
+		Assert.Equal(Color.green, ui.MixTexture(bg, new Vector2(8, 0), cell).GetPixel(11, 12));
 	}
 
 	// A list in the Present panel: drawn in it, dragged, flung on release, and a tap reports the item and the point in it.

@@ -619,8 +619,8 @@ namespace AlleLix
                 newResource.PageHeight = float.Parse(node.Attributes.GetNamedItem("PageHeight").Value);
                 // PageWidth and PageHeight from the file are replaced by one cell's fraction of
                 // the texture (PageX 4 gives 0.25). AddResource fills the same fields with pixel
-                // sizes, so code reading them depends on which path created the resource; the UV
-                // rect in DrawResource and DrawObject is taken from PageX and PageY instead.
+                // sizes, so the drawing, CreateObject and MixTexture take a cell's size from PageX
+                // and PageY instead.
                 newResource.PageWidth = 1.0f / newResource.PageX;
                 newResource.PageHeight = 1.0f / newResource.PageY;
 
@@ -1677,8 +1677,8 @@ namespace AlleLix
                     newObj.Resource = ResLst[index];
 
                     // A width or height of 0 takes the resource's cell size.
-                    if (width == 0) newObj.width = ResLst[index].PageWidth;
-                    if (height == 0) newObj.height = ResLst[index].PageHeight;
+                    if (width == 0) newObj.width = ResLst[index].ImageData.width / ResLst[index].PageX;
+                    if (height == 0) newObj.height = ResLst[index].ImageData.height / ResLst[index].PageY;
                     break;
             }
 
@@ -1872,20 +1872,20 @@ namespace AlleLix
         {
             // Same cell layout as DrawResource, but in pixels, with the row flipped because
             // texture rows start at the bottom.
-            int px = oj.Page % oj.Resource.PageX * (int)oj.Resource.PageWidth;
-            int py = (oj.Resource.PageY - 1 - oj.Page / oj.Resource.PageX) * (int)oj.Resource.PageHeight;
+            int px = oj.Page % oj.Resource.PageX * (oj.Resource.ImageData.width / oj.Resource.PageX);
+            int py = (oj.Resource.PageY - 1 - oj.Page / oj.Resource.PageX) * (oj.Resource.ImageData.height / oj.Resource.PageY);
 
             MixTexture(ref baseImage, oj.Resource.ImageData, DesPos,
-                            new Rect(px, py, px + oj.Resource.PageWidth, py + oj.Resource.PageHeight), true);
+                            new Rect(px, py, px + oj.Resource.ImageData.width / oj.Resource.PageX, py + oj.Resource.ImageData.height / oj.Resource.PageY), true);
 
         }
 
         public Texture2D MixTexture(Texture2D baseImage, Vector2 DesPos, zObject oj)
         {
-            int px = oj.Page % oj.Resource.PageX * (int)oj.Resource.PageWidth;
-            int py = (oj.Resource.PageY - 1 - oj.Page / oj.Resource.PageX) * (int)oj.Resource.PageHeight;
+            int px = oj.Page % oj.Resource.PageX * (oj.Resource.ImageData.width / oj.Resource.PageX);
+            int py = (oj.Resource.PageY - 1 - oj.Page / oj.Resource.PageX) * (oj.Resource.ImageData.height / oj.Resource.PageY);
             return MixTexture(baseImage, oj.Resource.ImageData, DesPos,
-                           new Rect(px, py, px + oj.Resource.PageWidth, py + oj.Resource.PageHeight));
+                           new Rect(px, py, px + oj.Resource.ImageData.width / oj.Resource.PageX, py + oj.Resource.ImageData.height / oj.Resource.PageY));
         }
 
         /// <summary>
