@@ -62,9 +62,12 @@ public class LibraryTests
 	{
 		foreach (string layout in Directory.GetFiles(EngineHost.ResourcesPath, "*.xml").Select(Path.GetFileNameWithoutExtension))
 		{
-			zInterFaceCtrl each = Fresh(layout);
+			zInterFaceCtrl each = Fresh(layout), comma = null;
 			string loaded = Dump(each);
 			Assert.Equal(loaded, Dump(SavedAndLoaded(each, layout)));
+			// A device with a decimal comma reads the layout and writes it back with the same numbers.
+			Game.InCulture("de-DE", () => comma = SavedAndLoaded(Fresh(layout), layout));
+			Assert.Equal(loaded, Dump(comma));
 		}
 		zInterFaceCtrl ui = Fresh("Present");
 		ui.LoadXML("Present", ui.ResLst.ToList());

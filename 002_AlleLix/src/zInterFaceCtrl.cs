@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Globalization;
 
 using System.Text;
 using System.Collections;
@@ -348,8 +349,8 @@ namespace AlleLix
                         nRes.SetAttribute("PageCount", res.PageCount.ToString());
                         nRes.SetAttribute("PageX", res.PageX.ToString());
                         nRes.SetAttribute("PageY", res.PageY.ToString());
-                        nRes.SetAttribute("PageWidth", res.PageWidth.ToString());
-                        nRes.SetAttribute("PageHeight", res.PageHeight.ToString());
+                        nRes.SetAttribute("PageWidth", res.PageWidth.ToString(CultureInfo.InvariantCulture));
+                        nRes.SetAttribute("PageHeight", res.PageHeight.ToString(CultureInfo.InvariantCulture));
                     }
                     nResList.AppendChild(nRes);
                 }
@@ -404,11 +405,11 @@ namespace AlleLix
                     nListObj.SetAttribute("visible", obj.visible.ToString());
                     nListObj.SetAttribute("attrib", obj.attrib.ToString());       //속성
                     nListObj.SetAttribute("Page", obj.Page.ToString());       //캡쳐 Page
-                    nListObj.SetAttribute("Speed", obj.Speed.ToString());       //이미지 전환속도
-                    nListObj.SetAttribute("x", obj.x.ToString());       //위치
-                    nListObj.SetAttribute("y", obj.y.ToString());       //위치
-                    nListObj.SetAttribute("width", obj.width.ToString());
-                    nListObj.SetAttribute("height", obj.height.ToString());
+                    nListObj.SetAttribute("Speed", obj.Speed.ToString(CultureInfo.InvariantCulture));       //이미지 전환속도
+                    nListObj.SetAttribute("x", obj.x.ToString(CultureInfo.InvariantCulture));       //위치
+                    nListObj.SetAttribute("y", obj.y.ToString(CultureInfo.InvariantCulture));       //위치
+                    nListObj.SetAttribute("width", obj.width.ToString(CultureInfo.InvariantCulture));
+                    nListObj.SetAttribute("height", obj.height.ToString(CultureInfo.InvariantCulture));
                     nListObj.SetAttribute("FileName", obj.FileName);
                     nListObj.SetAttribute("SubDir", obj.SubDir);
                     // Colour is written with alpha first, then r, g and b, which is the order the
@@ -458,11 +459,11 @@ namespace AlleLix
                         nListObj.SetAttribute("visible", obj.visible.ToString());
                         nListObj.SetAttribute("attrib", obj.attrib.ToString());       //속성
                         nListObj.SetAttribute("Page", obj.Page.ToString());       //캡쳐 Page
-                        nListObj.SetAttribute("Speed", obj.Speed.ToString());       //이미지 전환속도
-                        nListObj.SetAttribute("x", obj.x.ToString());       //위치
-                        nListObj.SetAttribute("y", obj.y.ToString());       //위치
-                        nListObj.SetAttribute("width", obj.width.ToString());
-                        nListObj.SetAttribute("height", obj.height.ToString());
+                        nListObj.SetAttribute("Speed", obj.Speed.ToString(CultureInfo.InvariantCulture));       //이미지 전환속도
+                        nListObj.SetAttribute("x", obj.x.ToString(CultureInfo.InvariantCulture));       //위치
+                        nListObj.SetAttribute("y", obj.y.ToString(CultureInfo.InvariantCulture));       //위치
+                        nListObj.SetAttribute("width", obj.width.ToString(CultureInfo.InvariantCulture));
+                        nListObj.SetAttribute("height", obj.height.ToString(CultureInfo.InvariantCulture));
                         nListObj.SetAttribute("FileName", obj.FileName);
                         nListObj.SetAttribute("SubDir", obj.SubDir);
                         nListObj.SetAttribute("index", obj.index.ToString());       //이미지 인덱스
@@ -502,11 +503,11 @@ namespace AlleLix
                         nListObj.SetAttribute("visible", obj.visible.ToString());
                         nListObj.SetAttribute("attrib", obj.attrib.ToString());       //속성
                         nListObj.SetAttribute("Page", obj.Page.ToString());       //캡쳐 Page
-                        nListObj.SetAttribute("Speed", obj.Speed.ToString());       //이미지 전환속도
-                        nListObj.SetAttribute("x", obj.x.ToString());       //위치
-                        nListObj.SetAttribute("y", obj.y.ToString());       //위치
-                        nListObj.SetAttribute("width", obj.width.ToString());
-                        nListObj.SetAttribute("height", obj.height.ToString());
+                        nListObj.SetAttribute("Speed", obj.Speed.ToString(CultureInfo.InvariantCulture));       //이미지 전환속도
+                        nListObj.SetAttribute("x", obj.x.ToString(CultureInfo.InvariantCulture));       //위치
+                        nListObj.SetAttribute("y", obj.y.ToString(CultureInfo.InvariantCulture));       //위치
+                        nListObj.SetAttribute("width", obj.width.ToString(CultureInfo.InvariantCulture));
+                        nListObj.SetAttribute("height", obj.height.ToString(CultureInfo.InvariantCulture));
                         nListObj.SetAttribute("FileName", obj.FileName);
                         nListObj.SetAttribute("SubDir", obj.SubDir);
                         nListObj.SetAttribute("index", obj.index.ToString());       //이미지 인덱스
@@ -615,8 +616,8 @@ namespace AlleLix
                 newResource.PageX = int.Parse(node.Attributes.GetNamedItem("PageX").Value);
                 newResource.PageY = int.Parse(node.Attributes.GetNamedItem("PageY").Value);
                 newResource.PageCount = int.Parse(node.Attributes.GetNamedItem("PageCount").Value);
-                newResource.PageWidth = float.Parse(node.Attributes.GetNamedItem("PageWidth").Value);
-                newResource.PageHeight = float.Parse(node.Attributes.GetNamedItem("PageHeight").Value);
+                newResource.PageWidth = float.Parse(node.Attributes.GetNamedItem("PageWidth").Value, CultureInfo.InvariantCulture);
+                newResource.PageHeight = float.Parse(node.Attributes.GetNamedItem("PageHeight").Value, CultureInfo.InvariantCulture);
                 // PageWidth and PageHeight from the file are replaced by one cell's fraction of
                 // the texture (PageX 4 gives 0.25). AddResource fills the same fields with pixel
                 // sizes, so the drawing, CreateObject and MixTexture take a cell's size from PageX
@@ -714,11 +715,11 @@ namespace AlleLix
                     string[] color = child.Attributes.GetNamedItem("color").Value.Split(',');
                     newObj.color = new Color(float.Parse(color[1]) / 255.0f, float.Parse(color[2]) / 255.0f, float.Parse(color[3]) / 255.0f, float.Parse(color[0]) / 255.0f);
                     newObj.Page = int.Parse(child.Attributes.GetNamedItem("Page").Value);
-                    newObj.Speed = float.Parse(child.Attributes.GetNamedItem("Speed").Value);
-                    newObj.x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-                    newObj.y = float.Parse(child.Attributes.GetNamedItem("y").Value);
-                    newObj.width = float.Parse(child.Attributes.GetNamedItem("width").Value);
-                    newObj.height = float.Parse(child.Attributes.GetNamedItem("height").Value);
+                    newObj.Speed = float.Parse(child.Attributes.GetNamedItem("Speed").Value, CultureInfo.InvariantCulture);
+                    newObj.x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                    newObj.y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                    newObj.width = float.Parse(child.Attributes.GetNamedItem("width").Value, CultureInfo.InvariantCulture);
+                    newObj.height = float.Parse(child.Attributes.GetNamedItem("height").Value, CultureInfo.InvariantCulture);
                     newObj.Name = child.Attributes.GetNamedItem("Name").Value;
                     newObj.FileName = child.Attributes.GetNamedItem("FileName").Value;
                     newObj.SubDir = child.Attributes.GetNamedItem("SubDir").Value;
@@ -794,11 +795,11 @@ namespace AlleLix
                     string[] color = child.Attributes.GetNamedItem("color").Value.Split(',');
                     newObj.color = new Color(float.Parse(color[1]) / 255.0f, float.Parse(color[2]) / 255.0f, float.Parse(color[3]) / 255.0f, float.Parse(color[0]) / 255.0f);
                     newObj.Page = int.Parse(child.Attributes.GetNamedItem("Page").Value);
-                    newObj.Speed = float.Parse(child.Attributes.GetNamedItem("Speed").Value);
-                    newObj.x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-                    newObj.y = float.Parse(child.Attributes.GetNamedItem("y").Value);
-                    newObj.width = float.Parse(child.Attributes.GetNamedItem("width").Value);
-                    newObj.height = float.Parse(child.Attributes.GetNamedItem("height").Value);
+                    newObj.Speed = float.Parse(child.Attributes.GetNamedItem("Speed").Value, CultureInfo.InvariantCulture);
+                    newObj.x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                    newObj.y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                    newObj.width = float.Parse(child.Attributes.GetNamedItem("width").Value, CultureInfo.InvariantCulture);
+                    newObj.height = float.Parse(child.Attributes.GetNamedItem("height").Value, CultureInfo.InvariantCulture);
                     newObj.Name = child.Attributes.GetNamedItem("Name").Value;
                     newObj.FileName = child.Attributes.GetNamedItem("FileName").Value;
                     newObj.SubDir = child.Attributes.GetNamedItem("SubDir").Value;
@@ -870,11 +871,11 @@ namespace AlleLix
                     string[] color = child.Attributes.GetNamedItem("color").Value.Split(',');
                     newObj.color = new Color(float.Parse(color[1]) / 255.0f, float.Parse(color[2]) / 255.0f, float.Parse(color[3]) / 255.0f, float.Parse(color[0]) / 255.0f);
                     newObj.Page = int.Parse(child.Attributes.GetNamedItem("Page").Value);
-                    newObj.Speed = float.Parse(child.Attributes.GetNamedItem("Speed").Value);
-                    newObj.x = float.Parse(child.Attributes.GetNamedItem("x").Value);
-                    newObj.y = float.Parse(child.Attributes.GetNamedItem("y").Value);
-                    newObj.width = float.Parse(child.Attributes.GetNamedItem("width").Value);
-                    newObj.height = float.Parse(child.Attributes.GetNamedItem("height").Value);
+                    newObj.Speed = float.Parse(child.Attributes.GetNamedItem("Speed").Value, CultureInfo.InvariantCulture);
+                    newObj.x = float.Parse(child.Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+                    newObj.y = float.Parse(child.Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+                    newObj.width = float.Parse(child.Attributes.GetNamedItem("width").Value, CultureInfo.InvariantCulture);
+                    newObj.height = float.Parse(child.Attributes.GetNamedItem("height").Value, CultureInfo.InvariantCulture);
                     newObj.Name = child.Attributes.GetNamedItem("Name").Value;
                     newObj.FileName = child.Attributes.GetNamedItem("FileName").Value;
                     newObj.SubDir = child.Attributes.GetNamedItem("SubDir").Value;
