@@ -22,8 +22,8 @@ namespace UnityEngine
         static string DefaultResources()
         {
             for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-                if (Directory.Exists(Path.Combine(d.FullName, "001_AlleLix"))) return Path.Combine(d.FullName, "001_AlleLix", "Resources");
-            return Path.Combine(Directory.GetCurrentDirectory(), "001_AlleLix", "Resources");
+                if (Directory.Exists(Path.Combine(d.FullName, "AlleLix", "Resources"))) return Path.Combine(d.FullName, "AlleLix", "Resources");
+            return Path.Combine(Directory.GetCurrentDirectory(), "AlleLix", "Resources");
         }
 
         public static event Action<string> Log;
