@@ -148,7 +148,7 @@ public class RunTests
 		StartEndless("tap 60 530", "tap 140 530");
 		Game.Server.Players[EngineHost.DeviceId] = new GameServer.Player { ClientID = EngineHost.DeviceId, NickName = "Runner" };
 		Game.Run("tap 595 235", "tap 595 475");
-		Assert.Equal(0, Run.UICtrl.PrjLst[2].Objlst[(int)AlleLix.zPlayGame.OJ_Stage.S_02].Page);
+		Assert.Equal(0, Run.UICtrl.PrjLst[2].Objlst[(int)AlleLix.zPlayGame.OJ_Channel.speeddown].Page);
 		// Gaps can only be at row 14 and at row 3 of each random six-row block: jump them all, short,
 		// so that the fox lands on the row after the gap, where the treasure box may stand.
 		for (int row = 14; !Run.isEnd && (Fox.position.z < 1000f || !PlayerPrefs.GetString("PresentGet").Contains('1')); row = row == 14 ? 27 : row + 6)

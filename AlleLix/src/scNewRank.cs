@@ -24,7 +24,7 @@ public class scNewRank : MonoBehaviour
 	
 	void  onScrollButtonClick(int PrjIdx, int index, int x, int y)
 	{
-		if (UICtrl.PrjLst[(int)zNewRank.Proj.SceneLoading].visible || UICtrl.PrjLst[(int)zNewRank.Proj.Loading].visible || UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible) return;
+		if (UICtrl.PrjLst[(int)zNewRank.Proj.LoadingInfo].visible || UICtrl.PrjLst[(int)zNewRank.Proj.Loading].visible || UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible) return;
 		if (LastProj != PrjIdx) return;
 
 		int                 Obj;
@@ -32,7 +32,7 @@ public class scNewRank : MonoBehaviour
 		switch ((zNewRank.Proj)PrjIdx)
 		{
 		case zNewRank.Proj.RankAll :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.selNickName].FileName = UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[1].FileName;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.edNickName].FileName = UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[1].FileName;
 			break;
 		}
 		switch ((zNewRank.Proj)PrjIdx)
@@ -51,7 +51,7 @@ public class scNewRank : MonoBehaviour
 					// 선물 보내기
 					if (ztc.TimeCnt == 0)
 					{
-						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_noMoregift"];
+						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_noMoregift"];
 						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible = true;
 						return;
 					}
@@ -101,13 +101,13 @@ public class scNewRank : MonoBehaviour
 				int          Result = int.Parse(tt[1]);
 				switch (Result)
 				{
-				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_AlreadyFriend"]; break;
-				default : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_nothere"]; break;
+				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_AlreadyFriend"]; break;
+				default : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_nothere"]; break;
 				}
 				UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible = true;
 				return;
 			}
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.selNickName].FileName = string.Empty;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.edNickName].FileName = string.Empty;
 			WWW_FriendRanking();
 			break;
 		case eWebText._Ranking :
@@ -124,10 +124,10 @@ public class scNewRank : MonoBehaviour
 			PlayerPrefs.SetInt("BestRank", int.Parse(tt1[1]));
 			PlayerPrefs.SetString("NickName", zUtil.Base64Encode(tt1[0]));
 			PlayerPrefs.SetInt("BestRecord", int.Parse(tt1[2]));
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.MyNick].FileName = zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " "));
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.txNickName].FileName = zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " "));
 			Debug.Log("NickName/" + tt1[0]);
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = tt1[1] + " st";
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRecord].FileName = PlayerPrefs.GetInt("BestRecord", 0).ToString("#,0") + " m";
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txLastPoint].FileName = PlayerPrefs.GetInt("BestRecord", 0).ToString("#,0") + " m";
 			RankingSet(tt[2]);
 			break;
 		case eWebText._Friend :
@@ -140,19 +140,19 @@ public class scNewRank : MonoBehaviour
 				int      Result = int.Parse(tt[1]);
 				switch (Result)
 				{
-				case 2 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_emailworng"]; break;
-				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_used"]; break;
-				case 7 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_spword"]; break;
-				case 9 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_forbidden"]; break;
-				default : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName =zLanguage.txText["msg_cantuse"]; break;
+				case 2 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_emailworng"]; break;
+				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_used"]; break;
+				case 7 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_spword"]; break;
+				case 9 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_forbidden"]; break;
+				default : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName =zLanguage.txText["msg_cantuse"]; break;
 				}
 				UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible = true;
 				return;
 			}
 			PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt",0) - 500);
-			PlayerPrefs.SetString("NickName", zUtil.Base64Encode(UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.NickName].FileName));
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.MyGoldCnt].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.MyNick].FileName = UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.NickName].FileName;
+			PlayerPrefs.SetString("NickName", zUtil.Base64Encode(UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edNickName].FileName));
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txGold].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.txNickName].FileName = UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edNickName].FileName;
 			UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].visible = false;
 			RankingRead();
 			WWW_FriendRanking();
@@ -162,7 +162,7 @@ public class scNewRank : MonoBehaviour
 			PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt",0) - 500);
 			PlayerPrefs.SetInt("MyICON", selectIcon);
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.icons].Page = selectIcon;
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.MyGoldCnt].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txGold].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
 			RankingRead();
 			WWW_FriendRanking();
 			break;
@@ -247,21 +247,21 @@ public class scNewRank : MonoBehaviour
 			string[]  Users = UserList[i].Split(new char[]{','});
 			if (Users.Length < 3) break;
 			zGroup    G = UICtrl.GroupLst[0].Clone();
-			G.Objlst[(int)zNewRank.OJ_FriendElement.Rank].FileName = (i + 1).ToString();
-			G.Objlst[(int)zNewRank.OJ_FriendElement.Icon].Page = int.Parse(Users[0]);
-			G.Objlst[(int)zNewRank.OJ_FriendElement.NickName].FileName = Users[1];
-			G.Objlst[(int)zNewRank.OJ_FriendElement.record].FileName = Users[2] + " m";
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i + 1).ToString();
+			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(Users[0]);
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = Users[1];
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txPoint].FileName = Users[2] + " m";
 			if (SendFriends.IndexOf(Users[1]) != -1)
 			{
-				G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].Page = 10;
+				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 10;
 			}
-			if (G.Objlst[(int)zNewRank.OJ_FriendElement.NickName].FileName == zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " ")))
-				G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].visible = false;
+			if (G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName == zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " ")))
+				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
 			UICtrl.GroupLst.Add(G);
-			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
 		}
-		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.RankFriend, ref UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst);
-		UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst.Clear();
+		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.RankFriend, ref UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst);
+		UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst.Clear();
 	}
 
 	private void RankingSet(string UserRank)
@@ -272,45 +272,45 @@ public class scNewRank : MonoBehaviour
 			zGroup    G =  UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[(int)zNewRank.Proj.RankAll].Objlst[i].index];
 			string[]  Users = UserList[i].Split(new char[]{','});
 			if (Users.Length <3) return;
-			G.Objlst[(int)zNewRank.OJ_FriendElement.Rank].FileName = (i + 1).ToString();
-			G.Objlst[(int)zNewRank.OJ_FriendElement.Icon].Page = int.Parse(Users[0]);
-			G.Objlst[(int)zNewRank.OJ_FriendElement.NickName].FileName = Users[1];
-			G.Objlst[(int)zNewRank.OJ_FriendElement.record].FileName = Users[2] + " m";
-			G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].visible = true;
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i + 1).ToString();
+			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(Users[0]);
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = Users[1];
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txPoint].FileName = Users[2] + " m";
+			G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = true;
 			if (SendFriends.IndexOf(Users[1]) != -1)
 			{
-				G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].Page = 10;
+				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 10;
 			}
 			else
 			{
 				if (i < 5)
 				{
-					G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].Page = 6;
+					G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 6;
 				} 
 				else if (i < 10)
 				{
-					G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].Page = 6;
+					G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 6;
 				} 
 				else if (i < 15)
 				{
-					G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].Page = 6;
+					G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 6;
 				} 	
 				else if ((i % 5) == 4)
 				{
-					G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].Page = 6;
+					G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 6;
 				} 
 				else
 				{
-					G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].visible = false;
+					G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
 				}
 			}
-			if (G.Objlst[(int)zNewRank.OJ_FriendElement.NickName].FileName == zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " ")))
-				G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].visible = false;
+			if (G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName == zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " ")))
+				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
 		}
 		int KCnt = PlayerPrefs.GetInt("BestRank");
 		if (KCnt > 9999 || KCnt == 0  || PlayerPrefs.GetInt("BestRecord") < 20) KCnt = 9999;
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = KCnt.ToString("#,0") + "st";
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRecord].FileName = PlayerPrefs.GetInt("BestRecord").ToString("#,0") + "m";
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txLastPoint].FileName = PlayerPrefs.GetInt("BestRecord").ToString("#,0") + "m";
 		PlayerPrefs.SetInt("BestRecordWrite", 0);
 	}
 	
@@ -322,16 +322,16 @@ public class scNewRank : MonoBehaviour
 		switch (zLanguage.eLang)
 		{
 		case zLanguage.Language._Korean :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.msgProject].Page = 0;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.challenge_title].Page = 0;
 			break;
 		case zLanguage.Language._Japanese :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.msgProject].Page = 2;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.challenge_title].Page = 2;
 			break;
 		case zLanguage.Language._Chinese :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.msgProject].Page = 3;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.challenge_title].Page = 3;
 			break;
 		default :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.msgProject].Page = 1;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.challenge_title].Page = 1;
 			break;
 		}
 	}
@@ -380,7 +380,7 @@ public class scNewRank : MonoBehaviour
 		UICtrl = new zInterFaceCtrl(new Vector2(640, 960), null, onScrollButtonClick);
 		UICtrl.LoadXML("NewRank");
 		SetLanguage();
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.MyNick].FileName = zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " "));
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.txNickName].FileName = zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " "));
 
 		// webdata 읽어오기
 		zWebdata = new zWebData(OnLoadWeb,null, null);
@@ -389,7 +389,7 @@ public class scNewRank : MonoBehaviour
 		
 		for(int i=0; i<9; i++)
 		{
-			UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.icon1+i].Page = i;
+			UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.icons01+i].Page = i;
 		}
 		
 		for(int i=0; i<15; i++)
@@ -404,19 +404,19 @@ public class scNewRank : MonoBehaviour
 		}
 
 		// 내 랭크
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.MyRecord].FileName = "---";
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txLastPoint].FileName = "---";
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.RankAll, 
 		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.rtRankAll].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
 		for(int i=0; i<100; i++)
 		{
 			zGroup    G = UICtrl.GroupLst[0].Clone();
 			UICtrl.GroupLst.Add(G);
-			G.Objlst[(int)zNewRank.OJ_FriendElement.Rank].FileName = (i+1).ToString();
-			G.Objlst[(int)zNewRank.OJ_FriendElement.BtRight].visible = false;
-			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i+1).ToString();
+			G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
 		}
-		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.RankAll, ref UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst);
-		UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst.Clear();
+		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.RankAll, ref UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst);
+		UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst.Clear();
 
 		// 친구 추가 리스트
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.InviteFriend, 
@@ -425,15 +425,15 @@ public class scNewRank : MonoBehaviour
 		{
 			zGroup    G = UICtrl.GroupLst[2].Clone();
 			UICtrl.GroupLst.Add(G);
-			G.Objlst[(int)zNewRank.OJ_InviteFriend_LineObj.NickName].FileName = "NickName";
-			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			G.Objlst[(int)zNewRank.GP_InviteItem.txNickName].FileName = "NickName";
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
 		}
-		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.InviteFriend, ref UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst);
-		UICtrl.PrjLst[(int)zNewRank.Proj.scrObj].Objlst.Clear();
+		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.InviteFriend, ref UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst);
+		UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst.Clear();
 
 
-		UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.Email].FileName = PlayerPrefs.GetString("UserEmail" , " ");
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.MyGoldCnt].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
+		UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edEmail].FileName = PlayerPrefs.GetString("UserEmail" , " ");
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txGold].FileName = PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txGrape].FileName = PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
 
 		// 데이터 불러오기
@@ -461,20 +461,20 @@ public class scNewRank : MonoBehaviour
 		TimeSpan TS = LeaveTime - DateTime.Now;
 		if (LeaveTime < DateTime.Now)
 		{
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.tLeaveTime].FileName = zLanguage.txText["msg_rankInit"];
+			UICtrl.PrjLst[(int)zNewRank.Proj.TabView].Objlst[(int)zNewRank.OJ_TabView.txText].FileName = zLanguage.txText["msg_rankInit"];
 		}
 		else if (TS.Days > 0)
 		{
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.tLeaveTime].FileName = zLanguage.txText["msg_InitDay"] + " " + TS.Days + " day";
+			UICtrl.PrjLst[(int)zNewRank.Proj.TabView].Objlst[(int)zNewRank.OJ_TabView.txText].FileName = zLanguage.txText["msg_InitDay"] + " " + TS.Days + " day";
 		} 
 		else 
 		{
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.tLeaveTime].FileName = zLanguage.txText["msg_InitDay"] + " " + TS.Hours + ":" + TS.Minutes + ":" + TS.Seconds;
+			UICtrl.PrjLst[(int)zNewRank.Proj.TabView].Objlst[(int)zNewRank.OJ_TabView.txText].FileName = zLanguage.txText["msg_InitDay"] + " " + TS.Hours + ":" + TS.Minutes + ":" + TS.Seconds;
 		}
 
 		ztc.Update();
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.RecordTime].FileName = "(" + ztc.TimeStr + ")";
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankTime].Objlst[(int)zNewRank.OJ_RankTime.RecordTimeCnt].FileName = zLanguage.txText["msg_CanGift"] + " " + ztc.TimeCnt.ToString() + ".";
+		UICtrl.PrjLst[(int)zNewRank.Proj.TabView].Objlst[(int)zNewRank.OJ_TabView.txGiftTime].FileName = "(" + ztc.TimeStr + ")";
+		UICtrl.PrjLst[(int)zNewRank.Proj.TabView].Objlst[(int)zNewRank.OJ_TabView.txGiftCnt].FileName = zLanguage.txText["msg_CanGift"] + " " + ztc.TimeCnt.ToString() + ".";
 
 		zPlayTime.Update();
 		UICtrl.SetNumberCenter((int)zNewRank.Proj.RankUI,(int)zNewRank.OJ_RankUI.NUM01, zPlayTime.TimeCnt, 3, 17);
@@ -531,8 +531,8 @@ public class scNewRank : MonoBehaviour
 				case zNewRank.OJ_RankFriend.icons :
 					// ICON chnage
 					selectIcon = PlayerPrefs.GetInt("MyICON", 5);
-					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.SelectIcon].x = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.icon1 + selectIcon].x;
-					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.SelectIcon].y = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.icon1 + selectIcon].y;
+					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.selected].x = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.icons01 + selectIcon].x;
+					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.selected].y = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.icons01 + selectIcon].y;
 					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].visible = true;
 					break;
 				}
@@ -546,19 +546,19 @@ public class scNewRank : MonoBehaviour
 						UICtrl.PrjLst[(int)zNewRank.Proj.GoStore].visible = true;
 						return;
 					}
-					if (UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.Email].FileName.Length < 11)
+					if (UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edEmail].FileName.Length < 11)
 					{
-						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_emailworng"];
+						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_emailworng"];
 						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible = true;
 						return;
 					}
-					if (UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.NickName].FileName.Length < 3 || UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.NickName].FileName.Length > 8)
+					if (UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edNickName].FileName.Length < 3 || UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edNickName].FileName.Length > 8)
 					{
-						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_Nickname"];
+						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_Nickname"];
 						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible = true;
 						return;
 					}
-					WWW_SetNickName(UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.Email].FileName, UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.NickName].FileName);
+					WWW_SetNickName(UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edEmail].FileName, UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].Objlst[(int)zNewRank.OJ_NickChange.edNickName].FileName);
 					break;
 				case zNewRank.OJ_NickChange.cancel : 
 					UICtrl.PrjLst[(int)zNewRank.Proj.NickChange].visible = false; 
@@ -567,11 +567,11 @@ public class scNewRank : MonoBehaviour
 				break;
 			case zNewRank.Proj.IconChange :
 				// Icon 적용 / 취소
-				if ((int)zNewRank.OJ_IconChange.icon1 <= Obj && Obj <= (int)zNewRank.OJ_IconChange.icons09)
+				if ((int)zNewRank.OJ_IconChange.icons01 <= Obj && Obj <= (int)zNewRank.OJ_IconChange.icons09)
 				{
-					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.SelectIcon].x = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[Obj].x;
-					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.SelectIcon].y = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[Obj].y;
-					selectIcon = Obj - (int)zNewRank.OJ_IconChange.icon1;
+					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.selected].x = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[Obj].x;
+					UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[(int)zNewRank.OJ_IconChange.selected].y = UICtrl.PrjLst[(int)zNewRank.Proj.IconChange].Objlst[Obj].y;
+					selectIcon = Obj - (int)zNewRank.OJ_IconChange.icons01;
 				} 
 				else
 				{
@@ -607,13 +607,13 @@ public class scNewRank : MonoBehaviour
 				switch ((zNewRank.OJ_RankAll)Obj)
 				{
 				case zNewRank.OJ_RankAll.rtAddFriend :
-					if (UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.selNickName].FileName.Length < 3)
+					if (UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.edNickName].FileName.Length < 3)
 					{
-						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.Msg].FileName = zLanguage.txText["msg_Nickname"];
+						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_Nickname"];
 						UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].visible = true;
 						return;
 					}
-					WWW_AddFriend(UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.selNickName].FileName,1);
+					WWW_AddFriend(UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.edNickName].FileName,1);
 					break;
 				}
 				break;
@@ -622,11 +622,11 @@ public class scNewRank : MonoBehaviour
 				{
 				case zNewRank.OJ_RankUI.shop :
 				case zNewRank.OJ_RankUI.charge :
-					UICtrl.PrjLst[(int)zNewRank.Proj.SceneLoading].visible = true;
+					UICtrl.PrjLst[(int)zNewRank.Proj.LoadingInfo].visible = true;
 					Application.LoadLevel("Store");
 					break;
 				case zNewRank.OJ_RankUI.RUready :
-					UICtrl.PrjLst[(int)zNewRank.Proj.SceneLoading].visible = true;
+					UICtrl.PrjLst[(int)zNewRank.Proj.LoadingInfo].visible = true;
 					Application.LoadLevel("ItemReady");
 					break;
 				case zNewRank.OJ_RankUI.Tab_All : 
@@ -638,7 +638,7 @@ public class scNewRank : MonoBehaviour
 					UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].visible = true; 
 					break;
 				case zNewRank.OJ_RankUI.back  :
-					UICtrl.PrjLst[(int)zNewRank.Proj.SceneLoading].visible = true;
+					UICtrl.PrjLst[(int)zNewRank.Proj.LoadingInfo].visible = true;
 					Application.LoadLevel("Main");
 					break;
 				case zNewRank.OJ_RankUI.btDebug :
@@ -654,7 +654,7 @@ public class scNewRank : MonoBehaviour
 					UICtrl.PrjLst[(int)zNewRank.Proj.GoStore].visible = false; 
 					break;
 				case zNewRank.OJ_GoStore.btOK : 
-					UICtrl.PrjLst[(int)zNewRank.Proj.SceneLoading].visible = true;
+					UICtrl.PrjLst[(int)zNewRank.Proj.LoadingInfo].visible = true;
 					PlayerPrefs.SetInt("Store", 3);
 					Application.LoadLevel("Store");
 					break;

@@ -161,7 +161,7 @@ public class scPresent
 		// repeated taps.
 		if(zWebdata.RunCnt!=0)return;
 		int OjIdx;
-		if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[0].Objlst,x,y,out OjIdx,true,zAttrib._isEnable))
+		if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[0].Objlst,x,y,out OjIdx,true,zAttrib.aButton))
 		{
 			if (OjIdx==4)
 			{
@@ -274,7 +274,7 @@ public class scPresent
 		UICtrl.PrjLst[1].Objlst[9].FileName=this.main.zPlayTime.TimeStr;
 		if(zWebdata.RunCnt!=0)return;
 		int Prjidx,OjIdx;
-		if(UICtrl.GetObjectFromPosition(out Prjidx,out OjIdx,true,true,zAttrib._isEnable))
+		if(UICtrl.GetObjectFromPosition(out Prjidx,out OjIdx,true,true,zAttrib.aButton))
 		{
 			Debug.Log(((zPresent.Proj)Prjidx)+" / "+OjIdx);
 			switch((zPresent.Proj)Prjidx)

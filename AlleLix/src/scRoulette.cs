@@ -231,7 +231,7 @@ public class scRoulette
 		// All taps are ignored while the wheel turns, so no second spin or exit happens mid-spin.
 		if (NowSpin) return;//회전중엔 퇴장
 		int Prjidx,OjIdx;
-		if(UICtrl.GetObjectFromPosition(out Prjidx,out OjIdx,true,true,zAttrib._isEnable))
+		if(UICtrl.GetObjectFromPosition(out Prjidx,out OjIdx,true,true,zAttrib.aButton))
 		{
 			Debug.Log(((zRoulette.Proj)Prjidx)+" / "+OjIdx);
 			switch((zRoulette.Proj)Prjidx)

@@ -210,9 +210,9 @@ public class scRunFox : MonoBehaviour
 		zBubble = new zUIBubble(UICtrl, BubbleFinish);
 		zBub = new zBubbleCtrl(UICtrl, BubbleFinish);	
 		
-		zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Cho2, true, 1, 500);
-		zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Cho3, true, 1, 500);
-		zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Cho4, true, 1, 500);		
+		zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.but_right, true, 1, 500);
+		zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.timeup, true, 1, 500);
+		zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.speeddown, true, 1, 500);		
 			
 		if((int)PlayerPrefs.GetInt("Endless") == 1)
 		{
@@ -258,23 +258,23 @@ public class scRunFox : MonoBehaviour
 			{
 
 				StartPos = (int)500;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].visible = true;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].Page = 5;
-				zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.CharView, true, 3, 1000);			
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 5;
+				zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LengthItem, true, 3, 1000);			
 				Speed = 15.0f;				
 			}
 			else if(ItemsInfo[6] != 0)
 			{
 					
 				StartPos = (int)1500;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].visible = true;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].Page = 6;
-				zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.CharView, true, 3, 1000);			
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 6;
+				zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LengthItem, true, 3, 1000);			
 				Speed = 20.0f;
 			}
 			else
 			{				
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.CharView].visible = false;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = false;
 				Speed = 11.0f;
 				StartPos = 0;
 			}
@@ -300,38 +300,38 @@ public class scRunFox : MonoBehaviour
 			Speed = float.Parse(ApText[StartPos/30], CultureInfo.InvariantCulture);			
 			Debug.Log(StartPos+ " / " + Speed);
 		
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_01].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_02].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Speed2].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].visible = true;
 			
 			Debug.Log( "ItemsInfo[0] : " + ItemsInfo[0]);
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_02].Page = ItemsInfo[0];						
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.but_left].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.s_04].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.s_04].Page = ItemsInfo[1];						
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].Page = ItemsInfo[0];						
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_left].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].Page = ItemsInfo[1];						
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Pause].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.but_jump].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_jump].visible = true;
 				
-			if(ItemsInfo[2]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ItemView1].visible = true;					
-			if(ItemsInfo[3]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ItemView2].visible = true;
-			if(ItemsInfo[4]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ItemView3].visible = true;
+			if(ItemsInfo[2]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Buf1].visible = true;					
+			if(ItemsInfo[3]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Buf2].visible = true;
+			if(ItemsInfo[4]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Buf3].visible = true;
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Speed1].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Time1].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Time2].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Speed1].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Time1].visible = true;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Time2].visible = true;
 		
 
 			Endless = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stage_Icon].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_0_0].visible = false;
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_0_1].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_0_2].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StageNum1].visible = false;
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StageNum2].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StageNum3].visible = false;
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_1].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_2].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_3].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_4].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Stage].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN01].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN02].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN03].visible = false;
 			
 			MyRecord = PlayerPrefs.GetInt("BestRecord",0);
 		}
@@ -339,28 +339,28 @@ public class scRunFox : MonoBehaviour
 		{
 			Endless = false;
 			UICtrl.PrjLst[3].visible = false;			
-			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.S_04_0_0, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Stage.ThounandMeter);
-			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_2, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Stage.S_Font_s);
+			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StageNum1, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Channel.meter_text);
+			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN01, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Channel.Buf1_Item);
 			
 			
-			zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_1); 
-			zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_1, 2, 1300);
+			zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Stage); 
+			zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Stage, 2, 1300);
 			
-			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_2].visible == true)
+			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN01].visible == true)
 			{
-				zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_2);
-				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_2, 2, 1300);		
+				zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN01);
+				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN01, 2, 1300);		
 			}	
 			
-			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Top_Char_3].visible == true)
+			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN02].visible == true)
 			{
-				zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_3);
-				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_3, 2, 1300);		
+				zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN02);
+				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN02, 2, 1300);		
 			}				
 			
 			
-			zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_4);			
-			zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Top_Char_4, 2, 1300);		
+			zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN03);			
+			zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN03, 2, 1300);		
 		
 		}
 		
@@ -374,14 +374,14 @@ public class scRunFox : MonoBehaviour
 		
 		
 		
-		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.TIME_Img_1); 
-		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.NewIcon);
-		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Flash);
-		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_0);
-		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.but_jump);
-		zBubble.AddBubble((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Pause);
+		zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.TimeEnd); 
+		zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.banner);
+		zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.AddSec);
+		zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.notail);
+		zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.but_jump);
+		zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Pause);
 		zBubble.AddBubble((int)zPlayGame.Proj.GameOver, (int)zPlayGame.OJ_GameOver.buy_icon);
-		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Record_font, 0, 100000);
+		UICtrl.SetNumberObj((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Dist1, 0, 100000);
 		
 		sGameResult = new scGameResult();
 		sGameResult.MainSkin = MainSkin;
@@ -417,7 +417,7 @@ public class scRunFox : MonoBehaviour
 			}			
 		}
 		
-		zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Flash, 1, 100);		
+		zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.AddSec, 1, 100);		
 		
 		audio.PlayOneShot(GetCoinSound);
 		// Moving StartTime forward lowers the elapsed time, which adds addtime seconds back to the
@@ -428,21 +428,21 @@ public class scRunFox : MonoBehaviour
 		{
 			if(ItemsInfo[2] > 0)
 			{
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].Page = 2;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page = 2;
 			}
 			else
 			{
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].Page = 0;
+				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page = 0;
 			}
 		}
 		else
 		{
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].Page =1;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page =1;
 		}
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Flash].visible = true;			
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = false;	
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].visible = true;			
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = false;	
 		
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stage_Icon].Page = 2;
+		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 2;
     }
 
     //--------------------------------------------------------------------------------------
@@ -526,14 +526,14 @@ public class scRunFox : MonoBehaviour
 								{									
 									Speed -= (Speed*0.05f);							
 									ItemsInfo[0] --;
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_02].Page = ItemsInfo[0];
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].Page = ItemsInfo[0];
 									
-									zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_1_1, true, 1, 500);
+									zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.speeddown_message, true, 1, 500);
 									
 								}
 								else
 								{
-									zBub.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.s_04_1, true, 1, 500)	;
+									zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.lowspeed, true, 1, 500)	;
 								}
 							break;	
 							
@@ -549,8 +549,8 @@ public class scRunFox : MonoBehaviour
 								
 								
 								ItemsInfo[1] --;
-								UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.s_04].Page = ItemsInfo[1];
-								zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.but_jump, 1, 100);
+								UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].Page = ItemsInfo[1];
+								zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.but_jump, 1, 100);
 								
 								//Time Add Code--
 								TakeCoin(5.0f, true);			
@@ -563,14 +563,14 @@ public class scRunFox : MonoBehaviour
 								if(Time.timeScale != 0.0f)
 								{
 									Time.timeScale = 0.0f;
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stop].visible = true;	
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_1_2].visible = true;	
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause_Img].visible = true;	
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.black].visible = true;	
 								}
 								else
 								{
 									Time.timeScale = 1.0f;
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stop].visible = false;	
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.S_04_1_2].visible = false;	
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause_Img].visible = false;	
+									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.black].visible = false;	
 								} 
 							break;								
 					}
@@ -711,13 +711,13 @@ public class scRunFox : MonoBehaviour
     	if(isEnd == true)
     	{
     		
-    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Cho3].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Cho2].visible = false;						
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Cho4].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.but_jump].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Pause].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_2].visible = false;
+    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_right].visible = false;						
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_jump].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = false;
+			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.limit].visible = false;
 			
     		// isProcessEndless makes the end-of-game handling run only once, even though isEnd
     		// stays true in later FixedUpdate calls.
@@ -895,24 +895,24 @@ public class scRunFox : MonoBehaviour
     			
     			// A tick sounds only when the shown second changes, which keeps it from repeating
     			// every fixed step within the same second.
-    			if(Endless == true && RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page != RecordTime)
+    			if(Endless == true && RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
     			{
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page = RecordTime;
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = true;	
-    				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.TIME_Img_1, 1, 500);
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page = RecordTime;
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = true;	
+    				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.TimeEnd, 1, 500);
     				audio.PlayOneShot(TickSound);
     			}
     		}
     		else if(RecordTime < Stime)
     		{
     			RecordTime = (int)Stime - RecordTime;
-    			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.Stage_Icon].Page = 3;			
+    			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 3;			
     			
-    			if(RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page != RecordTime)
+    			if(RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
     			{
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].Page = RecordTime;
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.TIME_Img_1].visible = true;	
-    				zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.TIME_Img_1, 1, 500);
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page = RecordTime;
+    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = true;	
+    				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.TimeEnd, 1, 500);
     				audio.PlayOneShot(TickSound);
     			}
     		}
@@ -925,9 +925,9 @@ public class scRunFox : MonoBehaviour
 	    		RecordTime = 0;
     		}
     		
-    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Point_font, RecordTime, 100);
-    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Speed_font, (int)Speed, 10);
-    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.Record_font, (int)(MainChar.transform.position.z + StartPos), 100000);
+    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LimitTime1, RecordTime, 100);
+    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.SpeedTime1, (int)Speed, 10);
+    		UICtrl.SetNumberObj((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Dist1, (int)(MainChar.transform.position.z + StartPos), 100000);
 
     		
     		if(Endless == true)
@@ -935,9 +935,9 @@ public class scRunFox : MonoBehaviour
 			    	if(MyRecord < (int)(MainChar.transform.position.z + StartPos))
 			    	{
 			    		MyRecord = 9999999;
-			    		zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.NewIcon, 1, 1000);
-			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.NewIcon].visible = true;	//NEW icon	
-			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.NewIcon1].visible = true;	//New icon	
+			    		zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.banner, 1, 1000);
+			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = true;	//NEW icon	
+			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.newrecord_text].visible = true;	//New icon	
 			    	}
 			    	
 			    	
@@ -946,10 +946,10 @@ public class scRunFox : MonoBehaviour
 			    	// truncated distance lands exactly on that value during a frame.
 			    	if(LastMiter > 0 && (LastMiter%500) == 0)
 			    	{
-			    		zBubble.Action((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.NewIcon, 1, 1000);
-				    	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.NewIcon].visible = true;	//NEW icon	
-						UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Stage.ThounandMeter].visible = true;	//font	
-						UICtrl.SetNumberCenter((int)zPlayGame.Proj.Stage, (int)zPlayGame.OJ_Stage.ReachMeter, LastMiter, 5, (int)zPlayGame.OJ_Stage.S_Font_s);
+			    		zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.banner, 1, 1000);
+				    	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = true;	//NEW icon	
+						UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.meter_text].visible = true;	//font	
+						UICtrl.SetNumberCenter((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.DistCnt01, LastMiter, 5, (int)zPlayGame.OJ_Channel.Buf1_Item);
 			    	}
 			 }  
     	}

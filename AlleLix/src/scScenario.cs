@@ -89,7 +89,7 @@ public class scScenario : MonoBehaviour
         for (int y = 0; y < 15; y++)
             for (int x = 0; x < 10; x++)
             {
-                UICtrl.CreateObject(0, "GG", 4, zAttrib.DEFAULT_VIDEO_MATERIAL, x * 64, y * 64, 64, 64, true, 0);
+                UICtrl.CreateObject(0, "GG", 4, zAttrib.aImage, x * 64, y * 64, 64, 64, true, 0);
             }
 
         zBubble = new zUIBubble(UICtrl);
@@ -107,28 +107,28 @@ public class scScenario : MonoBehaviour
                 {
                     // Panels sit 640 apart with an 86 offset, so panel y starts at (y - 1) * 640 +
                     // 86; the sixth panel lands at 3286.
-                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "1-" + y.ToString(), 1, 1), zAttrib.DEFAULT_VIDEO_MATERIAL, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
+                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "1-" + y.ToString(), 1, 1), zAttrib.aImage, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
                 }
                 // An extra panel at 3926, the seventh slot (6 * 640 + 86), so chapter 1 shows
                 // seven panels.
-                UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "2-8", 1, 1), zAttrib.DEFAULT_VIDEO_MATERIAL, 3926, 300, 468, 448, true, 0);
+                UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "2-8", 1, 1), zAttrib.aImage, 3926, 300, 468, 448, true, 0);
                 break;
             case 2:
                 for (int y = 1; y < 9; y++)
                 {
-                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "2-" + y.ToString(), 1, 1), zAttrib.DEFAULT_VIDEO_MATERIAL, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
+                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "2-" + y.ToString(), 1, 1), zAttrib.aImage, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
                 }
                 break;
             case 3:
                 for (int y = 1; y < 7; y++)
                 {
-                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "3-" + y.ToString(), 1, 1), zAttrib.DEFAULT_VIDEO_MATERIAL, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
+                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "3-" + y.ToString(), 1, 1), zAttrib.aImage, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
                 }
                 break;
             case 4:
                 for (int y = 1; y < 8; y++)
                 {
-                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "4-" + y.ToString(), 1, 1), zAttrib.DEFAULT_VIDEO_MATERIAL, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
+                    UICtrl.CreateObject((int)zstory.Proj.Scenario, "NN", UICtrl.AddResource("ImageRes/scenario", "4-" + y.ToString(), 1, 1), zAttrib.aImage, (y - 1) * 640 + 86, 300, 468, 448, true, 0);
                 }
                 break;
         }

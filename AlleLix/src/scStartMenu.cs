@@ -732,12 +732,12 @@ public class scStartMenu : MonoBehaviour
 
         if (zWebdata.RunCnt == 0 && sPresent.zWebdata.RunCnt == 0 )
         {
-            UICtrl.PrjLst[(int)zMainPage.Proj.loading].visible = false;
+            UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].visible = false;
         }
         else
         {
-            UICtrl.PrjLst[(int)zMainPage.Proj.loading].visible = true;
-            UICtrl.PrjLst[(int)zMainPage.Proj.loading].Objlst[3].Animate(zFPS.FrameCnt);
+            UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].visible = true;
+            UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].Objlst[3].Animate(zFPS.FrameCnt);
         }
     }
 
@@ -754,7 +754,7 @@ public class scStartMenu : MonoBehaviour
 
             if (sPresent.zWebdata.RunCnt != 0)
             {
-                UICtrl.DrawObjectList(UICtrl.PrjLst[(int)zMainPage.Proj.loading].Objlst);
+                UICtrl.DrawObjectList(UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].Objlst);
             }
             
             return;

@@ -5,12 +5,10 @@ namespace AlleLix
     public enum zAttrib
     {
         aImage,
-        DEFAULT_VIDEO_MATERIAL = aImage,
         aImgPack,
         aGroup,
         aRect,
         aButton,
-        _isEnable = aButton,
         aText,
         aEdit,
         aTile,

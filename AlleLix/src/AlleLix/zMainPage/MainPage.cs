@@ -315,7 +315,6 @@ namespace AlleLix.zMainPage
 		FirstBackup	= 6,
 		MsgBox	= 7,
 		LoadingInfo	= 8,
-		loading	= LoadingInfo,
 		FirstScroll	= 9,
 		FreeAd	= 10,
 	}

@@ -70,7 +70,6 @@ namespace AlleLix.zNewRank
 		ok	= 2,
 		cancel	= 3,
 		icons01	= 4,
-		icon1	= icons01,
 		icons02	= 5,
 		icons03	= 6,
 		icons04	= 7,
@@ -80,7 +79,6 @@ namespace AlleLix.zNewRank
 		icons08	= 11,
 		icons09	= 12,
 		selected	= 13,
-		SelectIcon	= selected,
 		txDetail	= 14,
 		txChangeIcon	= 15,
 		txCancel	= 16,
@@ -114,7 +112,6 @@ namespace AlleLix.zNewRank
 		black	= 0,
 		MsgBox	= 1,
 		txText	= 2,
-		Msg	= txText,
 		SmallBt	= 3,
 		txOk	= 4
 	}
@@ -126,9 +123,7 @@ namespace AlleLix.zNewRank
 		ok_cancel	= 3,
 		cancel	= 4,
 		edEmail	= 5,
-		Email	= edEmail,
 		edNickName	= 6,
-		NickName	= edNickName,
 		txNickNameT	= 7,
 		txDetail	= 8,
 		txemail	= 9,
@@ -142,10 +137,8 @@ namespace AlleLix.zNewRank
 		rtRankAll	= 1,
 		txRank	= 2,
 		txLastPoint	= 3,
-		MyRecord	= txLastPoint,
 		addfriend	= 4,
 		edNickName	= 5,
-		selNickName	= edNickName,
 		rtAddFriend	= 6,
 		txAddFirend	= 7,
 		txNIc	= 8
@@ -157,7 +150,6 @@ namespace AlleLix.zNewRank
 		friendelete	= 2,
 		changenick	= 3,
 		txNickName	= 4,
-		MyNick	= txNickName,
 		icons	= 5,
 		rtNickChange	= 6,
 		txNIc	= 7,
@@ -170,7 +162,6 @@ namespace AlleLix.zNewRank
 	public enum OJ_RankUI
 	{
 		challenge_title	= 0,
-		msgProject	= challenge_title,
 		RUready	= 1,
 		back	= 2,
 		Tab_Fri	= 3,
@@ -180,7 +171,6 @@ namespace AlleLix.zNewRank
 		txText	= 7,
 		charge	= 8,
 		txGold	= 9,
-		MyGoldCnt	= txGold,
 		txGrape	= 10,
 		txTailCnt	= 11,
 		NUM01	= 12,
@@ -210,16 +200,13 @@ namespace AlleLix.zNewRank
 		RankAll	= 2,
 		RankUI	= 3,
 		TabView	= 4,
-		RankTime	= TabView,
 		VScroll	= 5,
-		scrObj	= VScroll,
 		InviteFriend	= 6,
 		NickChange	= 7,
 		IconChange	= 8,
 		GoStore	= 9,
 		MsgBox	= 10,
 		LoadingInfo	= 11,
-		SceneLoading	= LoadingInfo,
 		Loading	= 12
 	}
 }

@@ -148,7 +148,6 @@ namespace AlleLix.zPlayGame
 		GameOver	= 0,
 		StageClear	= 1,
 		Channel	= 2,
-		Stage	= Channel,
 		GetItemView	= 3,
 		Loading	= 4,
 		BuyWin	= 5,
