@@ -545,15 +545,15 @@ namespace AlleLix
             foreach (zProject pj in PrjLst) pj.Objlst.Clear();
             PrjLst.Clear();
 
-            foreach (zImagePack pj in PackLst)
+            foreach (zImagePack pack in PackLst)
             {
-                pj.indexes.Clear();
-                pj.ImageDatas.Clear();
+                pack.indexes.Clear();
+                pack.ImageDatas.Clear();
             }
             PackLst.Clear();
             FontLst.Clear();
 
-            foreach (zGroup pj in GroupLst) pj.Objlst.Clear();
+            foreach (zGroup gp in GroupLst) gp.Objlst.Clear();
             GroupLst.Clear();
 
             foreach (zTile tile in TileLst) tile.Objlst.Clear();
@@ -664,20 +664,20 @@ namespace AlleLix
                 {
                     XmlNode child = node.FirstChild;
 
-                    zImagePack newObj = new zImagePack();
+                    zImagePack newPack = new zImagePack();
 
-                    newObj.Name = node.Attributes.GetNamedItem("Name").Value;
+                    newPack.Name = node.Attributes.GetNamedItem("Name").Value;
 
                     while (child != null && child.NodeType == XmlNodeType.Element)
                     {
-                        newObj.indexes.Add(int.Parse(child.Attributes.GetNamedItem("index").Value));
+                        newPack.indexes.Add(int.Parse(child.Attributes.GetNamedItem("index").Value));
 
-                        newObj.ImageDatas.Add(ResLst[int.Parse(child.Attributes.GetNamedItem("index").Value)].ImageData);
+                        newPack.ImageDatas.Add(ResLst[int.Parse(child.Attributes.GetNamedItem("index").Value)].ImageData);
 
                         child = child.NextSibling;
                     }
                     node = node.NextSibling;
-                    PackLst.Add(newObj);
+                    PackLst.Add(newPack);
                 }
             }
 
@@ -849,14 +849,14 @@ namespace AlleLix
             node = nTileList.FirstChild;
             while (node != null && node.NodeType == XmlNodeType.Element)
             {
-                zTile newProject = new zTile(true);
-                newProject.Name = node.Attributes.GetNamedItem("Name").Value;
-                newProject.StartPosX = int.Parse(node.Attributes.GetNamedItem("StartPosX").Value);
-                newProject.StartPosY = int.Parse(node.Attributes.GetNamedItem("StartPosY").Value);
-                newProject.Width = int.Parse(node.Attributes.GetNamedItem("Width").Value);
-                newProject.Height = int.Parse(node.Attributes.GetNamedItem("Height").Value);
+                zTile newTile = new zTile(true);
+                newTile.Name = node.Attributes.GetNamedItem("Name").Value;
+                newTile.StartPosX = int.Parse(node.Attributes.GetNamedItem("StartPosX").Value);
+                newTile.StartPosY = int.Parse(node.Attributes.GetNamedItem("StartPosY").Value);
+                newTile.Width = int.Parse(node.Attributes.GetNamedItem("Width").Value);
+                newTile.Height = int.Parse(node.Attributes.GetNamedItem("Height").Value);
 
-                TileLst.Add(newProject);
+                TileLst.Add(newTile);
 
                 XmlNode child = node.FirstChild;
 
@@ -909,7 +909,7 @@ namespace AlleLix
                         }
                     }
 
-                    newProject.Objlst.Add(newObj);
+                    newTile.Objlst.Add(newObj);
 
                     child = child.NextSibling;
                 }
