@@ -1914,16 +1914,16 @@ namespace AlleLix
             {
                 for (int x = (int)SourcePos.x; x < SourcePos.width; x++)
                 {
-                    Color bgColor = compositeImage.GetPixel(x, y);
-                    Color wmColor = baseImage.GetPixel((int)DesPos.x + x - (int)SourcePos.x, (int)DesPos.y + y - (int)SourcePos.y);
+                    Color overColor = compositeImage.GetPixel(x, y);
+                    Color baseColor = baseImage.GetPixel((int)DesPos.x + x - (int)SourcePos.x, (int)DesPos.y + y - (int)SourcePos.y);
 
                     // Source-over blend keyed on the composite's alpha, and the result is always
                     // opaque. For example, a red base with a blue overlay at alpha 0.25 gives
                     // (0.75, 0, 0.25, 1).
-                    float r = bgColor.a;
-                    float finalRed = (1 - r) * wmColor.r + r * bgColor.r;
-                    float finalGreen = (1 - r) * wmColor.g + r * bgColor.g;
-                    float finalBlue = (1 - r) * wmColor.b + r * bgColor.b;
+                    float alpha = overColor.a;
+                    float finalRed = (1 - alpha) * baseColor.r + alpha * overColor.r;
+                    float finalGreen = (1 - alpha) * baseColor.g + alpha * overColor.g;
+                    float finalBlue = (1 - alpha) * baseColor.b + alpha * overColor.b;
                     float finalAlpha = 1;
 
                     Color finalColor = new Color(finalRed, finalGreen, finalBlue, finalAlpha);
@@ -1950,13 +1950,13 @@ namespace AlleLix
             {
                 for (int x = (int)SourcePos.x; x < SourcePos.width; x++)
                 {
-                    Color bgColor = compositeImage.GetPixel(x, y);
-                    Color wmColor = baseImage.GetPixel((int)DesPos.x + x - (int)SourcePos.x, (int)DesPos.y + y - (int)SourcePos.y);
+                    Color overColor = compositeImage.GetPixel(x, y);
+                    Color baseColor = baseImage.GetPixel((int)DesPos.x + x - (int)SourcePos.x, (int)DesPos.y + y - (int)SourcePos.y);
 
-                    float r = bgColor.a;
-                    float finalRed = (1 - r) * wmColor.r + r * bgColor.r;
-                    float finalGreen = (1 - r) * wmColor.g + r * bgColor.g;
-                    float finalBlue = (1 - r) * wmColor.b + r * bgColor.b;
+                    float alpha = overColor.a;
+                    float finalRed = (1 - alpha) * baseColor.r + alpha * overColor.r;
+                    float finalGreen = (1 - alpha) * baseColor.g + alpha * overColor.g;
+                    float finalBlue = (1 - alpha) * baseColor.b + alpha * overColor.b;
                     float finalAlpha = 1;
 
                     Color finalColor = new Color(finalRed, finalGreen, finalBlue, finalAlpha);
