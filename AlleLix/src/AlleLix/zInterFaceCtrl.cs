@@ -111,10 +111,8 @@ namespace AlleLix
         /// </summary>
         public void ScreenZoom(Vector2 Offset, Vector3 ZoomScale)
         {
-            Vector2 Position = new Vector2(Offset.x - Offset.x * ZoomScale.x, Offset.y - Offset.y * ZoomScale.y);
-
             ScreenScale = ZoomScale;
-            MovePos = Position;
+            MovePos = new Vector2(Offset.x - Offset.x * ZoomScale.x, Offset.y - Offset.y * ZoomScale.y);
         }
 
 
@@ -571,8 +569,6 @@ namespace AlleLix
 
         public void LoadXML(string FileName, List<zResource> ReList = null)
         {
-            string LogStr;
-
             XmlDocument xDoc;
 
 
@@ -608,8 +604,6 @@ namespace AlleLix
                 }
 
                 newResource = new zResource();
-
-                LogStr = RootDir + node.Attributes.GetNamedItem("SubDir").Value + "/" + node.Attributes.GetNamedItem("FileName").Value + ".png";
 
                 newResource.FileName = node.Attributes.GetNamedItem("FileName").Value;
                 newResource.SubDir = node.Attributes.GetNamedItem("SubDir").Value;
@@ -1298,7 +1292,6 @@ namespace AlleLix
             string n = value.ToString();
             if (ValueCnt < n.Length) return;  //범위안에서    
 
-            int width = ValueCnt * interval;
             // For example, ValueCnt 5, interval 20, value 42 and a first slot at x 100 give startx
             // 100 + 60 / 2 = 130, so the digits go at 130 and 150.
             int startx = (ValueCnt - n.Length) * interval / 2 + (int)PrjLst[Prj].Objlst[StartNumObj].x;
@@ -1322,7 +1315,6 @@ namespace AlleLix
             string n = value.ToString();
             if (ValueCnt < n.Length) return;  //범위안에서    
 
-            int width = ValueCnt * interval;
             // Same centring as the project overload, applied to any object list. For example,
             // ValueCnt 4, interval 10 and value 7 give startx = x + 15.
             int startx = (ValueCnt - n.Length) * interval / 2 + (int)Objlst[StartNumObj].x;
