@@ -1475,7 +1475,7 @@ namespace AlleLix
             if (ScrollCtr != null)
             {
                 // Scroll lists are renumbered too, so their objects stay in step with the tables.
-                foreach (System.Collections.Generic.KeyValuePair<int, zScroll> obj in ScrollCtr.Scrolls) Resource_Delele_Back_Sub(obj.Value.Objlst, index, att);
+                foreach (System.Collections.Generic.KeyValuePair<int, zScroll> scroll in ScrollCtr.Scrolls) Resource_Delele_Back_Sub(scroll.Value.Objlst, index, att);
             }
             return "";
         }
@@ -1573,8 +1573,8 @@ namespace AlleLix
 
             foreach (zImagePack pack in PackLst)
             {
-                foreach (int cx in pack.indexes)
-                    if (cx == index)
+                foreach (int resIdx in pack.indexes)
+                    if (resIdx == index)
                     {
                         Log = "zImagePack > " + pack.Name;
                         return false;
