@@ -91,16 +91,16 @@ namespace AlleLix
         /// <summary>
         /// Dictionary.Add throws if a list already exists for PrjIdx, so remove the old one first.
         /// </summary>
-        public  zScroll AddScroll(int PrjIdx, Rect ClientRect, int itemwidth, int itemheight, bool Vertical)
+        public  zScroll AddScroll(int PrjIdx, Rect ClientRect, int itemwidth, int itemheight, bool Horizontal)
         {
-            zScroll s = new zScroll(PrjIdx, ref UICtrl, ClientRect, itemwidth, itemheight, Vertical, onScrollClick);
+            zScroll s = new zScroll(PrjIdx, ref UICtrl, ClientRect, itemwidth, itemheight, Horizontal, onScrollClick);
             Scrolls.Add(PrjIdx, s);
             return s;
         }
 
-        public zScroll AddScroll(int PrjIdx, Rect ClientRect, int itemwidth, int itemheight, bool Vertical,ref List<zObject> Objlst)
+        public zScroll AddScroll(int PrjIdx, Rect ClientRect, int itemwidth, int itemheight, bool Horizontal,ref List<zObject> Objlst)
         {
-            zScroll s = AddScroll(PrjIdx, ClientRect, itemwidth, itemheight, Vertical);
+            zScroll s = AddScroll(PrjIdx, ClientRect, itemwidth, itemheight, Horizontal);
             AddScrollItems(PrjIdx, ref Objlst);
 
             return s;
@@ -152,30 +152,30 @@ namespace AlleLix
             // Don't do Click event.
             private bool skipClick = false;
             // Tipe scroll
-            private bool isVertical = false;
+            private bool isHorizontal = false;
             // zInterface handler
             private zInterFaceCtrl UICtrl;
             public int TouchState = 0;
             private int LastIndex = -1;
         /// <summary>
-        /// Vertical means items sit side by side along x. InLineRect is the content size, widened
+        /// Horizontal means items sit side by side along x. InLineRect is the content size, widened
         /// as items are added.
         /// </summary>
-        public zScroll(int PrjIdx,ref zInterFaceCtrl UICtrl, Rect ClientRect, int itemwidth, int itemheight, bool Vertical,OnScrollClick onClick)
+        public zScroll(int PrjIdx,ref zInterFaceCtrl UICtrl, Rect ClientRect, int itemwidth, int itemheight, bool Horizontal,OnScrollClick onClick)
         {
             isUse = true;
             this.UICtrl = UICtrl;
             this.PrjIdx = PrjIdx;
             scrollPos = Vector2.zero;
             Objlst = new List<zObject>();
-            isVertical = Vertical;
+            isHorizontal = Horizontal;
             OutLineRect = ClientRect;
             ItemWidth = itemwidth;
             ItemHeight = itemheight;
             ScrollRect = ClientRect;
             ScrollRect.x = 0;
             ScrollRect.y = 0;
-            if (isVertical)
+            if (isHorizontal)
                 InLineRect.width = ItemWidth;
             else
                 InLineRect.height = ItemHeight;
@@ -192,7 +192,7 @@ namespace AlleLix
             {
                 int idx = oj.index;
                 Objlst.Remove(oj);
-                if (isVertical)
+                if (isHorizontal)
                     InLineRect.width = ItemWidth * Objlst.Count;
                 else
                     InLineRect.height = ItemHeight * Objlst.Count;
@@ -228,7 +228,7 @@ namespace AlleLix
             public void AddItem(zObject oj)
             {
                 Objlst.Add(oj);
-                if (isVertical)
+                if (isHorizontal)
                     InLineRect.width = ItemWidth * Objlst.Count;
                 else
                     InLineRect.height = ItemHeight * Objlst.Count;
@@ -291,9 +291,9 @@ namespace AlleLix
                         if (!skipClick)
                         {
                             int itemIdx;
-                            if (isVertical)
+                            if (isHorizontal)
                             {
-                                // In a vertical list items are laid out left to right, so the hit
+                                // In a horizontal list items are laid out left to right, so the hit
                                 // test uses x. With scrollPos.x 150, pointer 70 past the left edge
                                 // and width 100, the item is 2 and the local x is 20.
                                 itemIdx = (int)((scrollPos.x + _mouseposX - OutLineRect.x) / ItemRect.width);
@@ -302,7 +302,7 @@ namespace AlleLix
                             }
                             else
                             {
-                                // A horizontal list stacks items top to bottom, so the hit test
+                                // A vertical list stacks items top to bottom, so the hit test
                                 // uses y. With scrollPos.y 90, pointer 40 below the top and height
                                 // 60, the item is 2 and the local y is 10.
                                 itemIdx = (int)((scrollPos.y + _mouseposY - OutLineRect.y) / ItemRect.height);
@@ -330,7 +330,7 @@ namespace AlleLix
                         mousePosWhenDown = mouse;
                         lastMousePos = mouse;
                         scrollPosWhenDown = scrollPos;
-                        if (isVertical)
+                        if (isHorizontal)
                         {
                             LastIndex = (int)((scrollPos.x + _mouseposX - OutLineRect.x) / ItemRect.width);
                         }
@@ -349,7 +349,7 @@ namespace AlleLix
                             return;
                         }
                         Vector2 drag = mouse - mousePosWhenDown;
-                            if (isVertical)
+                            if (isHorizontal)
                         {
                             // The content follows the pointer from where it was at press time, so
                             // the offset does not build up error over frames.
@@ -397,7 +397,7 @@ namespace AlleLix
                 // Do fling effect.
                 float r = 0.5f;
                 float Free = Time.deltaTime * 2500;
-                if (isVertical)
+                if (isHorizontal)
                 {
                     scrollPos.x -= r * lastVelocity.x * Time.deltaTime;
                     // The velocity is clamped at zero, not allowed to pass through it, so the
@@ -442,7 +442,7 @@ namespace AlleLix
                 
 
                 // Check if stop scrolling.
-                if ((isVertical ? lastVelocity.x : lastVelocity.y) == 0)
+                if ((isHorizontal ? lastVelocity.x : lastVelocity.y) == 0)
                 {
                     isScroll = false;
                     skipClick = false;
@@ -461,7 +461,7 @@ namespace AlleLix
                 // placement.
                 GUILayout.BeginArea(new Rect(OutLineRect.x+UICtrl.PrjLst[PrjIdx].x, OutLineRect.y+UICtrl.PrjLst[PrjIdx].y, OutLineRect.width, OutLineRect.height));
                 scrollPos = GUI.BeginScrollView(ScrollRect, scrollPos, InLineRect);
-                if (isVertical)
+                if (isHorizontal)
                 {
                 ItemRect.x = 0;
                 ItemRect.y = 0;                    
