@@ -467,12 +467,11 @@ namespace AlleLix
                 ItemRect.y = 0;                    
                     foreach (zObject oj in Objlst)
                     {
-                    zObject dObj = oj;
                     // Only items that overlap the visible area are drawn. The others only move the
                     // layout cursor forward.
                     if (ItemRect.x  + ItemRect.width - scrollPos.x > 0 && ItemRect.x - scrollPos.x < OutLineRect.width)
                     {
-                        UICtrl.DrawObject(dObj, ItemRect.x, ItemRect.y);
+                        UICtrl.DrawObject(oj, ItemRect.x, ItemRect.y);
                         
                     }
 
@@ -487,10 +486,9 @@ namespace AlleLix
                 ItemRect.y = 0;
                     foreach (zObject oj in Objlst)
                     {
-                        zObject dObj = oj;
                         if (ItemRect.y + ItemRect.height - scrollPos.y > 0 && ItemRect.y - scrollPos.y < OutLineRect.height)
                         {
-                            UICtrl.DrawObject(dObj, ItemRect.x, ItemRect.y);
+                            UICtrl.DrawObject(oj, ItemRect.x, ItemRect.y);
 
                         }
 
