@@ -371,8 +371,8 @@ namespace AlleLix
                         }
                             // Time.deltaTime is kept at 0.00001 or more so that the division for
                             // velocity never divides by zero.
-                            float time = 0.00001f;
-                            float dt = (Time.deltaTime > time) ? Time.deltaTime : time;
+                            float minDt = 0.00001f;
+                            float dt = (Time.deltaTime > minDt) ? Time.deltaTime : minDt;
                             lastVelocity = (mouse - lastMousePos) / dt;
                             lastMousePos = mouse;
                         return;
@@ -396,7 +396,7 @@ namespace AlleLix
 
                 // Do fling effect.
                 float r = 0.5f;
-                float Free = Time.deltaTime * 2500;
+                float friction = Time.deltaTime * 2500;
                 if (isHorizontal)
                 {
                     scrollPos.x -= r * lastVelocity.x * Time.deltaTime;
@@ -404,7 +404,7 @@ namespace AlleLix
                     // fling never turns back.
                     if (lastVelocity.x > 0)
                     {
-                        lastVelocity.x -= Free;
+                        lastVelocity.x -= friction;
                         if (lastVelocity.x < 0)
                         {
                             lastVelocity.x = 0;
@@ -412,7 +412,7 @@ namespace AlleLix
                     }
                     else
                     {
-                        lastVelocity.x += Free;
+                        lastVelocity.x += friction;
                         if (lastVelocity.x > 0)
                         {
                             lastVelocity.x = 0;
@@ -424,7 +424,7 @@ namespace AlleLix
                         scrollPos.y -= r * lastVelocity.y * Time.deltaTime;
                     if (lastVelocity.y > 0)
                     {
-                        lastVelocity.y -= Free;
+                        lastVelocity.y -= friction;
                         if (lastVelocity.y < 0)
                         {
                             lastVelocity.y = 0;
@@ -432,7 +432,7 @@ namespace AlleLix
                     }
                     else
                     {
-                        lastVelocity.y += Free;
+                        lastVelocity.y += friction;
                         if (lastVelocity.y > 0)
                         {
                             lastVelocity.y = 0;
