@@ -33,8 +33,8 @@ namespace AlleLix
             ret.StartPosY = StartPosY;
             ret.Width = Width;
             ret.Height = Height;
-            foreach (zObject lst in Objlst)
-                ret.Objlst.Add(lst.Clone());
+            foreach (zObject oj in Objlst)
+                ret.Objlst.Add(oj.Clone());
             return ret;
         }
     }
