@@ -45,7 +45,7 @@ namespace AlleLix
             FileName = "";
             SubDir = "";
             TxtAnchor = TextAnchor.MiddleCenter;
-            color = new Color(1, 1, 1, 1);
+            color = Color.white;
         }
 
         public zObject Clone()
