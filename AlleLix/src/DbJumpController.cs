@@ -47,8 +47,8 @@ public class DbJumpController : MonoBehaviour
 	private bool areEmittersOn;
 	
 	private foxAni	foxA;
-	private float	pribevan_frontMoveflag;
-	private bool	frontMove_pelritro = true;
+	private float	frontMoveflag;
+	private bool	frontMove = true;
 	private bool	press_jumpkey_Up;
 	private bool	press_jumpkey_Down;
 	
@@ -103,39 +103,39 @@ public class DbJumpController : MonoBehaviour
 		
 		//--------------------------- Input ---------------------------
 		
-		float h = Input.GetAxisRaw("Vertical");
-		float v = Input.GetAxisRaw("Horizontal");
+		float v = Input.GetAxisRaw("Vertical");
+		float h = Input.GetAxisRaw("Horizontal");
 		
 		// Outside the Windows player, steering comes only from press_LR and the keyboard axis is
 		// ignored.
 		if (Application.platform != RuntimePlatform.WindowsPlayer)
 		{
-			v = press_lr;
+			h = press_lr;
 		}
 		// Halved, so a press_LR value must exceed 0.2 in magnitude to pass the 0.1 isMoving
 		// threshold.
-		v *= 0.5f;
+		h *= 0.5f;
 		
 		if (!canControl)
-			v = 0;
+			h = 0;
 		
-		movement.isMoving = Mathf.Abs(v) > 0.1f || Mathf.Abs(h) > 0.1f;
+		movement.isMoving = Mathf.Abs(h) > 0.1f || Mathf.Abs(v) > 0.1f;
 		
 		// Target direction relative to the camera
 		if (movement.isMoving)
 		{
-			if (frontMove_pelritro) {
-				h = 0.5f;
+			if (frontMove) {
+				v = 0.5f;
 			}
 			
-			// This is replaced just below by one of three unit vectors, so only the sign of v
+			// This is replaced just below by one of three unit vectors, so only the sign of h
 			// picks the heading.
-			movement.direction = v * right + h * cameraForward;
+			movement.direction = h * right + v * cameraForward;
 			
-			if (v < 0) {
+			if (h < 0) {
 				movement.direction=vfront_l;
 			}
-			else if (v > 0) {
+			else if (h > 0) {
 				movement.direction=vfront_r;
 			}
 			else {
@@ -183,7 +183,7 @@ public class DbJumpController : MonoBehaviour
 			{
 				// Sideways drift in the air is along world X and keeps accumulating until landing
 				// resets it.
-				movement.inAirVelocity += new Vector3(v*15,0,0) * Time.deltaTime * movement.inAirControlAcceleration;
+				movement.inAirVelocity += new Vector3(h*15,0,0) * Time.deltaTime * movement.inAirControlAcceleration;
 			}
 		}
 	}
@@ -216,9 +216,9 @@ public class DbJumpController : MonoBehaviour
 	
 	void ApplyGravity () {
 		
-		bool press_nxJUMPkey = Input.GetButton("Jump") || press_jumpkey_Down;
+		bool press_JUMPkey = Input.GetButton("Jump") || press_jumpkey_Down;
 		if (!canControl)
-			press_nxJUMPkey = false;
+			press_JUMPkey = false;
 		
 		//
 		// When we reach the apex of the jump we send out a message
@@ -258,13 +258,13 @@ public class DbJumpController : MonoBehaviour
 		// While jump is held on the rising first jump, gravity is skipped entirely until the
 		// character is extraHeight above the start. Holding longer therefore jumps higher. The
 		// fall-speed clamp is skipped too.
-		bool fz = jump.jumping &&
+		bool holdRise = jump.jumping &&
 			!jump.doubleJumping &&
 			movement.verticalSpeed > 0.0f &&
-			press_nxJUMPkey &&
+			press_JUMPkey &&
 			transform.position.y < jump.lastStartHeight + jump.extraHeight &&
 				!IsTouchingCeiling();
-		if (fz){
+		if (holdRise){
 			return;
 		}
 		
@@ -526,9 +526,9 @@ public class DbJumpController : MonoBehaviour
 			
 			string tagname = hit.collider.tag;
 			if (tagname[0]=='E' && tagname[1]=='N') {
-				string aaa = "" + tagname[2] + tagname[3] + tagname[4];
+				string tagNumber = "" + tagname[2] + tagname[3] + tagname[4];
 				
-				print("tagNumber " + aaa + " : " + Convert.ToInt32(aaa));
+				print("tagNumber " + tagNumber + " : " + Convert.ToInt32(tagNumber));
 				
 				// A new hit restarts the full 0.5 s push-back.
 				colision_f = true;
