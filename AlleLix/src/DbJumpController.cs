@@ -69,7 +69,7 @@ public class DbJumpController : MonoBehaviour
 		
 		foxA = GetComponent<foxAni>();
 		
-		foxA.aniSet(1);
+		foxA.aniSet((int)CHAR_ANISET.RUN);
 		
 		// Unit headings in the XZ plane. 0° gives (0,0,1), 45° gives (-0.71,0,0.71) forward-left,
 		// 315° gives (0.71,0,0.71) forward-right.
@@ -303,8 +303,7 @@ public class DbJumpController : MonoBehaviour
 	{
 		// From the jump height and gravity we deduce the upwards speed
 		// for the character to reach at the apex.
-		float fz=Mathf.Sqrt(2.0f * targetJumpHeight * movement.gravity);
-		return fz;
+		return Mathf.Sqrt(2.0f * targetJumpHeight * movement.gravity);
 	}
 	
 	void DidJump ()
