@@ -200,12 +200,12 @@ public class scRunFox : MonoBehaviour
 		Cam3.camera.enabled = false;
 
 		StartTime = Time.time;
-		Speed = (float)PlayerPrefs.GetFloat("GameSpeed");
+		Speed = PlayerPrefs.GetFloat("GameSpeed");
 		
 		Debug.Log("Speed :" + Speed);
 		
-		Gtime = (int)PlayerPrefs.GetInt("GoldTime");
-		Stime = (int)PlayerPrefs.GetInt("SilverTime");
+		Gtime = PlayerPrefs.GetInt("GoldTime");
+		Stime = PlayerPrefs.GetInt("SilverTime");
 						
 		zBubble = new zUIBubble(UICtrl, BubbleFinish);
 		zBub = new zBubbleCtrl(UICtrl, BubbleFinish);	
@@ -214,7 +214,7 @@ public class scRunFox : MonoBehaviour
 		zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.timeup, true, 1, 500);
 		zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.speeddown, true, 1, 500);		
 			
-		if((int)PlayerPrefs.GetInt("Endless") == 1)
+		if(PlayerPrefs.GetInt("Endless") == 1)
 		{
 			
 			UICtrl.PrjLst[3].visible = true;
@@ -257,7 +257,7 @@ public class scRunFox : MonoBehaviour
 			if(ItemsInfo[5] != 0)
 			{
 
-				StartPos = (int)500;
+				StartPos = 500;
 				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
 				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 5;
 				zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LengthItem, true, 3, 1000);			
@@ -266,7 +266,7 @@ public class scRunFox : MonoBehaviour
 			else if(ItemsInfo[6] != 0)
 			{
 					
-				StartPos = (int)1500;
+				StartPos = 1500;
 				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
 				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 6;
 				zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LengthItem, true, 3, 1000);			
@@ -364,11 +364,11 @@ public class scRunFox : MonoBehaviour
 		
 		}
 		
-		if((int)PlayerPrefs.GetInt("CharStyle") == 3 || (int)PlayerPrefs.GetInt("CharStyle") == 5 )
+		if(PlayerPrefs.GetInt("CharStyle") == 3 || PlayerPrefs.GetInt("CharStyle") == 5 )
 		{
 			// Character styles 3 and 5 add 35 seconds to the silver limit, and the gold limit is
 			// set to match it.
-			Gtime = ( Stime = (Stime + (int)35));
+			Gtime = ( Stime = (Stime + 35));
 		
 		}		
 		
@@ -392,7 +392,7 @@ public class scRunFox : MonoBehaviour
 		// ignore it entirely.
 		if(addtime < 0 )
 		{
-			if(ItemsInfo[4] > 0 || (int)PlayerPrefs.GetInt("CharStyle") == 1 || (int)PlayerPrefs.GetInt("CharStyle") == 4 || (int)PlayerPrefs.GetInt("CharStyle") == 5)
+			if(ItemsInfo[4] > 0 || PlayerPrefs.GetInt("CharStyle") == 1 || PlayerPrefs.GetInt("CharStyle") == 4 || PlayerPrefs.GetInt("CharStyle") == 5)
 				return;
 		}
 		
@@ -411,7 +411,7 @@ public class scRunFox : MonoBehaviour
 			{
 				GetCoin += 10;
 			}
-			if((int)PlayerPrefs.GetInt("CharStyle") == 2 || (int)PlayerPrefs.GetInt("CharStyle") == 3 || (int)PlayerPrefs.GetInt("CharStyle") == 4)
+			if(PlayerPrefs.GetInt("CharStyle") == 2 || PlayerPrefs.GetInt("CharStyle") == 3 || PlayerPrefs.GetInt("CharStyle") == 4)
 			{
 				GetCoin += 5;
 			}			
@@ -597,11 +597,11 @@ public class scRunFox : MonoBehaviour
 							Application.LoadLevel("PlayGame");
 						break;
 						case zPlayGame.OJ_GameOver.BtNext:			
-							Debug.Log("PlayStage / " + (int)PlayerPrefs.GetInt("PlayStage"));			
+							Debug.Log("PlayStage / " + PlayerPrefs.GetInt("PlayStage"));			
 							// The rating prompt appears once after stage 19 and once more after
 							// stage 59; Reply keeps track of which prompts have already been
 							// shown.
-							if((int)PlayerPrefs.GetInt("Reply", 0) == 0 && (int)PlayerPrefs.GetInt("PlayStage") == 19)
+							if(PlayerPrefs.GetInt("Reply", 0) == 0 && PlayerPrefs.GetInt("PlayStage") == 19)
 							{
 								UICtrl.PrjLst[4].visible = false;	
 								UICtrl.PrjLst[6].visible = true;									
@@ -609,7 +609,7 @@ public class scRunFox : MonoBehaviour
 								return;
 							}
 							
-							if((int)PlayerPrefs.GetInt("Reply", 0) < 2 && (int)PlayerPrefs.GetInt("PlayStage") == 59)
+							if(PlayerPrefs.GetInt("Reply", 0) < 2 && PlayerPrefs.GetInt("PlayStage") == 59)
 							{
 								UICtrl.PrjLst[4].visible = false;	
 								UICtrl.PrjLst[6].visible = true;									
@@ -621,7 +621,7 @@ public class scRunFox : MonoBehaviour
 							
 							// Stages 27, 67 and 107 end a chapter and go to a scenario scene; 27
 							// and 67 also load the settings of the next stage first.
-							if((int)PlayerPrefs.GetInt("PlayStage") == 27)
+							if(PlayerPrefs.GetInt("PlayStage") == 27)
 							{
 								PlayerPrefs.SetInt("PlayStage", PlayerPrefs.GetInt("PlayStage") + 1);
 								
@@ -632,14 +632,14 @@ public class scRunFox : MonoBehaviour
 								return;
 							}
 							
-							if((int)PlayerPrefs.GetInt("PlayStage") == 47 && (int)PlayerPrefs.GetInt("Level03",1) == 1)
+							if(PlayerPrefs.GetInt("PlayStage") == 47 && PlayerPrefs.GetInt("Level03",1) == 1)
 							{									
 								Application.LoadLevel("SelectLv");
 								return;
 							}
 							
 							
-							if((int)PlayerPrefs.GetInt("PlayStage") == 67)
+							if(PlayerPrefs.GetInt("PlayStage") == 67)
 							{
 								PlayerPrefs.SetInt("PlayStage", PlayerPrefs.GetInt("PlayStage") + 1);
 								
@@ -650,7 +650,7 @@ public class scRunFox : MonoBehaviour
 								return;
 							}
 							
-							if((int)PlayerPrefs.GetInt("PlayStage") == 87 && (int)PlayerPrefs.GetInt("Level05",1) == 1)
+							if(PlayerPrefs.GetInt("PlayStage") == 87 && PlayerPrefs.GetInt("Level05",1) == 1)
 							{		
 								UICtrl.PrjLst[4].visible = true;
 								Application.LoadLevel("SelectLv");
@@ -658,7 +658,7 @@ public class scRunFox : MonoBehaviour
 							}
 							
 							
-							if((int)PlayerPrefs.GetInt("PlayStage") == 107)
+							if(PlayerPrefs.GetInt("PlayStage") == 107)
 							{
 								UICtrl.PrjLst[4].visible = true;		
 								PlayerPrefs.SetInt("Scenario", 4);
@@ -669,7 +669,7 @@ public class scRunFox : MonoBehaviour
 							int tmpStage = PlayerPrefs.GetInt("PlayStage")+1;
 							// Opening a stage for the first time costs one TimeCnt; when it is 0,
 							// the buy window opens and play does not continue.
-							if((int)PlayerPrefs.GetInt("StateFirst" + tmpStage,0) == 0)
+							if(PlayerPrefs.GetInt("StateFirst" + tmpStage,0) == 0)
 							{
 								
 								
@@ -891,7 +891,7 @@ public class scRunFox : MonoBehaviour
     		// fails.
     		if(RecordTime < Gtime)
     		{
-    			RecordTime = (int)Gtime - RecordTime;
+    			RecordTime = Gtime - RecordTime;
     			
     			// A tick sounds only when the shown second changes, which keeps it from repeating
     			// every fixed step within the same second.
@@ -905,7 +905,7 @@ public class scRunFox : MonoBehaviour
     		}
     		else if(RecordTime < Stime)
     		{
-    			RecordTime = (int)Stime - RecordTime;
+    			RecordTime = Stime - RecordTime;
     			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 3;			
     			
     			if(RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
