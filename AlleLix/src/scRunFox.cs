@@ -776,7 +776,7 @@ public class scRunFox : MonoBehaviour
 		    		int RecordTime = (int)(Time.time - StartTime);
 		    			
 		    		int ctrState = PlayerPrefs.GetInt("PlayStage"); 
-					int dstMias = 0;
+					int goldBonus = 0;
 					// Clearing under the gold time gives State 2. The 50 gold bonus is given only
 					// the first time a stage reaches State 2, and State 3 never replaces an
 					// existing 2.
@@ -784,7 +784,7 @@ public class scRunFox : MonoBehaviour
 					{
 						if(PlayerPrefs.GetInt("State" + ctrState) != 2)
 						{
-							dstMias = 50;
+							goldBonus = 50;
 						}
 		    			PlayerPrefs.SetInt("State" + ctrState, 2);
 		    			
@@ -813,12 +813,12 @@ public class scRunFox : MonoBehaviour
 					UICtrl.PrjLst[1].visible = true;	
 		    		UICtrl.PrjLst[1].Objlst[2].FileName = ((GetCoin*CoinPrice)).ToString("#,0");		    			    		
 		    		UICtrl.PrjLst[1].Objlst[1].FileName = (Stime - RecordTime).ToString("#,0");		    			    		
-		    		UICtrl.PrjLst[1].Objlst[3].FileName = dstMias.ToString();
-		    		UICtrl.PrjLst[1].Objlst[4].FileName = ((GetCoin*CoinPrice) + (Stime - RecordTime) + dstMias).ToString("#,0");		    			    		
+		    		UICtrl.PrjLst[1].Objlst[3].FileName = goldBonus.ToString();
+		    		UICtrl.PrjLst[1].Objlst[4].FileName = ((GetCoin*CoinPrice) + (Stime - RecordTime) + goldBonus).ToString("#,0");		    			    		
 					// The gold reward is the coin total plus the seconds left under the silver
 					// time plus the bonus. For example, 12 coins with 8 seconds left and the bonus
 					// gives 70.
-					PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt", 0) + (GetCoin*CoinPrice) + (Stime - RecordTime) + dstMias);		
+					PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt", 0) + (GetCoin*CoinPrice) + (Stime - RecordTime) + goldBonus);		
 
 		    		
 		    		DebugStr = "Coin " + GetCoin.ToString() + "/" + ShowCoin.ToString(); 
