@@ -63,8 +63,8 @@ public class scRunFox : MonoBehaviour
     {
     	// ReturnIndex is the present slot that zmov.AddMove received in BubbleFinish; its icon now
     	// shows as collected.
-    	UICtrl.PrjLst[3].Objlst[0+(int)ReturnIndex].Page = (int)ReturnIndex;				
-		UICtrl.PrjLst[3].Objlst[0+(int)ReturnIndex].visible = true;    
+    	UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter01+(int)ReturnIndex].Page = (int)ReturnIndex;				
+		UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter01+(int)ReturnIndex].visible = true;    
 		Debug.Log(" Done");
     }
     public void GetBox()
@@ -74,12 +74,12 @@ public class scRunFox : MonoBehaviour
 		// The upper bound is exclusive, so index is 0 to 6, which matches the seven PresentGet
 		// slots.
 		int index = Random.Range(0, 7);
-		UICtrl.PrjLst[3].Objlst[7].Page = index;	
-		UICtrl.PrjLst[3].Objlst[7].x = 300;
-		UICtrl.PrjLst[3].Objlst[7].y = 450;
-		UICtrl.PrjLst[3].Objlst[7].visible = true;
+		UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter].Page = index;	
+		UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter].x = 300;
+		UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter].y = 450;
+		UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter].visible = true;
 		
-		zBub.Action(3, 7, false, 1, 500);
+		zBub.Action((int)zPlayGame.Proj.GetItemView, (int)zPlayGame.OJ_GetItemView.foxtail_letter, false, 1, 500);
 			
 		GetBoxIndex = index;
 		
@@ -133,7 +133,7 @@ public class scRunFox : MonoBehaviour
 			
 				// When the item pop-up bubble ends, the icon moves from the center to its present
 				// slot; OnArrived then runs with the slot index.
-				zmov.AddMove(UICtrl.PrjLst[3].Objlst[7], new Vector2(300, 450) , new Vector2(UICtrl.PrjLst[3].Objlst[0+GetBoxIndex].x,UICtrl.PrjLst[3].Objlst[0+GetBoxIndex].y), 1000,GetBoxIndex);
+				zmov.AddMove(UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter], new Vector2(300, 450) , new Vector2(UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter01+GetBoxIndex].x,UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter01+GetBoxIndex].y), 1000,GetBoxIndex);
 			
 			return;
 			
@@ -159,9 +159,9 @@ public class scRunFox : MonoBehaviour
 					break;
 					
 					case zPlayGame.OJ_Channel.banner:				
-						UICtrl.PrjLst[2].Objlst[16].visible = false;	//NEW icon	
-						UICtrl.PrjLst[2].Objlst[17].visible = false;	//New icon		
-						for(int i=19;i<=24;i++)UICtrl.PrjLst[2].Objlst[i].visible = false;	//font		
+						UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = false;	//NEW icon	
+						UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.newrecord_text].visible = false;	//New icon		
+						for(int i=(int)zPlayGame.OJ_Channel.DistCnt01;i<=(int)zPlayGame.OJ_Channel.meter_text;i++)UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[i].visible = false;	//font		
 					break;			
 				}
 				break;			
@@ -186,7 +186,7 @@ public class scRunFox : MonoBehaviour
     	zmov = new AlleLix.zMoveCtrl(new zMoveCtrl.OnArrived(OnArrived));
 		UICtrl = new zInterFaceCtrl(new Vector2(640,960), null, new OnScrollClick(onScrollButtonClick), true);
 		UICtrl.LoadXML("PlayGame");
-		UICtrl.PrjLst[6].Objlst[4].FileName = "msg_getreview";
+		UICtrl.PrjLst[(int)zPlayGame.Proj.RatingWin].Objlst[(int)zPlayGame.OJ_RatingWin.txText].FileName = "msg_getreview";
 		MainSkin = zLanguage.InitLanguage(UICtrl);               
 		zPlayTime = new scPlayTimeCheck();
 		zWebdata = new zWebData(OnLoadWeb);
@@ -217,7 +217,7 @@ public class scRunFox : MonoBehaviour
 		if(PlayerPrefs.GetInt("Endless") == 1)
 		{
 			
-			UICtrl.PrjLst[3].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].visible = true;
 			
 			
 			string[] iItemsInfo = PlayerPrefs.GetString("ItemInfo").Split(',');
@@ -240,13 +240,13 @@ public class scRunFox : MonoBehaviour
 					PresentGet[i] = int.Parse(iItemsInfo[i]);					
 					if(PresentGet[i] == 1)
 					{
-						UICtrl.PrjLst[3].Objlst[0+i].Page = i;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter01+i].Page = i;
 					}
 					else
 					{
 						// Page 7 is the image shown for a present that has not been collected yet;
 						// pages 0 to 6 show each present.
-						UICtrl.PrjLst[3].Objlst[0+i].Page = 7;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].Objlst[(int)zPlayGame.OJ_GetItemView.foxtail_letter01+i].Page = 7;
 					}
 				}	
 			}	
@@ -258,8 +258,8 @@ public class scRunFox : MonoBehaviour
 			{
 
 				StartPos = 500;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 5;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 5;
 				zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LengthItem, true, 3, 1000);			
 				Speed = 15.0f;				
 			}
@@ -267,14 +267,14 @@ public class scRunFox : MonoBehaviour
 			{
 					
 				StartPos = 1500;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 6;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = true;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].Page = 6;
 				zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.LengthItem, true, 3, 1000);			
 				Speed = 20.0f;
 			}
 			else
 			{				
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = false;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.LengthItem].visible = false;
 				Speed = 11.0f;
 				StartPos = 0;
 			}
@@ -300,45 +300,45 @@ public class scRunFox : MonoBehaviour
 			Speed = float.Parse(ApText[StartPos/30], CultureInfo.InvariantCulture);			
 			Debug.Log(StartPos+ " / " + Speed);
 		
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Speed2].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Speed2].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.speeddown].visible = true;
 			
 			Debug.Log( "ItemsInfo[0] : " + ItemsInfo[0]);
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].Page = ItemsInfo[0];						
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_left].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].Page = ItemsInfo[1];						
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.speeddown].Page = ItemsInfo[0];						
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_left].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.timeup].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.timeup].Page = ItemsInfo[1];						
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_jump].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Pause].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_jump].visible = true;
 				
-			if(ItemsInfo[2]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Buf1].visible = true;					
-			if(ItemsInfo[3]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Buf2].visible = true;
-			if(ItemsInfo[4]>0)	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Buf3].visible = true;
+			if(ItemsInfo[2]>0)	UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Buf1].visible = true;					
+			if(ItemsInfo[3]>0)	UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Buf2].visible = true;
+			if(ItemsInfo[4]>0)	UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Buf3].visible = true;
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Speed1].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Time1].visible = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Time2].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Speed1].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Time1].visible = true;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Time2].visible = true;
 		
 
 			Endless = true;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StageNum1].visible = false;
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StageNum2].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StageNum3].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StageNum1].visible = false;
+		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StageNum2].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StageNum3].visible = false;
 			
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Stage].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN01].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN02].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN03].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Stage].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StagN01].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StagN02].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StagN03].visible = false;
 			
 			MyRecord = PlayerPrefs.GetInt("BestRecord",0);
 		}
 		else
 		{
 			Endless = false;
-			UICtrl.PrjLst[3].visible = false;			
+			UICtrl.PrjLst[(int)zPlayGame.Proj.GetItemView].visible = false;			
 			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StageNum1, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Channel.meter_text);
 			UICtrl.SetNumberCenter((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN01, PlayerPrefs.GetInt("PlayStage"), 3, (int)zPlayGame.OJ_Channel.Buf1_Item);
 			
@@ -346,13 +346,13 @@ public class scRunFox : MonoBehaviour
 			zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Stage); 
 			zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.Stage, 2, 1300);
 			
-			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN01].visible == true)
+			if( UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StagN01].visible == true)
 			{
 				zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN01);
 				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN01, 2, 1300);		
 			}	
 			
-			if( UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.StagN02].visible == true)
+			if( UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.StagN02].visible == true)
 			{
 				zBubble.AddBubble((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN02);
 				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.StagN02, 2, 1300);		
@@ -428,21 +428,21 @@ public class scRunFox : MonoBehaviour
 		{
 			if(ItemsInfo[2] > 0)
 			{
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page = 2;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page = 2;
 			}
 			else
 			{
-				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page = 0;
+				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page = 0;
 			}
 		}
 		else
 		{
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page =1;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.AddSec].Page =1;
 		}
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.AddSec].visible = true;			
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = false;	
+		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.AddSec].visible = true;			
+		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = false;	
 		
-		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 2;
+		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 2;
     }
 
     //--------------------------------------------------------------------------------------
@@ -457,7 +457,7 @@ public class scRunFox : MonoBehaviour
 			return;
 		}
 		
-		if(UICtrl.PrjLst[0].visible)	
+		if(UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].visible)	
 			zPlayTime.Update();
 			
 		zBubble.Update();	
@@ -472,11 +472,11 @@ public class scRunFox : MonoBehaviour
 					switch((zPlayGame.OJ_RatingWin)Obj)
 					{
 						case zPlayGame.OJ_RatingWin.BtCancel :
-							UICtrl.PrjLst[6].visible = false;	
+							UICtrl.PrjLst[(int)zPlayGame.Proj.RatingWin].visible = false;	
 							PlayerPrefs.SetInt("Reply", System.Math.Max(PlayerPrefs.GetInt("Reply"), 1));	
 						break;
 						case zPlayGame.OJ_RatingWin.BtOk :
-							UICtrl.PrjLst[6].visible = false;	
+							UICtrl.PrjLst[(int)zPlayGame.Proj.RatingWin].visible = false;	
 							
 							zPlayTime.AddTailCnt(5);										
 							PlayerPrefs.SetInt("RouletteCnt", PlayerPrefs.GetInt("RouletteCnt") + 3);
@@ -492,11 +492,11 @@ public class scRunFox : MonoBehaviour
 					switch((zPlayGame.OJ_BuyWin)Obj)
 					{
 						case zPlayGame.OJ_BuyWin.CancelBt :
-							UICtrl.PrjLst[5].visible = false;	
-							UICtrl.PrjLst[4].visible = false;										
+							UICtrl.PrjLst[(int)zPlayGame.Proj.BuyWin].visible = false;	
+							UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = false;										
 						break;
 						case zPlayGame.OJ_BuyWin.BuyBt :
-							UICtrl.PrjLst[5].visible = false;							
+							UICtrl.PrjLst[(int)zPlayGame.Proj.BuyWin].visible = false;							
 							PlayerPrefs.SetInt("Store", 1);	
 							Application.LoadLevel("Store");						
 						break;						
@@ -526,7 +526,7 @@ public class scRunFox : MonoBehaviour
 								{									
 									Speed -= (Speed*0.05f);							
 									ItemsInfo[0] --;
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].Page = ItemsInfo[0];
+									UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.speeddown].Page = ItemsInfo[0];
 									
 									zBub.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.speeddown_message, true, 1, 500);
 									
@@ -549,7 +549,7 @@ public class scRunFox : MonoBehaviour
 								
 								
 								ItemsInfo[1] --;
-								UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].Page = ItemsInfo[1];
+								UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.timeup].Page = ItemsInfo[1];
 								zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.but_jump, 1, 100);
 								
 								//Time Add Code--
@@ -563,14 +563,14 @@ public class scRunFox : MonoBehaviour
 								if(Time.timeScale != 0.0f)
 								{
 									Time.timeScale = 0.0f;
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause_Img].visible = true;	
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.black].visible = true;	
+									UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Pause_Img].visible = true;	
+									UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.black].visible = true;	
 								}
 								else
 								{
 									Time.timeScale = 1.0f;
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause_Img].visible = false;	
-									UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.black].visible = false;	
+									UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Pause_Img].visible = false;	
+									UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.black].visible = false;	
 								} 
 							break;								
 					}
@@ -583,17 +583,17 @@ public class scRunFox : MonoBehaviour
 						
 						case zPlayGame.OJ_GameOver.buy_icon:
 							
-							UICtrl.PrjLst[4].visible = true;	
+							UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = true;	
 							PlayerPrefs.SetInt("Store", 0);	
 							Application.LoadLevel("Store");
 						break;						
 						
 						case zPlayGame.OJ_GameOver.BtSelect:
-							UICtrl.PrjLst[4].visible = true;	
+							UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = true;	
 							Application.LoadLevel("SelectLv");
 						break;
 						case zPlayGame.OJ_GameOver.BtReplay:
-						UICtrl.PrjLst[4].visible = true;	
+						UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = true;	
 							Application.LoadLevel("PlayGame");
 						break;
 						case zPlayGame.OJ_GameOver.BtNext:			
@@ -603,16 +603,16 @@ public class scRunFox : MonoBehaviour
 							// shown.
 							if(PlayerPrefs.GetInt("Reply", 0) == 0 && PlayerPrefs.GetInt("PlayStage") == 19)
 							{
-								UICtrl.PrjLst[4].visible = false;	
-								UICtrl.PrjLst[6].visible = true;									
+								UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = false;	
+								UICtrl.PrjLst[(int)zPlayGame.Proj.RatingWin].visible = true;									
 								PlayerPrefs.SetInt("Reply", 1);								
 								return;
 							}
 							
 							if(PlayerPrefs.GetInt("Reply", 0) < 2 && PlayerPrefs.GetInt("PlayStage") == 59)
 							{
-								UICtrl.PrjLst[4].visible = false;	
-								UICtrl.PrjLst[6].visible = true;									
+								UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = false;	
+								UICtrl.PrjLst[(int)zPlayGame.Proj.RatingWin].visible = true;									
 								PlayerPrefs.SetInt("Reply", 2);								
 								return;
 							}
@@ -652,7 +652,7 @@ public class scRunFox : MonoBehaviour
 							
 							if(PlayerPrefs.GetInt("PlayStage") == 87 && PlayerPrefs.GetInt("Level05",1) == 1)
 							{		
-								UICtrl.PrjLst[4].visible = true;
+								UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = true;
 								Application.LoadLevel("SelectLv");
 								return;
 							}
@@ -660,7 +660,7 @@ public class scRunFox : MonoBehaviour
 							
 							if(PlayerPrefs.GetInt("PlayStage") == 107)
 							{
-								UICtrl.PrjLst[4].visible = true;		
+								UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = true;		
 								PlayerPrefs.SetInt("Scenario", 4);
 								Application.LoadLevel("Scenario");
 								return;
@@ -675,8 +675,8 @@ public class scRunFox : MonoBehaviour
 								
 								if(zPlayTime.TimeCnt == 0)
 								{
-									UICtrl.PrjLst[4].visible = false;	
-									UICtrl.PrjLst[5].visible = true;	
+									UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = false;	
+									UICtrl.PrjLst[(int)zPlayGame.Proj.BuyWin].visible = true;	
 									
 									return;
 								}
@@ -689,7 +689,7 @@ public class scRunFox : MonoBehaviour
 								}								
 							}
 							
-							UICtrl.PrjLst[4].visible = true;	
+							UICtrl.PrjLst[(int)zPlayGame.Proj.Loading].visible = true;	
 							// PlayStage must be advanced before SetGamePlayPrefs so that the
 							// reloaded scene reads the next stage's speed and time limits.
 							PlayerPrefs.SetInt("PlayStage", PlayerPrefs.GetInt("PlayStage") + 1);
@@ -711,13 +711,13 @@ public class scRunFox : MonoBehaviour
     	if(isEnd == true)
     	{
     		
-    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.timeup].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_right].visible = false;						
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.speeddown].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.but_jump].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.Pause].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = false;
-			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.limit].visible = false;
+    		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.timeup].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_right].visible = false;						
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.speeddown].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_jump].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Pause].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = false;
+			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.limit].visible = false;
 			
     		// isProcessEndless makes the end-of-game handling run only once, even though isEnd
     		// stays true in later FixedUpdate calls.
@@ -750,16 +750,16 @@ public class scRunFox : MonoBehaviour
 								
 							}
 							
-							UICtrl.PrjLst[2].visible = false;
+							UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].visible = false;
 		    		}
 		    		else
 		    		{
-		    			UICtrl.PrjLst[0].Objlst[0].visible = false;
-						UICtrl.PrjLst[0].Objlst[15].visible = false;							
-						UICtrl.PrjLst[0].Objlst[3].visible = true;		
-						UICtrl.PrjLst[0].Objlst[4].visible = true;
-						UICtrl.PrjLst[0].Objlst[5].visible = true;
-						UICtrl.PrjLst[0].visible = true;
+		    			UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.BtNext].visible = false;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.txnext].visible = false;							
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.gameover].visible = true;		
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.chain1].visible = true;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.chain2].visible = true;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].visible = true;
 		    		}
 		    		
 		    		sGameResult.SetText((GetCoin*CoinPrice), ItemsInfo[0], ItemsInfo[1]);
@@ -767,7 +767,7 @@ public class scRunFox : MonoBehaviour
 		    	}
 		    	else if(isSuccess)	//success
 		    	{
-		    		UICtrl.PrjLst[0].visible = true;		    		
+		    		UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].visible = true;		    		
 		    		fanimName =	"success";		    		
 		    		audio.PlayOneShot(SuccessSound);		    		
 		    		
@@ -806,15 +806,15 @@ public class scRunFox : MonoBehaviour
 					} 
 					else
 					{
-						UICtrl.PrjLst[0].Objlst[2].visible = false;
-						UICtrl.PrjLst[0].Objlst[1].visible = false;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.BtSelect].visible = false;
+						UICtrl.PrjLst[(int)zPlayGame.Proj.GameOver].Objlst[(int)zPlayGame.OJ_GameOver.BtReplay].visible = false;
 					}
 		    		
-					UICtrl.PrjLst[1].visible = true;	
-		    		UICtrl.PrjLst[1].Objlst[2].FileName = ((GetCoin*CoinPrice)).ToString("#,0");		    			    		
-		    		UICtrl.PrjLst[1].Objlst[1].FileName = (Stime - RecordTime).ToString("#,0");		    			    		
-		    		UICtrl.PrjLst[1].Objlst[3].FileName = goldBonus.ToString();
-		    		UICtrl.PrjLst[1].Objlst[4].FileName = ((GetCoin*CoinPrice) + (Stime - RecordTime) + goldBonus).ToString("#,0");		    			    		
+					UICtrl.PrjLst[(int)zPlayGame.Proj.StageClear].visible = true;	
+		    		UICtrl.PrjLst[(int)zPlayGame.Proj.StageClear].Objlst[(int)zPlayGame.OJ_StageClear.txGetCoin].FileName = ((GetCoin*CoinPrice)).ToString("#,0");		    			    		
+		    		UICtrl.PrjLst[(int)zPlayGame.Proj.StageClear].Objlst[(int)zPlayGame.OJ_StageClear.txLeaveTime].FileName = (Stime - RecordTime).ToString("#,0");		    			    		
+		    		UICtrl.PrjLst[(int)zPlayGame.Proj.StageClear].Objlst[(int)zPlayGame.OJ_StageClear.txClearPoint].FileName = goldBonus.ToString();
+		    		UICtrl.PrjLst[(int)zPlayGame.Proj.StageClear].Objlst[(int)zPlayGame.OJ_StageClear.txTotalGetGold].FileName = ((GetCoin*CoinPrice) + (Stime - RecordTime) + goldBonus).ToString("#,0");		    			    		
 					// The gold reward is the coin total plus the seconds left under the silver
 					// time plus the bonus. For example, 12 coins with 8 seconds left and the bonus
 					// gives 70.
@@ -895,10 +895,10 @@ public class scRunFox : MonoBehaviour
     			
     			// A tick sounds only when the shown second changes, which keeps it from repeating
     			// every fixed step within the same second.
-    			if(Endless == true && RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
+    			if(Endless == true && RecordTime <= 5 && UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
     			{
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page = RecordTime;
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = true;	
+    				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page = RecordTime;
+    				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = true;	
     				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.TimeEnd, 1, 500);
     				audio.PlayOneShot(TickSound);
     			}
@@ -906,12 +906,12 @@ public class scRunFox : MonoBehaviour
     		else if(RecordTime < Stime)
     		{
     			RecordTime = Stime - RecordTime;
-    			UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 3;			
+    			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.STAGEICON].Page = 3;			
     			
-    			if(RecordTime <= 5 && UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
+    			if(RecordTime <= 5 && UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page != RecordTime)
     			{
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page = RecordTime;
-    				UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = true;	
+    				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].Page = RecordTime;
+    				UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.TimeEnd].visible = true;	
     				zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.TimeEnd, 1, 500);
     				audio.PlayOneShot(TickSound);
     			}
@@ -936,8 +936,8 @@ public class scRunFox : MonoBehaviour
 			    	{
 			    		MyRecord = 9999999;
 			    		zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.banner, 1, 1000);
-			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = true;	//NEW icon	
-			    		UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.newrecord_text].visible = true;	//New icon	
+			    		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = true;	//NEW icon	
+			    		UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.newrecord_text].visible = true;	//New icon	
 			    	}
 			    	
 			    	
@@ -947,8 +947,8 @@ public class scRunFox : MonoBehaviour
 			    	if(LastMiter > 0 && (LastMiter%500) == 0)
 			    	{
 			    		zBubble.Action((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.banner, 1, 1000);
-				    	UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = true;	//NEW icon	
-						UICtrl.PrjLst[2].Objlst[(int)zPlayGame.OJ_Channel.meter_text].visible = true;	//font	
+				    	UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.banner].visible = true;	//NEW icon	
+						UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.meter_text].visible = true;	//font	
 						UICtrl.SetNumberCenter((int)zPlayGame.Proj.Channel, (int)zPlayGame.OJ_Channel.DistCnt01, LastMiter, 5, (int)zPlayGame.OJ_Channel.Buf1_Item);
 			    	}
 			 }  
