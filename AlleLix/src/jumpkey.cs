@@ -107,9 +107,9 @@ public class jumpkey : MonoBehaviour
             // All three buttons are reset to the idle shade and steering stops each frame; only
             // the buttons still touched below get darkened and steer again.
             MoveState = 0;
-            scF.UICtrl.PrjLst[2].Objlst[36].color = new Color(1, 1, 1, 0.4f);
-            scF.UICtrl.PrjLst[2].Objlst[38].color = new Color(1, 1, 1, 0.4f);
-            scF.UICtrl.PrjLst[2].Objlst[37].color = new Color(1, 1, 1, 0.4f);
+            scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_left].color = new Color(1, 1, 1, 0.4f);
+            scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_right].color = new Color(1, 1, 1, 0.4f);
+            scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_jump].color = new Color(1, 1, 1, 0.4f);
 
             // Only the first two touches are looked at; any further fingers are ignored.
             for (int i = 0; i < fingerCount && i < 2; i++)
@@ -128,7 +128,7 @@ public class jumpkey : MonoBehaviour
 
                     int chn;
 
-                    if (scF.UICtrl.GetObjectFromPosition(scF.UICtrl.PrjLst[2].Objlst,(int)x, (int)y, out chn, true,zAttrib.aButton))
+                    if (scF.UICtrl.GetObjectFromPosition(scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst,(int)x, (int)y, out chn, true,zAttrib.aButton))
                     {
                         switch ((AlleLix.zPlayGame.OJ_Channel)chn)
                         {
@@ -136,11 +136,11 @@ public class jumpkey : MonoBehaviour
                                 
                                 break;
                          case zPlayGame.OJ_Channel.but_left:
-                                MoveState = 1;  scF.UICtrl.PrjLst[2].Objlst[36].color = new Color(0.5f, 0.5f, 0.5f, 0.4f); break;
+                                MoveState = 1;  scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_left].color = new Color(0.5f, 0.5f, 0.5f, 0.4f); break;
                          case zPlayGame.OJ_Channel.but_right:
-                                MoveState = 2; scF.UICtrl.PrjLst[2].Objlst[38].color = new Color(0.5f, 0.5f, 0.5f, 0.4f); break;
+                                MoveState = 2; scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_right].color = new Color(0.5f, 0.5f, 0.5f, 0.4f); break;
                          case zPlayGame.OJ_Channel.but_jump:
-                                scF.UICtrl.PrjLst[2].Objlst[37].color = new Color(0.5f, 0.5f, 0.5f, 0.4f); 
+                                scF.UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.but_jump].color = new Color(0.5f, 0.5f, 0.5f, 0.4f); 
                                 isjump = true;
                                 // Moving to WaitingForSecondTouch only from the idle state means a
                                 // held jump does not re-trigger the key-down every frame.
