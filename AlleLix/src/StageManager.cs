@@ -24,11 +24,11 @@ public class StageManager : MonoBehaviour
 	public void Start()
 	{
 		Shader shader = Shader.Find("Unlit/Texture");
-		int TileType = 0;
+		int theme = 0;
 		
 		if(PlayerPrefs.GetInt("Endless") == 1)
 		{
-			TileType = PlayerPrefs.GetInt("EndlessStage",0);
+			theme = PlayerPrefs.GetInt("EndlessStage",0);
 		}
 		else
 		{
@@ -38,9 +38,9 @@ public class StageManager : MonoBehaviour
 			if(stage >= 28)
 			{
 				if(stage < 68)
-					TileType = 1;
+					theme = 1;
 				else
-					TileType = 2;
+					theme = 2;
 			}
 		}
 		
@@ -77,10 +77,10 @@ public class StageManager : MonoBehaviour
 				continue;
 			}
 
-			// Each theme uses two textures, at TileType*2 and TileType*2+1. Theme 2 reads
+			// Each theme uses two textures, at theme*2 and theme*2+1. Theme 2 reads
 			// TileRes[4] and TileRes[5], so TileRes needs six entries.
-			prefabTile[i].renderer.materials[0].mainTexture = TileRes[TileType*2];
-			prefabTile[i].renderer.materials[1].mainTexture = TileRes[TileType*2+1];
+			prefabTile[i].renderer.materials[0].mainTexture = TileRes[theme*2];
+			prefabTile[i].renderer.materials[1].mainTexture = TileRes[theme*2+1];
 			prefabTile[i].renderer.materials[0].shader = shader;
 			prefabTile[i].renderer.materials[1].shader = shader;
 		}
