@@ -162,7 +162,7 @@ public class StageManager : MonoBehaviour
 		RemoveTile(pos.z, 16, 21);
 		// Safe to repeat on every row change, because CreateTile skips rows that already hold
 		// instances.
-		CreateTile(pos.z, limitBack + 0, limitFront);
+		CreateTile(pos.z, limitBack, limitFront);
 	}
 	
 	private void UpdateMoveTile(Util.Point3 pos)
