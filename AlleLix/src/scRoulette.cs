@@ -27,14 +27,14 @@ public class scRoulette
 	int LastWin;
 	public zWebData zWebdata;
 	//data
-	float SpinSpeed;
+	float SpinProgress;
 	bool NowSpin= false;
 	bool FreeSpinAlert= false;
 	scStartMenu main;
 	public zTimeCtrl ztc;
 
 	float stpos,despos;
-	double tz;
+	double BlinkTimer;
 	float RotAngle;
 	List<RouletteItem> Roul= new List<RouletteItem>();
 
@@ -154,13 +154,13 @@ public class scRoulette
 	{
 		// Blink timer for a text item: about 1.5 s visible-off cycle, shown only between 1.5 s and
 		// 1.6 s.
-		tz+= Time.deltaTime*10;
-		if (tz>16)
+		BlinkTimer+= Time.deltaTime*10;
+		if (BlinkTimer>16)
 		{
 			UICtrl.PrjLst[2].Objlst[2].visible= false;
-			tz=0;
+			BlinkTimer=0;
 		}
-		else if (tz>15)
+		else if (BlinkTimer>15)
 		{
 			UICtrl.PrjLst[2].Objlst[2].visible= true;
 		}
@@ -200,10 +200,10 @@ public class scRoulette
 			}
 			else
 			{
-				// SpinSpeed runs from 0 toward 1 as the easing fraction, 0.005 per fixed step,
+				// SpinProgress runs from 0 toward 1 as the easing fraction, 0.005 per fixed step,
 				// about 200 steps; SmoothStep eases in and out.
-				RotAngle= Mathf.SmoothStep(stpos,despos, SpinSpeed);
-				SpinSpeed+= 0.005f;
+				RotAngle= Mathf.SmoothStep(stpos,despos, SpinProgress);
+				SpinProgress+= 0.005f;
 			}
 		}
 	}
@@ -263,7 +263,7 @@ public class scRoulette
 					scStartMenu.sRouletteOpen=false;
 					break;
 				case zRoulette.OJ_Roulette.spinbutton:
-					bool IsFree=false;
+					bool PaidWithGrape=false;
 					// Without a spin in either counter the spin costs a grape. The first tap only
 					// shows a one-time alert, and later taps spend the grape.
 					if (PlayerPrefs.GetInt("TotRouletteCnt")==0 || PlayerPrefs.GetInt("RouletteCnt")==0)
@@ -281,7 +281,7 @@ public class scRoulette
 							FreeSpinAlert=true;
 							return;
 						}
-						IsFree= true;
+						PaidWithGrape= true;
 						PlayerPrefs.SetInt("GrapeCnt",PlayerPrefs.GetInt("GrapeCnt")-1);
 						UICtrl.PrjLst[2].Objlst[6].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
 
@@ -304,7 +304,7 @@ public class scRoulette
 						}
 					}
 					LastWin= UnityEngine.Random.Range(0,8);
-					if (!IsFree)//무료가 아님
+					if (!PaidWithGrape)//무료가 아님
 					{
 						// A spin paid with a spin counter can never land on slots 3 or 4, the
 						// grape prizes; only grape-paid spins can win them.
@@ -329,7 +329,7 @@ public class scRoulette
 					// Two full turns plus 45 degrees per slot plus one more turn; slot 2 gives
 					// 720+90+360 = 1170.
 					despos= 720+(LastWin*45)+360;
-					SpinSpeed= 0.005f;
+					SpinProgress= 0.005f;
 					this.NowSpin=true;
 					this.main.PlaySound(0);
 					break;
@@ -368,13 +368,13 @@ public class scRoulette
 		switch ((zRoulette.Proj)PrjIndex)
 		{
 		case zRoulette.Proj.BackGround:
-			Matrix4x4 MM= GUI.matrix;
+			Matrix4x4 SavedMatrix= GUI.matrix;
 			GUI.matrix = Matrix4x4.identity;
 			GUIUtility.RotateAroundPivot(RotAngle,new Vector2(Screen.width / 2,Screen.height / 2));
 			UICtrl.DrawObject(UICtrl.PrjLst[1].Objlst[1],Screen.width/2-256,Screen.height/2-256);
 			GUI.matrix = Matrix4x4.identity;
 			UICtrl.DrawObject(UICtrl.PrjLst[1].Objlst[2],Screen.width/2-38,Screen.height/2-356);
-			GUI.matrix = MM;
+			GUI.matrix = SavedMatrix;
 
 			break;
 		case zRoulette.Proj.Roulette:
