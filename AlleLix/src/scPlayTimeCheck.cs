@@ -6,7 +6,7 @@ using AlleLix;
 /// in PlayerPrefs so they survive restarts.
 /// </summary>
 public class scPlayTimeCheck {
-	System.DateTime ddt;
+	System.DateTime NextRefill;
 	public int TimeCnt;
 	public string TimeStr;
 	public System.TimeSpan Timespan;
@@ -19,7 +19,7 @@ public class scPlayTimeCheck {
 		{
 			PlayerPrefs.SetString("datetime",System.DateTime.Now.ToString("o"));			
 		}
-		ddt= zUtil.ParseTime(PlayerPrefs.GetString("datetime"));
+		NextRefill= zUtil.ParseTime(PlayerPrefs.GetString("datetime"));
 		TimeCnt= PlayerPrefs.GetInt("TailCnt");
 	}
 
@@ -52,22 +52,22 @@ public class scPlayTimeCheck {
 	public void Update()
 	{
 		// Positive while the next refill is still ahead, negative once it is due.
-		this.Timespan=ddt - System.DateTime.Now;
+		this.Timespan=NextRefill - System.DateTime.Now;
 		// At five or more no refill runs, and the deadline keeps sliding to five minutes ahead, so
 		// the first refill after dropping below five comes at most five minutes later.
 		if (TimeCnt>=5)
 		{
 			TimeStr="---.--";
-			ddt=System.DateTime.Now.AddMinutes(5);
-			PlayerPrefs.SetString("datetime",ddt.ToString("o"));
+			NextRefill=System.DateTime.Now.AddMinutes(5);
+			PlayerPrefs.SetString("datetime",NextRefill.ToString("o"));
 		}
 		else if(Timespan.TotalSeconds<0)
 		{
 			TimeStr="---.--";
 			if (TimeCnt>4)
 			{
-				ddt= ddt.AddMinutes(9);
-				PlayerPrefs.SetString("datetime",ddt.ToString("o"));
+				NextRefill= NextRefill.AddMinutes(9);
+				PlayerPrefs.SetString("datetime",NextRefill.ToString("o"));
 			}
 			else
 			{
@@ -75,8 +75,8 @@ public class scPlayTimeCheck {
 				PlayerPrefs.SetInt("TailCnt",TimeCnt);
 				// Steps from the old deadline, not from now, so only one credit is added per call
 				// even if many intervals passed while the game was closed.
-				ddt= ddt.AddMinutes(9);
-				PlayerPrefs.SetString("datetime",ddt.ToString("o"));
+				NextRefill= NextRefill.AddMinutes(9);
+				PlayerPrefs.SetString("datetime",NextRefill.ToString("o"));
 			}
 		}
 		else
