@@ -280,8 +280,7 @@ public class scPresent
 			switch((zPresent.Proj)Prjidx)
 			{
 			case zPresent.Proj.MsgBox:
-				zPresent.OJ_MsgBox mm = (zPresent.OJ_MsgBox)OjIdx;
-				switch (mm)
+				switch((zPresent.OJ_MsgBox)OjIdx)
 				{
 				case zPresent.OJ_MsgBox.SmallBt:
 					UICtrl.PrjLst[3].visible= false;
@@ -289,8 +288,7 @@ public class scPresent
 				}
 				break;
 			case zPresent.Proj.Presents:
-				zPresent.OJ_Presents oo = (zPresent.OJ_Presents)OjIdx;
-				switch (oo)
+				switch((zPresent.OJ_Presents)OjIdx)
 				{
 				case zPresent.OJ_Presents.shop: //상점이동
 				case zPresent.OJ_Presents.charge: //충전

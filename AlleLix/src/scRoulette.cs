@@ -237,8 +237,7 @@ public class scRoulette
 			switch((zRoulette.Proj)Prjidx)
 			{
 			case zRoulette.Proj.Alert:
-				zRoulette.OJ_Alert oa = (zRoulette.OJ_Alert)OjIdx;
-				switch (oa)
+				switch((zRoulette.OJ_Alert)OjIdx)
 				{
 				case zRoulette.OJ_Alert.SmallBt:
 					this.UICtrl.PrjLst[5].visible=false;
@@ -336,8 +335,7 @@ public class scRoulette
 				}
 				break;
 			case zRoulette.Proj.MsgBox:
-				zRoulette.OJ_MsgBox mm = (zRoulette.OJ_MsgBox)OjIdx;
-				switch (mm)
+				switch((zRoulette.OJ_MsgBox)OjIdx)
 				{
 				case zRoulette.OJ_MsgBox.SmallBt:
 					this.UICtrl.PrjLst[3].visible=false;
