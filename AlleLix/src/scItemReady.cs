@@ -425,7 +425,7 @@ public class scItemReady : MonoBehaviour
 		
 		// 캐릭터 구매 부분 스크롤 생성
 		UICtrl.ScrollCtr.AddScroll( (int)zItemStart.Proj.CharWin, UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[6].rect, 
-		(int)UICtrl.GroupLst[0].Width, (int)UICtrl.GroupLst[0].Height, true );		
+		UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, true );		
 		for( int i=0; i<6; i++ )
 		{
 			zGroup obj = UICtrl.GroupLst[0].Clone( );				
@@ -437,7 +437,7 @@ public class scItemReady : MonoBehaviour
 			obj.Objlst[1].Page = i;
 
 			UICtrl.AddGroupObj( UICtrl.PrjLst[(int)zItemStart.Proj.ItemScroll].Objlst, UICtrl.GroupLst.Count-1, "nn","nn", 0, 0,
-					(int)UICtrl.GroupLst[0].Width, (int)UICtrl.GroupLst[0].Height, true );			
+					UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, true );			
 		}
 		UICtrl.ScrollCtr.AddScrollItems( (int)zItemStart.Proj.CharWin, ref UICtrl.PrjLst[(int)zItemStart.Proj.ItemScroll].Objlst );		
 		

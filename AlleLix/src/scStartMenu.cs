@@ -7,7 +7,7 @@ using zMainPage = AlleLix.zMainPage;
 public class scStartMenu : MonoBehaviour 
 {	
 
-    private float Version = (float)1.7;
+    private float Version = 1.7f;
     public static string UpdateURL = "market://details?id=com.VelveLor.FoxTail";
     public static string LinkURL = "market://details?id=com.VelveLor.FoxTail";
     private string FaceBookURL = @"https://www.facebook.com/pages/game-page/000000000000000";
@@ -380,7 +380,7 @@ public class scStartMenu : MonoBehaviour
             PlayerPrefs.SetInt("Level0" + i.ToString(), 0);
         }
 
-        UICtrl = new zInterFaceCtrl(new Vector2(640, 960), (OnPrjDrawFinish)null, new OnScrollClick(onScrollButtonClick) );
+        UICtrl = new zInterFaceCtrl(new Vector2(640, 960), null, new OnScrollClick(onScrollButtonClick) );
         UICtrl.LoadXML("MainPage");
 
         SetLanguage();
