@@ -14,20 +14,20 @@ public class scGameResult
 		UICtrl.LoadXML("GameResult");
 		MainSkin = zLanguage.InitLanguage(UICtrl);
 		
-		UICtrl.PrjLst[0].Objlst[42].visible = false;
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.gamecenterIcon].visible = false;
 		
 		
 	}
 	
 	public void SetText(int GetCoin,int item1,int item2)
 	{
-		UICtrl.PrjLst[0].Objlst[2].FileName = (PlayerPrefs.GetInt("LastRecord")).ToString("#,0");
-		UICtrl.PrjLst[0].Objlst[12].FileName = (PlayerPrefs.GetInt("BestRecord")).ToString("#,0");
-		UICtrl.PrjLst[0].Objlst[18].FileName = GetCoin.ToString();
-		UICtrl.PrjLst[0].Objlst[22].Page = item1;
-		UICtrl.PrjLst[0].Objlst[24].Page = item2;	
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.txLastPoint].FileName = (PlayerPrefs.GetInt("LastRecord")).ToString("#,0");
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.txBestPoint].FileName = (PlayerPrefs.GetInt("BestRecord")).ToString("#,0");
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.txGold].FileName = GetCoin.ToString();
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.NUM1].Page = item1;
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.NUM2].Page = item2;	
 
-		UICtrl.PrjLst[0].Objlst[36].FileName = (item1*40 + item2*60).ToString();
+		UICtrl.PrjLst[(int)zGameResult.Proj.GameResult].Objlst[(int)zGameResult.OJ_GameResult.txSaveCoin].FileName = (item1*40 + item2*60).ToString();
 		PlayerPrefs.SetInt("GoldCnt",PlayerPrefs.GetInt("GoldCnt",0)+GetCoin+ item1*40 + item2*60);
 	}
 	
