@@ -70,21 +70,21 @@ public class scStartMenu : MonoBehaviour
         switch ( zLanguage.eLang )
         {
             case zLanguage.Language._Korean:
-                UICtrl.PrjLst[1].Objlst[0].Page = 0;
-                UICtrl.PrjLst[0].Objlst[7].Page = 0;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Help].Objlst[(int)zMainPage.OJ_Help.PackObject].Page = 0;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.Adbanner].Page = 0;
 				
-                UICtrl.PrjLst[0].Objlst[29].Page = 0;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.foxtailsmalltitle].Page = 0;
                 break;
 
             case zLanguage.Language._Japanese:
-                UICtrl.PrjLst[1].Objlst[0].Page = 2;
-                UICtrl.PrjLst[0].Objlst[7].Page = 2;
-                UICtrl.PrjLst[0].Objlst[29].Page = 1;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Help].Objlst[(int)zMainPage.OJ_Help.PackObject].Page = 2;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.Adbanner].Page = 2;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.foxtailsmalltitle].Page = 1;
                 break;
             default:
-                UICtrl.PrjLst[1].Objlst[0].Page = 1;
-                UICtrl.PrjLst[0].Objlst[7].Page = 1;
-                UICtrl.PrjLst[0].Objlst[29].visible = false;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Help].Objlst[(int)zMainPage.OJ_Help.PackObject].Page = 1;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.Adbanner].Page = 1;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.foxtailsmalltitle].visible = false;
                 break;
         }
 
@@ -158,7 +158,7 @@ public class scStartMenu : MonoBehaviour
                 
                 if (RevData[0] == "0")
                 {
-                    UICtrl.PrjLst[5].visible = true;
+                    UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].visible = true;
                     return;
                 }
                 PlayerPrefs.SetString("NickName", zUtil.Base64Encode(RevData[1]));  //닉네임
@@ -180,7 +180,7 @@ public class scStartMenu : MonoBehaviour
                 Ad_Ver_RevData = downloadHandlerText.Split('|');
                 if (float.Parse(Ad_Ver_RevData[0], CultureInfo.InvariantCulture) > Version)
                 {
-                    UICtrl.PrjLst[4].visible = true;
+                    UICtrl.PrjLst[(int)zMainPage.Proj.NeedUpdate].visible = true;
                     return;                     //업데이트 다이얼로그 출력
                 }
 
@@ -223,14 +223,14 @@ public class scStartMenu : MonoBehaviour
 
                         return;
                     }
-                    UICtrl.PrjLst[2].Objlst[1].index = rxidx;
-                    UICtrl.PrjLst[2].Objlst[1].Resource = UICtrl.ResLst[rxidx];
+                    UICtrl.PrjLst[(int)zMainPage.Proj.Dev].Objlst[(int)zMainPage.OJ_Dev.EventPage].index = rxidx;
+                    UICtrl.PrjLst[(int)zMainPage.Proj.Dev].Objlst[(int)zMainPage.OJ_Dev.EventPage].Resource = UICtrl.ResLst[rxidx];
 
                     if (float.Parse(Ad_Ver_RevData[2], CultureInfo.InvariantCulture) != PlayerPrefs.GetFloat("AD_Cnt", 0))
                     {
                         PlayerPrefs.SetFloat("AD_Cnt", float.Parse(Ad_Ver_RevData[2], CultureInfo.InvariantCulture));
                         Debug.Log( "광고 노출카운트 다름");
-                        UICtrl.PrjLst[2].visible = true;        //이벤트 출력
+                        UICtrl.PrjLst[(int)zMainPage.Proj.Dev].visible = true;        //이벤트 출력
                     }
                 }
 
@@ -243,32 +243,32 @@ public class scStartMenu : MonoBehaviour
                     switch (int.Parse(RevData[1]))
                     {
                         case 2:
-                            UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_emailworng"];
+                            UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_emailworng"];
                             break;
                         case 5:
-                            UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_used"];
+                            UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_used"];
                             break;
                         case 7:
-                            UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_spword"];
+                            UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_spword"];
                             break;
                         case 9:
-                            UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_forbidden"];
+                            UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_forbidden"];
                             break;
                         case 12:
-                            UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_nothere"];
+                            UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_nothere"];
                             break;
                         default:
-                            UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_cantuse"];                      
+                            UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_cantuse"];                      
                             break;
                     }
-                    UICtrl.PrjLst[7].visible = true;
+                    UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].visible = true;
                     return;
                 }
 
-                UICtrl.PrjLst[5].visible = false;
+                UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].visible = false;
 
-                PlayerPrefs.SetString("NickName", zUtil.Base64Encode(UICtrl.PrjLst[5].Objlst[32].FileName));
-                PlayerPrefs.SetString("UserEmail", UICtrl.PrjLst[5].Objlst[3].FileName);
+                PlayerPrefs.SetString("NickName", zUtil.Base64Encode(UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edNickName].FileName));
+                PlayerPrefs.SetString("UserEmail", UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edEmail].FileName);
                 PlayerPrefs.SetInt("CharStyle", 0);
 
                 PlayerPrefs.SetInt("GrapeCnt", 0);  
@@ -316,9 +316,9 @@ public class scStartMenu : MonoBehaviour
                 
                 int rxidx = UICtrl.AddResource("", "event.png", 1, 1, false);
                 Debug.Log("rxidx : " + rxidx);
-                UICtrl.PrjLst[2].Objlst[1].index = rxidx;
-                UICtrl.PrjLst[2].Objlst[1].Resource = UICtrl.ResLst[rxidx];
-                UICtrl.PrjLst[2].visible = true;        //이벤트 출력
+                UICtrl.PrjLst[(int)zMainPage.Proj.Dev].Objlst[(int)zMainPage.OJ_Dev.EventPage].index = rxidx;
+                UICtrl.PrjLst[(int)zMainPage.Proj.Dev].Objlst[(int)zMainPage.OJ_Dev.EventPage].Resource = UICtrl.ResLst[rxidx];
+                UICtrl.PrjLst[(int)zMainPage.Proj.Dev].visible = true;        //이벤트 출력
 
                 if (Ad_Ver_RevData == null) break;      // the version reply has not come
                 PlayerPrefs.SetFloat("AD_Ver", float.Parse(Ad_Ver_RevData[1], CultureInfo.InvariantCulture));
@@ -387,14 +387,14 @@ public class scStartMenu : MonoBehaviour
 
         if (PlayerPrefs.GetInt("SoundONOFF", 1) == 1)
         {
-            UICtrl.PrjLst[0].Objlst[23].Page = 0;
+            UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.checkbutton].Page = 0;
 
             GameObject.Find("Main Camera").GetComponent<AudioListener>().audio.mute = false;
             PlayerPrefs.SetInt("SoundONOFF", 1);
         }
         else
         {
-            UICtrl.PrjLst[0].Objlst[23].Page = 1;
+            UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.checkbutton].Page = 1;
 
             GameObject.Find("Main Camera").GetComponent<AudioListener>().audio.mute = true;
         }
@@ -546,7 +546,7 @@ public class scStartMenu : MonoBehaviour
                     switch ((zMainPage.OJ_FirstTimeReg)objIdx)
                     {
                         case zMainPage.OJ_FirstTimeReg.checkbutton:
-                            UICtrl.PrjLst[5].Objlst[17].Page = (UICtrl.PrjLst[5].Objlst[17].Page + 1) % 2;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.checkbutton].Page = (UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.checkbutton].Page + 1) % 2;
                             break;
 
                         case zMainPage.OJ_FirstTimeReg.cancel:
@@ -555,28 +555,28 @@ public class scStartMenu : MonoBehaviour
                             break;
 
                         case zMainPage.OJ_FirstTimeReg.ok:
-                            if (UICtrl.PrjLst[5].Objlst[32].FileName.Length < 3 || UICtrl.PrjLst[5].Objlst[32].FileName.Length > 8)
+                            if (UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edNickName].FileName.Length < 3 || UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edNickName].FileName.Length > 8)
                             {
-                                UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_Nickname"];
-                                UICtrl.PrjLst[7].visible = true;
+                                UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_Nickname"];
+                                UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].visible = true;
 
                                 return;
                             }
 
-                            UICtrl.PrjLst[5].Objlst[3].FileName = UICtrl.PrjLst[5].Objlst[32].FileName + "@이메일.com";
+                            UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edEmail].FileName = UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edNickName].FileName + "@이메일.com";
 
-                            if (UICtrl.PrjLst[5].Objlst[34].FileName.Trim().Length > 0)
+                            if (UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edSupport].FileName.Trim().Length > 0)
                             {
-                                if (UICtrl.PrjLst[5].Objlst[34].FileName.Length < 3 || UICtrl.PrjLst[5].Objlst[34].FileName.Length > 8)
+                                if (UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edSupport].FileName.Length < 3 || UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edSupport].FileName.Length > 8)
                                 {
-                                    UICtrl.PrjLst[7].Objlst[3].FileName = zLanguage.txText["msg_Nickname"];
-                                    UICtrl.PrjLst[7].visible = true;
+                                    UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].Objlst[(int)zMainPage.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_Nickname"];
+                                    UICtrl.PrjLst[(int)zMainPage.Proj.MsgBox].visible = true;
 
                                     return;
                                 }
                             }
 
-                            WWW_SetNickName( UICtrl.PrjLst[5].Objlst[3].FileName, UICtrl.PrjLst[5].Objlst[32].FileName, UICtrl.PrjLst[5].Objlst[34].FileName.Trim());
+                            WWW_SetNickName( UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edEmail].FileName, UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edNickName].FileName, UICtrl.PrjLst[(int)zMainPage.Proj.FirstTimeReg].Objlst[(int)zMainPage.OJ_FirstTimeReg.edSupport].FileName.Trim());
 
                             break;
                     }
@@ -591,7 +591,7 @@ public class scStartMenu : MonoBehaviour
 
                             if (PlayerPrefs.GetInt("Endless", 0) == 0)
                                 PlayerPrefs.SetInt("Endless", 1);
-                            UICtrl.PrjLst[3].visible = true;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Loading].visible = true;
                             Application.LoadLevel("ItemReady");
 
                             break;
@@ -600,13 +600,13 @@ public class scStartMenu : MonoBehaviour
                             if (PlayerPrefs.GetInt("SoundONOFF", 1) == 1)
                             {
                                 PlayerPrefs.SetInt("SoundONOFF", 0);
-                                UICtrl.PrjLst[0].Objlst[23].Page = 1;
+                                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.checkbutton].Page = 1;
                                 GameObject.Find("Main Camera").GetComponent<AudioListener>().audio.mute = true;
                             }
                             else
                             {
                                 PlayerPrefs.SetInt("SoundONOFF", 1);
-                                UICtrl.PrjLst[0].Objlst[23].Page = 0;
+                                UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.checkbutton].Page = 0;
                                 GameObject.Find("Main Camera").GetComponent<AudioListener>().audio.mute = false;
                             }
                             break;
@@ -616,12 +616,12 @@ public class scStartMenu : MonoBehaviour
                             PresentOpen = true;
                             break;
                         case zMainPage.OJ_Channel.btn_info:
-                            UICtrl.PrjLst[2].visible = true;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Dev].visible = true;
                             break;
                         
                         case zMainPage.OJ_Channel.button01:              // 스토리
                             PlayerPrefs.SetInt("Endless", 0);
-                            UICtrl.PrjLst[3].visible = true;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Loading].visible = true;
                             if (PlayerPrefs.GetInt("ShowScenario", 0) == 0)
                             {
                                 PlayerPrefs.SetInt("ShowScenario", 1);
@@ -636,11 +636,11 @@ public class scStartMenu : MonoBehaviour
                             break;
                        case zMainPage.OJ_Channel.button02:              // 무한모드
                             PlayerPrefs.SetInt("Endless", 1);
-                            UICtrl.PrjLst[3].visible = true;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Loading].visible = true;
                             Application.LoadLevel("NewRank");
                             break;
                        case zMainPage.OJ_Channel.button03:              // 설정
-                            UICtrl.PrjLst[1].visible = true;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Help].visible = true;
                             break;
                        case zMainPage.OJ_Channel.button04:              // 종료
                             Time.timeScale = 0;
@@ -662,7 +662,7 @@ public class scStartMenu : MonoBehaviour
 
                             break;
                         case zMainPage.OJ_Channel.Adbanner:         //클릭시 이벤트 페이지 띄우기
-                            UICtrl.PrjLst[2].visible = true;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Dev].visible = true;
                             break;
 
                     }
@@ -674,7 +674,7 @@ public class scStartMenu : MonoBehaviour
                     {
                         case zMainPage.OJ_Dev.black:
                         case zMainPage.OJ_Dev.EventPage:
-                            UICtrl.PrjLst[2].visible = false;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Dev].visible = false;
                             break;
                     }
                     break;
@@ -684,7 +684,7 @@ public class scStartMenu : MonoBehaviour
                     switch ((zMainPage.OJ_Help)objIdx)
                     {
                         case zMainPage.OJ_Help.back:
-                            UICtrl.PrjLst[1].visible = false;
+                            UICtrl.PrjLst[(int)zMainPage.Proj.Help].visible = false;
                             break;
                     }
                     break;
@@ -723,7 +723,7 @@ public class scStartMenu : MonoBehaviour
         //--- 룰렛 -------------------------------------------------------------------
         sRoulette.ztc.Update();
 
-        UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[12].FileName = PlayerPrefs.GetInt("RouletteCnt").ToString();
+        UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.txRCnt].FileName = PlayerPrefs.GetInt("RouletteCnt").ToString();
 
         if (PlayerPrefs.GetInt("RouletteCnt") > 0)
         {
@@ -737,7 +737,7 @@ public class scStartMenu : MonoBehaviour
         else
         {
             UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].visible = true;
-            UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].Objlst[3].Animate(zFPS.FrameCnt);
+            UICtrl.PrjLst[(int)zMainPage.Proj.LoadingInfo].Objlst[(int)zMainPage.OJ_LoadingInfo.foxbody_tail].Animate(zFPS.FrameCnt);
         }
     }
 
