@@ -91,18 +91,18 @@ public class scItemReady : MonoBehaviour
 		{
 			NowSelectChar = index;
 			InitLevel( index );
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[8].FileName = zLanguage.txText["ch_Effect"] + " : " + zLanguage.txText[ "char_Eff" + index.ToString( ) ];
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[7].FileName = zLanguage.txText[ "char_exp" + index.ToString( ) ];
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txEffect].FileName = zLanguage.txText["ch_Effect"] + " : " + zLanguage.txText[ "char_Eff" + index.ToString( ) ];
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txCharDetail].FileName = zLanguage.txText[ "char_exp" + index.ToString( ) ];
 			
 			
 			// 그 선택된 그룹을 빼고 나머지 그룹들을 off 시킴
 			foreach( zObject obj in UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst )
 			{
-				UICtrl.GroupLst[obj.index].Objlst[0].Page = 0;
+				UICtrl.GroupLst[obj.index].Objlst[(int)zItemStart.GP_CharItem.charselect].Page = 0;
 			}
 			// Group 0 is the template the character groups were cloned from in Start, so character
 			// index n maps to group n+1.
-			UICtrl.GroupLst[index+1].Objlst[0].Page = 1;
+			UICtrl.GroupLst[index+1].Objlst[(int)zItemStart.GP_CharItem.charselect].Page = 1;
 		}
 		else // 아이템샵일때
 		{
@@ -288,37 +288,37 @@ public class scItemReady : MonoBehaviour
 		int i=0;
 		foreach( zObject obj in UICtrl.ScrollCtr.Scrolls[(int)zItemStart.Proj.CharWin].Objlst )
 		{
-			UICtrl.GroupLst[obj.index].Objlst[3].FileName = "Lv." + lv[i];
+			UICtrl.GroupLst[obj.index].Objlst[(int)zItemStart.GP_CharItem.txLevel].FileName = "Lv." + lv[i];
 			i++;
 		}
-		UICtrl.GroupLst[CharStyle+1].Objlst[0].Page = 1;
+		UICtrl.GroupLst[CharStyle+1].Objlst[(int)zItemStart.GP_CharItem.charselect].Page = 1;
 
-		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[9].visible = false;
-		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[10].visible = false;
-		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[11].visible = false;
-		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[12].visible = false;
+		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.buyit].visible = false;
+		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.NUM1].visible = false;
+		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.NUM2].visible = false;
+		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.x].visible = false;
 
 		if(nowlv == 0)
 		{
-			UICtrl.SetNumberObj(4,10, CharPrice[NowSelectChar], 10);
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[12].visible = true;		
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[9].visible = true;
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[2].FileName = "---";
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[4].FileName = "---";
+			UICtrl.SetNumberObj((int)zItemStart.Proj.CharWin,(int)zItemStart.OJ_CharWin.NUM1, CharPrice[NowSelectChar], 10);
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.x].visible = true;		
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.buyit].visible = true;
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txDetail].FileName = "---";
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.PayLv].FileName = "---";
 		}
 		else if( nowlv == 101 )
 		{
 			PlayerPrefs.SetInt( "CharStyle", CharStyle );
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[2].FileName = "Max Level \n " + zLanguage.txText["char_linebonus"] + " : 3000 m";
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[4].FileName = zLanguage.txText[ "msg_nobuy" ];
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txDetail].FileName = "Max Level \n " + zLanguage.txText["char_linebonus"] + " : 3000 m";
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.PayLv].FileName = zLanguage.txText[ "msg_nobuy" ];
 		}
 		else
 		{
 			PlayerPrefs.SetInt( "CharStyle", CharStyle );
 			// For level n, the next-level cost is n*100 gold and the line bonus is n*30 m; at
 			// level 5 this reads 500 gold and 150 m.
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[2].FileName = zLanguage.txText["char_nextlv"] + " : " + ( nowlv + 1 ).ToString( ) + "\n" + zLanguage.txText["char_linebonus"] + " : " + ( nowlv * 30 ).ToString( "#,0" ) + " m";			
-			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[4].FileName = ( nowlv * 100 ).ToString( );
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txDetail].FileName = zLanguage.txText["char_nextlv"] + " : " + ( nowlv + 1 ).ToString( ) + "\n" + zLanguage.txText["char_linebonus"] + " : " + ( nowlv * 30 ).ToString( "#,0" ) + " m";			
+			UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.PayLv].FileName = ( nowlv * 100 ).ToString( );
 		}
 	}
 	
@@ -327,10 +327,10 @@ public class scItemReady : MonoBehaviour
 		MainSkin = zLanguage.InitLanguage( UICtrl );
 		switch( zLanguage.eLang )
 		{
-			case zLanguage.Language._Korean: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[9].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[1].Page =  0; break;
-			case zLanguage.Language._Japanese: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[9].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[1].Page =  2; break;
-			case zLanguage.Language._Chinese: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[9].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[1].Page =  3; break;
-			default: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[9].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[1].Page =  1; break;
+			case zLanguage.Language._Korean: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.buyit].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.ready_title].Page =  0; break;
+			case zLanguage.Language._Japanese: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.buyit].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.ready_title].Page =  2; break;
+			case zLanguage.Language._Chinese: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.buyit].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.ready_title].Page =  3; break;
+			default: UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.buyit].Page = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.ready_title].Page =  1; break;
 		}
 	}
 	
