@@ -88,17 +88,17 @@ public class scNewRank : MonoBehaviour
 		eWebText   WebKinds = (eWebText) ReturnIndex;
 		Debug.Log(WebKinds + " / " + Sucess + "--" + ReturnText);
 		if (Sucess == false) return;
-		string[]    tt = ReturnText.Split(new char[]{'|'});
-		if (tt.Length < 1) return;
+		string[]    Fields = ReturnText.Split(new char[]{'|'});
+		if (Fields.Length < 1) return;
 		switch (WebKinds)
 		{
 		case eWebText._notice :
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankUI].Objlst[(int)zNewRank.OJ_RankUI.txText].FileName = ReturnText;
 			break;
 		case eWebText._AddFriend :
-			if (tt[0] == "0") 
+			if (Fields[0] == "0") 
 			{
-				int          Result = int.Parse(tt[1]);
+				int          Result = int.Parse(Fields[1]);
 				switch (Result)
 				{
 				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_AlreadyFriend"]; break;
@@ -111,33 +111,33 @@ public class scNewRank : MonoBehaviour
 			WWW_FriendRanking();
 			break;
 		case eWebText._Ranking :
-			if (tt[0] == "0") return;
-			if (PlayerPrefs.GetInt("RankIndex", 0) != int.Parse(tt[1]))
+			if (Fields[0] == "0") return;
+			if (PlayerPrefs.GetInt("RankIndex", 0) != int.Parse(Fields[1]))
 			{
 				PlayerPrefs.SetInt("BestRecord", 0);
 				PlayerPrefs.SetInt("LastRecord", 0);
-				PlayerPrefs.SetInt("RankIndex", int.Parse(tt[1]));
+				PlayerPrefs.SetInt("RankIndex", int.Parse(Fields[1]));
 			}
-			PlayerPrefs.SetString("Rank", tt[2]);
-			string[]   tt1 = tt[3].Split(new char[]{','});
-			Debug.Log("info/" + tt[3]);
-			PlayerPrefs.SetInt("BestRank", int.Parse(tt1[1]));
-			PlayerPrefs.SetString("NickName", zUtil.Base64Encode(tt1[0]));
-			PlayerPrefs.SetInt("BestRecord", int.Parse(tt1[2]));
+			PlayerPrefs.SetString("Rank", Fields[2]);
+			string[]   MyInfo = Fields[3].Split(new char[]{','});
+			Debug.Log("info/" + Fields[3]);
+			PlayerPrefs.SetInt("BestRank", int.Parse(MyInfo[1]));
+			PlayerPrefs.SetString("NickName", zUtil.Base64Encode(MyInfo[0]));
+			PlayerPrefs.SetInt("BestRecord", int.Parse(MyInfo[2]));
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.txNickName].FileName = zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " "));
-			Debug.Log("NickName/" + tt1[0]);
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = tt1[1] + " st";
+			Debug.Log("NickName/" + MyInfo[0]);
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = MyInfo[1] + " st";
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txLastPoint].FileName = PlayerPrefs.GetInt("BestRecord", 0).ToString("#,0") + " m";
-			RankingSet(tt[2]);
+			RankingSet(Fields[2]);
 			break;
 		case eWebText._Friend :
-			if (tt[0] == "0") return;
-			FriendRankingSet(tt[1]);
+			if (Fields[0] == "0") return;
+			FriendRankingSet(Fields[1]);
 			break;
 		case eWebText._SetNickName :
-			if (tt[0] == "0") 
+			if (Fields[0] == "0") 
 			{
-				int      Result = int.Parse(tt[1]);
+				int      Result = int.Parse(Fields[1]);
 				switch (Result)
 				{
 				case 2 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_emailworng"]; break;
@@ -158,7 +158,7 @@ public class scNewRank : MonoBehaviour
 			WWW_FriendRanking();
 			break;
 		case eWebText._SetICON : 
-			if (tt[0] == "0") return;
+			if (Fields[0] == "0") return;
 			PlayerPrefs.SetInt("GoldCnt", PlayerPrefs.GetInt("GoldCnt",0) - 500);
 			PlayerPrefs.SetInt("MyICON", selectIcon);
 			UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.icons].Page = selectIcon;
@@ -167,7 +167,7 @@ public class scNewRank : MonoBehaviour
 			WWW_FriendRanking();
 			break;
 		case eWebText._SendGift:
-			if (tt[0] == "0") return;
+			if (Fields[0] == "0") return;
 			ztc.AddCnt(-1);
 			break;
 		}
@@ -244,14 +244,14 @@ public class scNewRank : MonoBehaviour
 		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.rtFriend].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
 		for(int i=0; i<UserList.Length; i++)
 		{
-			string[]  Users = UserList[i].Split(new char[]{','});
-			if (Users.Length < 3) break;
+			string[]  User = UserList[i].Split(new char[]{','});
+			if (User.Length < 3) break;
 			zGroup    G = UICtrl.GroupLst[0].Clone();
 			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i + 1).ToString();
-			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(Users[0]);
-			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = Users[1];
-			G.Objlst[(int)zNewRank.GP_RankAllItem.txPoint].FileName = Users[2] + " m";
-			if (SendFriends.IndexOf(Users[1]) != -1)
+			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(User[0]);
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = User[1];
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txPoint].FileName = User[2] + " m";
+			if (SendFriends.IndexOf(User[1]) != -1)
 			{
 				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 10;
 			}
@@ -270,14 +270,14 @@ public class scNewRank : MonoBehaviour
 		for(int i=0; i<100 && i<UserList.Length; i++)
 		{
 			zGroup    G =  UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[(int)zNewRank.Proj.RankAll].Objlst[i].index];
-			string[]  Users = UserList[i].Split(new char[]{','});
-			if (Users.Length <3) return;
+			string[]  User = UserList[i].Split(new char[]{','});
+			if (User.Length <3) return;
 			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i + 1).ToString();
-			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(Users[0]);
-			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = Users[1];
-			G.Objlst[(int)zNewRank.GP_RankAllItem.txPoint].FileName = Users[2] + " m";
+			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(User[0]);
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = User[1];
+			G.Objlst[(int)zNewRank.GP_RankAllItem.txPoint].FileName = User[2] + " m";
 			G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = true;
-			if (SendFriends.IndexOf(Users[1]) != -1)
+			if (SendFriends.IndexOf(User[1]) != -1)
 			{
 				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 10;
 			}
@@ -307,9 +307,9 @@ public class scNewRank : MonoBehaviour
 			if (G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName == zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " ")))
 				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
 		}
-		int KCnt = PlayerPrefs.GetInt("BestRank");
-		if (KCnt > 9999 || KCnt == 0  || PlayerPrefs.GetInt("BestRecord") < 20) KCnt = 9999;
-		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = KCnt.ToString("#,0") + "st";
+		int MyRank = PlayerPrefs.GetInt("BestRank");
+		if (MyRank > 9999 || MyRank == 0  || PlayerPrefs.GetInt("BestRecord") < 20) MyRank = 9999;
+		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txRank].FileName = MyRank.ToString("#,0") + "st";
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txLastPoint].FileName = PlayerPrefs.GetInt("BestRecord").ToString("#,0") + "m";
 		PlayerPrefs.SetInt("BestRecordWrite", 0);
 	}
@@ -371,8 +371,8 @@ public class scNewRank : MonoBehaviour
 			Debug.Log("선물보낸 친구리스트 초기화");
 			PlayerPrefs.SetString("SendFriendList", string.Empty);
 		} 
-		string[]    tt = zUtil.Base64Decode(PlayerPrefs.GetString("SendFriendList")).Split(new char[]{','});
-		foreach(string s in tt)
+		string[]    SentNames = zUtil.Base64Decode(PlayerPrefs.GetString("SendFriendList")).Split(new char[]{','});
+		foreach(string s in SentNames)
 		{
 			SendFriends.Add(s);
 		}
@@ -396,10 +396,10 @@ public class scNewRank : MonoBehaviour
 		{
 			for(int j=0; j<10; j++)
 			{
-				zObject   StoreObj = UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst[(int)zNewRank.OJ_BackGround.bgpattern].Clone();
-				StoreObj.x = j * 64;
-				StoreObj.y = i * 64;
-				UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst.Add(StoreObj);
+				zObject   TileObj = UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst[(int)zNewRank.OJ_BackGround.bgpattern].Clone();
+				TileObj.x = j * 64;
+				TileObj.y = i * 64;
+				UICtrl.PrjLst[(int)zNewRank.Proj.BackGround].Objlst.Add(TileObj);
 			}
 		}
 
