@@ -108,9 +108,8 @@ public class scAdJoin
 	//광고 설정
 	public bool AdSetting()
 	{
-		List<adItem> Ads = scAdWeb.AdList;
 		// 광고가 등록되어 있지않으면
-		if( Ads.Count() == 0 ) return false;		
+		if( scAdWeb.AdList.Count() == 0 ) return false;		
 		
 		
 		//프로젝트 리스트 페이지를 보여줌

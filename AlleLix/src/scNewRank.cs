@@ -98,8 +98,7 @@ public class scNewRank : MonoBehaviour
 		case eWebText._AddFriend :
 			if (Fields[0] == "0") 
 			{
-				int          Result = int.Parse(Fields[1]);
-				switch (Result)
+				switch (int.Parse(Fields[1]))
 				{
 				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_AlreadyFriend"]; break;
 				default : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_nothere"]; break;
@@ -137,8 +136,7 @@ public class scNewRank : MonoBehaviour
 		case eWebText._SetNickName :
 			if (Fields[0] == "0") 
 			{
-				int      Result = int.Parse(Fields[1]);
-				switch (Result)
+				switch (int.Parse(Fields[1]))
 				{
 				case 2 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_emailworng"]; break;
 				case 5 : UICtrl.PrjLst[(int)zNewRank.Proj.MsgBox].Objlst[(int)zNewRank.OJ_MsgBox.txText].FileName = zLanguage.txText["msg_used"]; break;

@@ -102,8 +102,7 @@ public class scStore : MonoBehaviour {
 					break;
 					
 				case zStore.Proj.MsgBox: 
-					zStore.OJ_MsgBox eType = (zStore.OJ_MsgBox)ObjIdx;
-					switch ( eType ) {
+					switch ( (zStore.OJ_MsgBox)ObjIdx ) {
 						case zStore.OJ_MsgBox.btOk: UICtrl.PrjLst[4].visible=false; break;
 					}
 					break;
