@@ -32,19 +32,19 @@ public class scNewRank : MonoBehaviour
 		switch ((zNewRank.Proj)PrjIdx)
 		{
 		case zNewRank.Proj.RankAll :
-			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.edNickName].FileName = UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[1].FileName;
+			UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.edNickName].FileName = UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName;
 			break;
 		}
 		switch ((zNewRank.Proj)PrjIdx)
 		{
 		case zNewRank.Proj.RankFriend :
 		case zNewRank.Proj.RankAll :
-			if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[0].Objlst, x, y, out Obj) && Obj == 5)
+			if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Objlst, x, y, out Obj) && Obj == (int)zNewRank.GP_RankAllItem.gifts)
 			{
-				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page == 10 || !UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].visible) return;
-				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page == 9)
+				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page == 10 || !UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible) return;
+				if (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page == 9)
 				{
-					WWW_AddFriend(UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[1].FileName, 2);
+					WWW_AddFriend(UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName, 2);
 				} 
 				else
 				{
@@ -57,14 +57,14 @@ public class scNewRank : MonoBehaviour
 					}
 					int cnt = 1;
 					int itemType = 4;
-					switch (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page)
+					switch (UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page)
 					{
 					case 6 : itemType = 2; cnt = 5; break;
 					case 5 : itemType = 3; cnt = 1; break;
 					case 8 : itemType = 4; cnt = 1; break;
 					}
-					WWW_SendGift(UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[1].FileName, itemType,cnt);
-					UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[5].Page = 10;
+					WWW_SendGift(UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName, itemType,cnt);
+					UICtrl.GroupLst[UICtrl.ScrollCtr.Scrolls[PrjIdx].Objlst[index].index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 10;
 				}
 			}
 			break;
@@ -505,20 +505,20 @@ public class scNewRank : MonoBehaviour
 					// 친구 삭제
 					foreach(zObject zo in UICtrl.ScrollCtr.Scrolls[(int)zNewRank.Proj.RankFriend].Objlst)
 					{
-						if (UICtrl.GroupLst[zo.index].Objlst[5].Page == 9)
+						if (UICtrl.GroupLst[zo.index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page == 9)
 						{
-							if (SendFriends.IndexOf(UICtrl.GroupLst[zo.index].Objlst[1].FileName) != -1)
+							if (SendFriends.IndexOf(UICtrl.GroupLst[zo.index].Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName) != -1)
 							{
-								UICtrl.GroupLst[zo.index].Objlst[5].Page = 10;
+								UICtrl.GroupLst[zo.index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 10;
 							} 
 							else
 							{
-								UICtrl.GroupLst[zo.index].Objlst[5].Page = 1;
+								UICtrl.GroupLst[zo.index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 1;
 							}
 						} 
 						else
 						{
-							UICtrl.GroupLst[zo.index].Objlst[5].Page = 9;
+							UICtrl.GroupLst[zo.index].Objlst[(int)zNewRank.GP_RankAllItem.gifts].Page = 9;
 						}
 					}
 					break;
