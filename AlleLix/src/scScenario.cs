@@ -30,16 +30,16 @@ public class scScenario : MonoBehaviour
         switch (zLanguage.eLang)
         {
             case zLanguage.Language._Korean:
-                UICtrl.PrjLst[2].Objlst[1].Page = 0 + Ep * 2;
+                UICtrl.PrjLst[(int)zstory.Proj.Scenario].Objlst[(int)zstory.OJ_Scenario.episodetext].Page = 0 + Ep * 2;
                 break;
             case zLanguage.Language._Japanese:
-                UICtrl.PrjLst[2].Objlst[1].Page = 8 + Ep * 2;
+                UICtrl.PrjLst[(int)zstory.Proj.Scenario].Objlst[(int)zstory.OJ_Scenario.episodetext].Page = 8 + Ep * 2;
                 break;
             case zLanguage.Language._Chinese:
-                UICtrl.PrjLst[2].Objlst[1].Page = 9 + Ep * 2;
+                UICtrl.PrjLst[(int)zstory.Proj.Scenario].Objlst[(int)zstory.OJ_Scenario.episodetext].Page = 9 + Ep * 2;
                 break;
             default:
-                UICtrl.PrjLst[2].Objlst[1].Page = 1 + Ep * 2;
+                UICtrl.PrjLst[(int)zstory.Proj.Scenario].Objlst[(int)zstory.OJ_Scenario.episodetext].Page = 1 + Ep * 2;
                 break;
         }
     }
@@ -89,11 +89,11 @@ public class scScenario : MonoBehaviour
         for (int y = 0; y < 15; y++)
             for (int x = 0; x < 10; x++)
             {
-                UICtrl.CreateObject(0, "GG", 4, zAttrib.aImage, x * 64, y * 64, 64, 64, true, 0);
+                UICtrl.CreateObject((int)zstory.Proj.backGG, "GG", 4, zAttrib.aImage, x * 64, y * 64, 64, 64, true, 0);
             }
 
         zBubble = new zUIBubble(UICtrl);
-        zBubble.AddBubble(2, 0);
+        zBubble.AddBubble((int)zstory.Proj.Scenario, (int)zstory.OJ_Scenario.Next);
 
         // Chapter number is 1-based while SetLanguage takes a 0-based index, hence sce - 1. A
         // value outside 1 to 4 creates no panels.
@@ -175,7 +175,7 @@ public class scScenario : MonoBehaviour
                                 stStep -= 640;
                                 ps = 0.0f;
                                 Scroll = true;
-                                UICtrl.PrjLst[2].Objlst[0].visible = false;
+                                UICtrl.PrjLst[(int)zstory.Proj.Scenario].Objlst[(int)zstory.OJ_Scenario.Next].visible = false;
                                 
                                 break;
                         }
@@ -187,7 +187,7 @@ public class scScenario : MonoBehaviour
 
     void FixedUpdate()
     {
-        zBubble.Action(2, 0, 1, 500);
+        zBubble.Action((int)zstory.Proj.Scenario, (int)zstory.OJ_Scenario.Next, 1, 500);
         zBubble.Update();
         if (Scroll)
         {
@@ -203,7 +203,7 @@ public class scScenario : MonoBehaviour
             if (ps >= 1)
             {
                 Scroll = false;
-                UICtrl.PrjLst[2].Objlst[0].visible = true;
+                UICtrl.PrjLst[(int)zstory.Proj.Scenario].Objlst[(int)zstory.OJ_Scenario.Next].visible = true;
             }
             
         }
