@@ -239,12 +239,12 @@ public class scNewRank : MonoBehaviour
 		string[]      UserList = FriendRank.Split(new char[]{'$'});
 		UICtrl.ScrollCtr.RemoveScroll((int)zNewRank.Proj.RankFriend);
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.RankFriend, 
-		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.rtFriend].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
+		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankFriend].Objlst[(int)zNewRank.OJ_RankFriend.rtFriend].rect, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Width, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Height, false);
 		for(int i=0; i<UserList.Length; i++)
 		{
 			string[]  User = UserList[i].Split(new char[]{','});
 			if (User.Length < 3) break;
-			zGroup    G = UICtrl.GroupLst[0].Clone();
+			zGroup    G = UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Clone();
 			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i + 1).ToString();
 			G.Objlst[(int)zNewRank.GP_RankAllItem.icons].Page = int.Parse(User[0]);
 			G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName = User[1];
@@ -256,7 +256,7 @@ public class scNewRank : MonoBehaviour
 			if (G.Objlst[(int)zNewRank.GP_RankAllItem.txNickName].FileName == zUtil.Base64Decode(PlayerPrefs.GetString("NickName", " ")))
 				G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
 			UICtrl.GroupLst.Add(G);
-			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Width, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Height,true);
 		}
 		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.RankFriend, ref UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst);
 		UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst.Clear();
@@ -404,27 +404,27 @@ public class scNewRank : MonoBehaviour
 		// 내 랭크
 		UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.txLastPoint].FileName = "---";
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.RankAll, 
-		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.rtRankAll].rect, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, false);
+		                           UICtrl.PrjLst[(int)zNewRank.Proj.RankAll].Objlst[(int)zNewRank.OJ_RankAll.rtRankAll].rect, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Width, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Height, false);
 		for(int i=0; i<100; i++)
 		{
-			zGroup    G = UICtrl.GroupLst[0].Clone();
+			zGroup    G = UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Clone();
 			UICtrl.GroupLst.Add(G);
 			G.Objlst[(int)zNewRank.GP_RankAllItem.txRank].FileName = (i+1).ToString();
 			G.Objlst[(int)zNewRank.GP_RankAllItem.gifts].visible = false;
-			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Width, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Height,true);
 		}
 		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.RankAll, ref UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst);
 		UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst.Clear();
 
 		// 친구 추가 리스트
 		UICtrl.ScrollCtr.AddScroll((int)zNewRank.Proj.InviteFriend, 
-		                           UICtrl.PrjLst[(int)zNewRank.Proj.InviteFriend].Objlst[(int)zNewRank.OJ_InviteFriend.FriendScroll].rect, UICtrl.GroupLst[2].Width, UICtrl.GroupLst[2].Height, false);
+		                           UICtrl.PrjLst[(int)zNewRank.Proj.InviteFriend].Objlst[(int)zNewRank.OJ_InviteFriend.FriendScroll].rect, UICtrl.GroupLst[(int)zNewRank.Group.InviteItem].Width, UICtrl.GroupLst[(int)zNewRank.Group.InviteItem].Height, false);
 		for(int i=0; i<10; i++)
 		{
-			zGroup    G = UICtrl.GroupLst[2].Clone();
+			zGroup    G = UICtrl.GroupLst[(int)zNewRank.Group.InviteItem].Clone();
 			UICtrl.GroupLst.Add(G);
 			G.Objlst[(int)zNewRank.GP_InviteItem.txNickName].FileName = "NickName";
-			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst , UICtrl.GroupLst.Count - 1, "nn","nn", 0, 0, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Width, UICtrl.GroupLst[(int)zNewRank.Group.RankAllItem].Height,true);
 		}
 		UICtrl.ScrollCtr.AddScrollItems((int)zNewRank.Proj.InviteFriend, ref UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst);
 		UICtrl.PrjLst[(int)zNewRank.Proj.VScroll].Objlst.Clear();
