@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using AlleLix;
 using zAdJoin = AlleLix.zAdJoin;
+using zMainPage = AlleLix.zMainPage;
 using System.Collections.Generic;
 
 // 광고 참여 창 UI
@@ -113,31 +114,31 @@ public class scAdJoin
 		
 		
 		//프로젝트 리스트 페이지를 보여줌
-		main.UICtrl.PrjLst[10].visible = true;		
+		main.UICtrl.PrjLst[(int)zMainPage.Proj.FreeAd].visible = true;		
 		
 		//AdScroll1에서 복제를 떠서 AdScroll2 그룹들을 새로 만들고		
 		int Cnt = 0;
 		foreach (adItem Ad in scAdWeb.AdList)
 		{			
-			zGroup Group = UICtrl.GroupLst[0].Clone();
+			zGroup Group = UICtrl.GroupLst[(int)zAdJoin.Group.AdScroll].Clone();
 			UICtrl.GroupLst.Add(Group);
 			int NG = UICtrl.GroupLst.Count - 1;
 			
 			//광고 텍스쳐를 추가하고 연결합니다.
 			zResource Res = new zResource(Ad.AppKey, Ad.Texture, 1,1,1 ); 
 			UICtrl.ResLst.Add(Res);
-			Group.Objlst[6].Resource = Res;			
-			Group.Objlst[6].index = UICtrl.ResLst.Count-1;
-			Group.Objlst[2].TxtAnchor = TextAnchor.MiddleLeft;
-			Group.Objlst[3].TxtAnchor = TextAnchor.MiddleLeft;
-			Group.Objlst[1].Tag = Cnt;
-			Group.Objlst[2].FileName = Ad.Name;
-			Group.Objlst[3].FileName = Ad.Introduce;			
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.icon].Resource = Res;			
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.icon].index = UICtrl.ResLst.Count-1;
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.txTitle].TxtAnchor = TextAnchor.MiddleLeft;
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.txExplain].TxtAnchor = TextAnchor.MiddleLeft;
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.but_green].Tag = Cnt;
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.txTitle].FileName = Ad.Name;
+			Group.Objlst[(int)zAdJoin.GP_AdScroll.txExplain].FileName = Ad.Introduce;			
 			
 			//각 추가된 그룹을 AdScroll1 리스트에 추가함
-			main.UICtrl.AddGroupObj(UICtrl.PrjLst[1].Objlst, NG ,
+			main.UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zAdJoin.Proj.AdList].Objlst, NG ,
 					"AdScroll", "AdScroll",
-					(int)UICtrl.PrjLst[0].Objlst[15].x, (int)UICtrl.PrjLst[0].Objlst[15].y + Cnt*85,
+					(int)UICtrl.PrjLst[(int)zAdJoin.Proj.AvPj].Objlst[(int)zAdJoin.OJ_AvPj.rtAd].x, (int)UICtrl.PrjLst[(int)zAdJoin.Proj.AvPj].Objlst[(int)zAdJoin.OJ_AvPj.rtAd].y + Cnt*85,
 					Group.Width, Group.Height,true);
 			
 			Cnt++;
