@@ -30,18 +30,18 @@ public class scStore : MonoBehaviour {
 		UICtrl.LoadXML("Store",null);
 		SetLanguage ();
 
-		UICtrl.PrjLst[6].visible = false;
+		UICtrl.PrjLst[(int)zStore.Proj.WaitData].visible = false;
 
-		UICtrl.PrjLst[1].Objlst[20].FileName = PlayerPrefs.GetInt ("GoldCnt", 0).ToString("#,0");
-		UICtrl.PrjLst[1].Objlst[21].FileName = PlayerPrefs.GetInt ("GrapeCnt", 0).ToString("#,0");
+		UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.txGold].FileName = PlayerPrefs.GetInt ("GoldCnt", 0).ToString("#,0");
+		UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.txGrape].FileName = PlayerPrefs.GetInt ("GrapeCnt", 0).ToString("#,0");
 
 		for (int y=0;y<15;y++) {
 			for (int x=0;x<10;x++) {
 				zObject zobj;
-				zobj = UICtrl.PrjLst[0].Objlst[0].Clone();
+				zobj = UICtrl.PrjLst[(int)zStore.Proj.BackGround].Objlst[(int)zStore.OJ_BackGround.bgpattern].Clone();
 				zobj.x = x*64;
 				zobj.y = y*64;
-				UICtrl.PrjLst[0].Objlst.Add(zobj);
+				UICtrl.PrjLst[(int)zStore.Proj.BackGround].Objlst.Add(zobj);
 			}
 		}
 		Tab ();
@@ -51,10 +51,10 @@ public class scStore : MonoBehaviour {
 		MainSkin = zLanguage.InitLanguage (UICtrl);
 
 		switch (zLanguage.eLang) {
-		case zLanguage.Language._Korean: UICtrl.PrjLst[1].Objlst[0].Page=(int)zLanguage._Language._txt_store_ko;break;
-		case zLanguage.Language._Japanese: UICtrl.PrjLst[1].Objlst[0].Page=(int)zLanguage._Language._txt_store_ja;break;
-		case zLanguage.Language._Chinese: UICtrl.PrjLst[1].Objlst[0].Page=(int)zLanguage._Language._txt_store_cn;break;
-		default: UICtrl.PrjLst[1].Objlst[0].Page=(int)zLanguage._Language._txt_store_en;break;
+		case zLanguage.Language._Korean: UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.shop_title].Page=(int)zLanguage._Language._txt_store_ko;break;
+		case zLanguage.Language._Japanese: UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.shop_title].Page=(int)zLanguage._Language._txt_store_ja;break;
+		case zLanguage.Language._Chinese: UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.shop_title].Page=(int)zLanguage._Language._txt_store_cn;break;
+		default: UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.shop_title].Page=(int)zLanguage._Language._txt_store_en;break;
 		}
 	}
 	
@@ -87,8 +87,8 @@ public class scStore : MonoBehaviour {
 	void Update () {
 		zPlayTime.Update();
 
-		UICtrl.SetNumberCenter(1, 16, zPlayTime.TimeCnt, 3, 17);
-		UICtrl.PrjLst[1].Objlst[19].FileName=zPlayTime.TimeStr;
+		UICtrl.SetNumberCenter((int)zStore.Proj.Store, (int)zStore.OJ_Store.NUM1, zPlayTime.TimeCnt, 3, 17);
+		UICtrl.PrjLst[(int)zStore.Proj.Store].Objlst[(int)zStore.OJ_Store.txTileTime].FileName=zPlayTime.TimeStr;
 		// zInterFaceCtrl 이벤트 체크...
 
 		int PrjIdx, ObjIdx;
@@ -103,7 +103,7 @@ public class scStore : MonoBehaviour {
 					
 				case zStore.Proj.MsgBox: 
 					switch ( (zStore.OJ_MsgBox)ObjIdx ) {
-						case zStore.OJ_MsgBox.btOk: UICtrl.PrjLst[4].visible=false; break;
+						case zStore.OJ_MsgBox.btOk: UICtrl.PrjLst[(int)zStore.Proj.MsgBox].visible=false; break;
 					}
 					break;
 
