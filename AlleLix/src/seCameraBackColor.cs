@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class seCameraBackColor : MonoBehaviour {
 
-	float Cl(int rgb){ return (float)rgb/(float)255.0f; }
+	float Cl(int rgb){ return rgb/255.0f; }
 	// Use this for initialization
 	void Start () {
 		int Stage = 0;
