@@ -8,7 +8,7 @@ public class mbMakeNonDestory : MonoBehaviour {
 		{
 			return;	
 		}
-		Transform objBtn = (Transform)Resources.Load("Prefab/NonDestory",typeof(Transform));
-        Instantiate(objBtn);
+		Transform prefab = (Transform)Resources.Load("Prefab/NonDestory",typeof(Transform));
+        Instantiate(prefab);
 	}
 }

@@ -8,7 +8,7 @@ public class scMoveGround : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		Shader tt = Shader.Find ("Unlit/Transparent");
+		Shader shader = Shader.Find ("Unlit/Transparent");
 
 		int Chapter = 0;
 		
@@ -47,7 +47,7 @@ public class scMoveGround : MonoBehaviour {
 		float posx = Random.Range(20,70);
 		if(Random.Range(0,2)==0)posx *= -1;
 		base.renderer.material.mainTexture = Cloud[Random.Range(0,2)];
-		base.renderer.material.shader = tt;
+		base.renderer.material.shader = shader;
 		// This script never moves the object, so it waits until the camera passes its z and then
 		// respawns.
 		transform.position = new Vector3(posx,-7.5f,MainCamera.transform.position.z + Random.Range(0,140));
