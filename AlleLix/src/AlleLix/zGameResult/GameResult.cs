@@ -16,29 +16,29 @@ namespace AlleLix.zGameResult
 		innerA4	= 7,
 		innerA3	= 8,
 		innerA2	= 9,
-		/// <summary>
-		/// The item icon, x and NUM pairs run in display order; code that walks them by offset
-		/// relies on this adjacency.
-		/// </summary>
 		innerA1	= 10,
 		innerA0	= 11,
 		txBestPoint	= 12,
 		princess	= 13,
 		letsrun_fox	= 14,
 		Title	= 15,
-		/// <summary>
-		/// innerB8..innerB0 count down while their values count up, the same layout as
-		/// innerA8..innerA0 above.
-		/// </summary>
 		rtReplay	= 16,
 		rtMain	= 17,
 		txGold	= 18,
+		/// <summary>
+		/// The item icon, x and NUM pairs run in display order; code that walks them by offset
+		/// relies on this adjacency.
+		/// </summary>
 		item_icon1	= 19,
 		item_icon2	= 20,
 		x	= 21,
 		NUM1	= 22,
 		x2	= 23,
 		NUM2	= 24,
+		/// <summary>
+		/// innerB8..innerB0 count down while their values count up, the same layout as
+		/// innerA8..innerA0 above.
+		/// </summary>
 		innerB8	= 25,
 		innerB7	= 26,
 		innerB6	= 27,
