@@ -10,9 +10,9 @@ public class scChangeTexture : MonoBehaviour {
 		int Stage = 0;
 		if( PlayerPrefs.GetInt("Endless") != 1)
 		{
-			int Pnt = PlayerPrefs.GetInt("PlayStage");
-			if( Pnt < 28) {}
-			else if( Pnt < 68) Stage = 1;
+			int playStage = PlayerPrefs.GetInt("PlayStage");
+			if( playStage < 28) {}
+			else if( playStage < 68) Stage = 1;
 			else Stage = 2;
 		}
 		else

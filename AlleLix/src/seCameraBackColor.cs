@@ -12,9 +12,9 @@ public class seCameraBackColor : MonoBehaviour {
 		}
 		else
 		{
-			int Pnt = PlayerPrefs.GetInt("PlayStage");
-			if( Pnt < 28) {}
-			else if( Pnt < 68) Stage = 1;
+			int playStage = PlayerPrefs.GetInt("PlayStage");
+			if( playStage < 28) {}
+			else if( playStage < 68) Stage = 1;
 			else Stage = 2;
 		}
 		
