@@ -7,7 +7,7 @@ public class scAction : MonoBehaviour {
     protected int IsJump = 0;
 	private int NowIntanceID = 0;
 	private float LastPosY = 0;
-	protected string stringToEdit = string.Empty;
+	protected string accelText = string.Empty;
 
 	void OnTriggerEnter(Collider other) 
 	{
@@ -48,7 +48,7 @@ public class scAction : MonoBehaviour {
 		foreach (AccelerationEvent evnt in Input.accelerationEvents) {
             v += evnt.acceleration * evnt.deltaTime;
 		}
-		stringToEdit = v.x.ToString() + " , " + v.y.ToString() + " , "  + v.z.ToString();
+		accelText = v.x.ToString() + " , " + v.y.ToString() + " , "  + v.z.ToString();
 		//--------------------------------------------------
 		Player.transform.position = new Vector3(LastPos.x, LastPos.y, LastPos.z);
 		
