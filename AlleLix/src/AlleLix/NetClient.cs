@@ -63,15 +63,15 @@ namespace AlleLix
 		/// <summary>
 		/// 문자열을 보냅니다.
 		/// </summary>
-		/// <param name="nn">string[]</param>
-		public bool SendText(string[] nn)
+		/// <param name="words">string[]</param>
+		public bool SendText(string[] words)
 		{
 			string ss=string.Empty;
-			for(int i=0;i<nn.Length;i++)
+			for(int i=0;i<words.Length;i++)
 			{
 				// A space follows every item, including the last, so the line ends with a space.
 				// An empty array sends an empty line.
-				ss=ss+nn[i]+" ";
+				ss=ss+words[i]+" ";
 			}
 			return SendText(ss);
 		}
