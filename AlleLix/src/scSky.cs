@@ -6,22 +6,22 @@ public class scSky : MonoBehaviour {
 	void Start () {
 		Texture tex;
 		Shader SP = Shader.Find("Unlit/Texture");				
-		int Stage = 0;
+		int Chapter = 0;
 		
 		//무한모드
 		if( PlayerPrefs.GetInt("Endless") == 1)
 		{			
-			Stage = PlayerPrefs.GetInt("EndlessStage",0);
+			Chapter = PlayerPrefs.GetInt("EndlessStage",0);
 		}
 		else
 		{
 			int playStage = PlayerPrefs.GetInt("PlayStage");			
 			if( playStage < 28) {}
-			else if( playStage < 68) Stage = 1;
-			else Stage = 2;
+			else if( playStage < 68) Chapter = 1;
+			else Chapter = 2;
 		}
 		
-		switch(Stage)
+		switch(Chapter)
 		{
 		case 0:
 			tex = (Texture)Resources.Load("Building/SKY", typeof(Texture));break;
