@@ -9,7 +9,7 @@ namespace AlleLix
 	public class zTimeCtrl
 	{
 		public string KeyName;
-		DateTime NextTime;
+		DateTime NextRefill;
 		public int TimeCnt;
 		/// <summary>
 		/// 남은 시간을 문자열로 표시합니다
@@ -51,7 +51,7 @@ namespace AlleLix
 			Debug.Log( PlayerPrefs.GetString(KeyName + "Time"));
 			// The time is written in the round-trip format, so a change of the device's language
 			// or region keeps it readable.
-			NextTime = zUtil.ParseTime( PlayerPrefs.GetString(KeyName + "Time"));
+			NextRefill = zUtil.ParseTime( PlayerPrefs.GetString(KeyName + "Time"));
 			TimeCnt = PlayerPrefs.GetInt(KeyName);
 			Debug.Log(PlayerPrefs.GetInt("RouletteCnt"));
 			this.MaxCnt = MaxCnt;
@@ -72,15 +72,15 @@ namespace AlleLix
 		/// </summary>
 		public void Update () {
 
-				// NextTime is when the next refill is due; a negative span means it is overdue.
-				Timespan = NextTime-DateTime.Now ;
+				// NextRefill is when the next refill is due; a negative span means it is overdue.
+				Timespan = NextRefill-DateTime.Now ;
 			if(TimeCnt >= MaxCnt)
 			{
 				TimeStr = "---.--";
 				// While full, the refill time keeps moving RefreshTime minutes ahead, so a full
 				// countdown starts once the count drops below MaxCnt.
-				NextTime = DateTime.Now.AddMinutes(RefreshTime);
-				PlayerPrefs.SetString(KeyName + "Time", NextTime.ToString("o"));
+				NextRefill = DateTime.Now.AddMinutes(RefreshTime);
+				PlayerPrefs.SetString(KeyName + "Time", NextRefill.ToString("o"));
 			}
 			else if (Timespan.TotalSeconds < 0 )
 			{
@@ -88,18 +88,18 @@ namespace AlleLix
 				
 				if(TimeCnt > MaxCnt)
 				{
-					NextTime = NextTime.AddMinutes(RefreshTime);
-					PlayerPrefs.SetString(KeyName + "Time", NextTime.ToString("o"));
+					NextRefill = NextRefill.AddMinutes(RefreshTime);
+					PlayerPrefs.SetString(KeyName + "Time", NextRefill.ToString("o"));
 				}
 				else
 				{
 					TimeCnt++;
 					PlayerPrefs.SetInt(KeyName, TimeCnt);
-					// Stepping from the old NextTime rather than from now catches up missed intervals
+					// Stepping from the old NextRefill rather than from now catches up missed intervals
 					// one per call. For example, 30 minutes overdue with RefreshTime 10 adds three
 					// over three calls.
-					NextTime = NextTime.AddMinutes(RefreshTime);
-					PlayerPrefs.SetString(KeyName + "Time", NextTime.ToString("o"));
+					NextRefill = NextRefill.AddMinutes(RefreshTime);
+					PlayerPrefs.SetString(KeyName + "Time", NextRefill.ToString("o"));
 				}
 
 			}
