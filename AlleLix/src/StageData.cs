@@ -229,15 +229,15 @@ public class StageData  {
 		string blockLine;
 		while((blockLine = reader.ReadLine()) != null)
 		{
-			string[] lines = blockLine.Split(',');
+			string[] fields = blockLine.Split(',');
 
 			Tile tile = new Tile();
-			tile.pos.x = int.Parse(lines[0]);
-			tile.pos.y = int.Parse(lines[1]);
-			tile.pos.z = int.Parse(lines[2]);
-			tile.type = int.Parse(lines[3]);
-			tile.obj = int.Parse(lines[4]);
-			tile.move = int.Parse(lines[5]);
+			tile.pos.x = int.Parse(fields[0]);
+			tile.pos.y = int.Parse(fields[1]);
+			tile.pos.z = int.Parse(fields[2]);
+			tile.type = int.Parse(fields[3]);
+			tile.obj = int.Parse(fields[4]);
+			tile.move = int.Parse(fields[5]);
 
 			// The offset comes only from the first line of each block file, so a block's tiles
 			// should list its joining tile first.
