@@ -290,14 +290,14 @@ public class scRunFox : MonoBehaviour
 			
 			TextAsset strText = (TextAsset)Resources.Load("disdata", typeof(TextAsset));
 			
-			string[] ApText = strText.text.Split('|');
+			string[] speeds = strText.text.Split('|');
 			
-			Debug.Log(ApText.Length + " / " +(StartPos/30*30));
+			Debug.Log(speeds.Length + " / " +(StartPos/30*30));
 			
 			// The disdata asset is a '|'-separated list with one speed per 30 units of start
 			// distance. For example, StartPos 500 with level 3 gives 500 + 60 = 560, so the speed
 			// is read from entry 18. The asset must have at least StartPos/30 + 1 entries.
-			Speed = float.Parse(ApText[StartPos/30], CultureInfo.InvariantCulture);			
+			Speed = float.Parse(speeds[StartPos/30], CultureInfo.InvariantCulture);			
 			Debug.Log(StartPos+ " / " + Speed);
 		
 			UICtrl.PrjLst[(int)zPlayGame.Proj.Channel].Objlst[(int)zPlayGame.OJ_Channel.Speed2].visible = true;
@@ -775,33 +775,33 @@ public class scRunFox : MonoBehaviour
 		    		// effective play time.
 		    		int RecordTime = (int)(Time.time - StartTime);
 		    			
-		    		int ctrState = PlayerPrefs.GetInt("PlayStage"); 
+		    		int playStage = PlayerPrefs.GetInt("PlayStage"); 
 					int goldBonus = 0;
 					// Clearing under the gold time gives State 2. The 50 gold bonus is given only
 					// the first time a stage reaches State 2, and State 3 never replaces an
 					// existing 2.
 					if(RecordTime < Gtime)
 					{
-						if(PlayerPrefs.GetInt("State" + ctrState) != 2)
+						if(PlayerPrefs.GetInt("State" + playStage) != 2)
 						{
 							goldBonus = 50;
 						}
-		    			PlayerPrefs.SetInt("State" + ctrState, 2);
+		    			PlayerPrefs.SetInt("State" + playStage, 2);
 		    			
 					}
 					else
 					{
-						if(PlayerPrefs.GetInt("State" + ctrState) != 2)
-		    				PlayerPrefs.SetInt("State" + ctrState, 3);
+						if(PlayerPrefs.GetInt("State" + playStage) != 2)
+		    				PlayerPrefs.SetInt("State" + playStage, 3);
 					}
 		    		
-					if(ctrState < 107 )
+					if(playStage < 107 )
 					{
 						// State 1 means the next stage is locked; it is unlocked only if it is
 						// still locked.
-						if(PlayerPrefs.GetInt("State" + (ctrState + 1)) == 1)
+						if(PlayerPrefs.GetInt("State" + (playStage + 1)) == 1)
 						{
-			    			PlayerPrefs.SetInt("State" + (ctrState + 1), 0);	//	다음 lock 풀기
+			    			PlayerPrefs.SetInt("State" + (playStage + 1), 0);	//	다음 lock 풀기
 						}
 					} 
 					else
