@@ -24,23 +24,23 @@ public class StageManager : MonoBehaviour
 	public void Start()
 	{
 		Shader shader = Shader.Find("Unlit/Texture");
-		int theme = 0;
+		int Chapter = 0;
 		
 		if(PlayerPrefs.GetInt("Endless") == 1)
 		{
-			theme = PlayerPrefs.GetInt("EndlessStage",0);
+			Chapter = PlayerPrefs.GetInt("EndlessStage",0);
 		}
 		else
 		{
 			int stage = PlayerPrefs.GetInt("PlayStage");
-			// Stages below 28 use theme 0, stages 28 to 67 use theme 1, and stages 68 and up use
-			// theme 2.
+			// Stages below 28 use chapter 0, stages 28 to 67 use chapter 1, and stages 68 and up use
+			// chapter 2.
 			if(stage >= 28)
 			{
 				if(stage < 68)
-					theme = 1;
+					Chapter = 1;
 				else
-					theme = 2;
+					Chapter = 2;
 			}
 		}
 		
@@ -77,10 +77,10 @@ public class StageManager : MonoBehaviour
 				continue;
 			}
 
-			// Each theme uses two textures, at theme*2 and theme*2+1. Theme 2 reads
+			// Each chapter uses two textures, at Chapter*2 and Chapter*2+1. Chapter 2 reads
 			// TileRes[4] and TileRes[5], so TileRes needs six entries.
-			prefabTile[i].renderer.materials[0].mainTexture = TileRes[theme*2];
-			prefabTile[i].renderer.materials[1].mainTexture = TileRes[theme*2+1];
+			prefabTile[i].renderer.materials[0].mainTexture = TileRes[Chapter*2];
+			prefabTile[i].renderer.materials[1].mainTexture = TileRes[Chapter*2+1];
 			prefabTile[i].renderer.materials[0].shader = shader;
 			prefabTile[i].renderer.materials[1].shader = shader;
 		}
