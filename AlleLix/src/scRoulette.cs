@@ -55,16 +55,16 @@ public class scRoulette
 
 		InitStore();
 		// Pivot set to the wheel image's centre so it turns about its middle.
-		UICtrl.PrjLst[1].Objlst[1].RotOffect = new Vector2(UICtrl.PrjLst[1].Objlst[1].width/2,UICtrl.PrjLst[1].Objlst[1].height/2);
+		UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette].RotOffect = new Vector2(UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette].width/2,UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette].height/2);
 		//배경만들기
 		for(int y=0; y<15; y++)
 		{
 			for(int x=0; x<10; x++)
 			{
-				zObject obj =UICtrl.PrjLst[0].Objlst[0].Clone();
+				zObject obj =UICtrl.PrjLst[(int)zRoulette.Proj.BackGround].Objlst[(int)zRoulette.OJ_BackGround.bgpattern].Clone();
 				obj.x= x*64;
 				obj.y= y*64;
-				UICtrl.PrjLst[0].Objlst.Add(obj);
+				UICtrl.PrjLst[(int)zRoulette.Proj.BackGround].Objlst.Add(obj);
 			}
 		}
 
@@ -82,11 +82,11 @@ public class scRoulette
 		// Objlst[8] page 1 marks that the next spin will cost a grape.
 		if (PlayerPrefs.GetInt("TotRouletteCnt")==0 || PlayerPrefs.GetInt("RouletteCnt")==0)
 		{
-			UICtrl.PrjLst[1].Objlst[8].Page=1;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.free].Page=1;
 		}
 		else
 		{
-			UICtrl.PrjLst[1].Objlst[8].Page=0;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.free].Page=0;
 		}
 	}
 
@@ -121,11 +121,11 @@ public class scRoulette
 	public void InitStore()
 	{
 
-		this.UICtrl.PrjLst[1].Objlst[4].FileName= PlayerPrefs.GetInt("TotRouletteCnt").ToString();
+		this.UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.Total].FileName= PlayerPrefs.GetInt("TotRouletteCnt").ToString();
 
-		this.UICtrl.PrjLst[1].Objlst[5].FileName=PlayerPrefs.GetInt("RouletteCnt").ToString();
-		this.UICtrl.PrjLst[2].Objlst[5].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");//코인x999,999,999
-		this.UICtrl.PrjLst[2].Objlst[6].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
+		this.UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.ToDay].FileName=PlayerPrefs.GetInt("RouletteCnt").ToString();
+		this.UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.txGold].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");//코인x999,999,999
+		this.UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.txGrape].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
 
 	}
 
@@ -136,16 +136,16 @@ public class scRoulette
 		switch(zLanguage.eLang)
 		{
 		case zLanguage.Language._Korean:
-			UICtrl.PrjLst[1].Objlst[3].Page=0;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette_title].Page=0;
 			break;
 		case zLanguage.Language._Japanese:
-			UICtrl.PrjLst[1].Objlst[3].Page=2;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette_title].Page=2;
 			break;
 		case zLanguage.Language._Chinese:
-			UICtrl.PrjLst[1].Objlst[3].Page=3;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette_title].Page=3;
 			break;
 		default:
-			UICtrl.PrjLst[1].Objlst[3].Page=1;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette_title].Page=1;
 			break;
 		}
 	}
@@ -157,12 +157,12 @@ public class scRoulette
 		BlinkTimer+= Time.deltaTime*10;
 		if (BlinkTimer>16)
 		{
-			UICtrl.PrjLst[2].Objlst[2].visible= false;
+			UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.foxeye].visible= false;
 			BlinkTimer=0;
 		}
 		else if (BlinkTimer>15)
 		{
-			UICtrl.PrjLst[2].Objlst[2].visible= true;
+			UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.foxeye].visible= true;
 		}
 		//회전중일때
 		if (NowSpin)
@@ -179,23 +179,23 @@ public class scRoulette
 					break;
 				case 2:
 					PlayerPrefs.SetInt("GrapeCnt",PlayerPrefs.GetInt("GrapeCnt",0)+Roul[LastWin].Cnt);
-					this.UICtrl.PrjLst[2].Objlst[6].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.txGrape].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
 					this.main.WWW_SetSpin(1,Roul[LastWin].Cnt);
 					break;
 				case 3:
 					PlayerPrefs.SetInt("GoldCnt",PlayerPrefs.GetInt("GoldCnt",0)+Roul[LastWin].Cnt);
-					this.UICtrl.PrjLst[2].Objlst[5].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");//코인x999,999,999
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.txGold].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");//코인x999,999,999
 				    this.main.WWW_SetSpin(2,Roul[LastWin].Cnt);
 					break;
 				case 4:
 					PlayerPrefs.SetInt("TotRouletteCnt",PlayerPrefs.GetInt("TotRouletteCnt",0)+Roul[LastWin].Cnt);
-					this.UICtrl.PrjLst[1].Objlst[4].FileName=PlayerPrefs.GetInt("TotRouletteCnt").ToString();
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.Total].FileName=PlayerPrefs.GetInt("TotRouletteCnt").ToString();
 					this.main.WWW_SetSpin(4,Roul[LastWin].Cnt);
 					break;
 				}
 				this.main.PlaySound(1);
-				this.UICtrl.PrjLst[1].Objlst[7].color = new Color(1,1,1,1);
-				this.UICtrl.PrjLst[3].visible= true;
+				this.UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.spinbutton].color = new Color(1,1,1,1);
+				this.UICtrl.PrjLst[(int)zRoulette.Proj.MsgBox].visible= true;
 				NowSpin= false;
 			}
 			else
@@ -213,20 +213,20 @@ public class scRoulette
 	{
 		ztc.Update();
 
-		UICtrl.PrjLst[1].Objlst[18].FileName= ztc.TimeStr;
+		UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.txRefrashTime].FileName= ztc.TimeStr;
 
-		UICtrl.PrjLst[1].Objlst[5].FileName= PlayerPrefs.GetInt("RouletteCnt").ToString();
+		UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.ToDay].FileName= PlayerPrefs.GetInt("RouletteCnt").ToString();
 		if (PlayerPrefs.GetInt("TotRouletteCnt")==0 || PlayerPrefs.GetInt("RouletteCnt")==0)
 		{
-			UICtrl.PrjLst[1].Objlst[8].Page=1;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.free].Page=1;
 		}
 		else
 		{
-			UICtrl.PrjLst[1].Objlst[8].Page=0;
+			UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.free].Page=0;
 		}
 
-		this.UICtrl.SetNumberCenter(2,7,this.main.zPlayTime.TimeCnt,3,17);
-		UICtrl.PrjLst[2].Objlst[4].FileName=this.main.zPlayTime.TimeStr ;
+		this.UICtrl.SetNumberCenter((int)zRoulette.Proj.ViewChar,(int)zRoulette.OJ_ViewChar.NUM1,this.main.zPlayTime.TimeCnt,3,17);
+		UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.txTailTime].FileName=this.main.zPlayTime.TimeStr ;
 
 		// All taps are ignored while the wheel turns, so no second spin or exit happens mid-spin.
 		if (NowSpin) return;//회전중엔 퇴장
@@ -240,7 +240,7 @@ public class scRoulette
 				switch((zRoulette.OJ_Alert)OjIdx)
 				{
 				case zRoulette.OJ_Alert.SmallBt:
-					this.UICtrl.PrjLst[5].visible=false;
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.Alert].visible=false;
 					break;
 				}
 				break;
@@ -248,7 +248,7 @@ public class scRoulette
 				switch((zRoulette.OJ_GoStore)OjIdx)
 				{
 				case zRoulette.OJ_GoStore.btCancel:
-					this.UICtrl.PrjLst[4].visible=false;
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.GoStore].visible=false;
 					break;
 				case zRoulette.OJ_GoStore.SmallBt:
 					Application.LoadLevel("Store"); 
@@ -271,18 +271,18 @@ public class scRoulette
 						{
 							// With no grapes either, the go-to-store box is shown and nothing is
 							// spent.
-							UICtrl.PrjLst[4].visible=true;
+							UICtrl.PrjLst[(int)zRoulette.Proj.GoStore].visible=true;
 							return;
 						}
 						if (!FreeSpinAlert)
 						{
-							UICtrl.PrjLst[5].visible=true;
+							UICtrl.PrjLst[(int)zRoulette.Proj.Alert].visible=true;
 							FreeSpinAlert=true;
 							return;
 						}
 						PaidWithGrape= true;
 						PlayerPrefs.SetInt("GrapeCnt",PlayerPrefs.GetInt("GrapeCnt")-1);
-						UICtrl.PrjLst[2].Objlst[6].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
+						UICtrl.PrjLst[(int)zRoulette.Proj.ViewChar].Objlst[(int)zRoulette.OJ_ViewChar.txGrape].FileName=PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");//포도
 
 						this.main.WWW_SetSpin(1,-1);
 					}
@@ -291,15 +291,15 @@ public class scRoulette
 						// Both counters drop by one, the stored total and the timed one.
 						PlayerPrefs.SetInt("TotRouletteCnt",PlayerPrefs.GetInt("TotRouletteCnt")-1);
 						ztc.AddCnt(-1);
-						UICtrl.PrjLst[1].Objlst[4].FileName=PlayerPrefs.GetInt("TotRouletteCnt").ToString();
-						UICtrl.PrjLst[1].Objlst[5].FileName=PlayerPrefs.GetInt("RouletteCnt").ToString();
+						UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.Total].FileName=PlayerPrefs.GetInt("TotRouletteCnt").ToString();
+						UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.ToDay].FileName=PlayerPrefs.GetInt("RouletteCnt").ToString();
 						if (PlayerPrefs.GetInt("TotRouletteCnt")==0 || PlayerPrefs.GetInt("RouletteCnt")==0)
 						{
-							UICtrl.PrjLst[1].Objlst[8].Page=1;
+							UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.free].Page=1;
 						}
 						else
 						{
-							UICtrl.PrjLst[1].Objlst[8].Page=0;
+							UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.free].Page=0;
 						}
 					}
 					LastWin= UnityEngine.Random.Range(0,8);
@@ -317,14 +317,14 @@ public class scRoulette
 						}
 					}	
 	
-					UICtrl.PrjLst[3].Objlst[4].Page= Roul[LastWin].Index;//룰렛 당첨 그림넘기기
+					UICtrl.PrjLst[(int)zRoulette.Proj.MsgBox].Objlst[(int)zRoulette.OJ_MsgBox.roulette_icon].Page= Roul[LastWin].Index;//룰렛 당첨 그림넘기기
 					Debug.Log("당첨번호:"+LastWin);
 
 					// Brings the start angle back into 0 to 360 so the target stays ahead of it.
 					RotAngle%= 360;
 					
 					stpos= RotAngle;
-					this.UICtrl.PrjLst[1].Objlst[7].color = new Color(0.5f,0.5f,0.5f,1);
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.spinbutton].color = new Color(0.5f,0.5f,0.5f,1);
 					// Two full turns plus 45 degrees per slot plus one more turn; slot 2 gives
 					// 720+90+360 = 1170.
 					despos= 720+(LastWin*45)+360;
@@ -338,7 +338,7 @@ public class scRoulette
 				switch((zRoulette.OJ_MsgBox)OjIdx)
 				{
 				case zRoulette.OJ_MsgBox.SmallBt:
-					this.UICtrl.PrjLst[3].visible=false;
+					this.UICtrl.PrjLst[(int)zRoulette.Proj.MsgBox].visible=false;
 					break;
 				}
 			break;
@@ -369,9 +369,9 @@ public class scRoulette
 			Matrix4x4 SavedMatrix= GUI.matrix;
 			GUI.matrix = Matrix4x4.identity;
 			GUIUtility.RotateAroundPivot(RotAngle,new Vector2(Screen.width / 2,Screen.height / 2));
-			UICtrl.DrawObject(UICtrl.PrjLst[1].Objlst[1],Screen.width/2-256,Screen.height/2-256);
+			UICtrl.DrawObject(UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette],Screen.width/2-256,Screen.height/2-256);
 			GUI.matrix = Matrix4x4.identity;
-			UICtrl.DrawObject(UICtrl.PrjLst[1].Objlst[2],Screen.width/2-38,Screen.height/2-356);
+			UICtrl.DrawObject(UICtrl.PrjLst[(int)zRoulette.Proj.Roulette].Objlst[(int)zRoulette.OJ_Roulette.roulette_pin],Screen.width/2-38,Screen.height/2-356);
 			GUI.matrix = SavedMatrix;
 
 			break;
