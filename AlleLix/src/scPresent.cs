@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using AlleLix;
 using zPresent = AlleLix.zPresent;
+using zMainPage = AlleLix.zMainPage;
 
 
 /// <summary>
@@ -28,8 +29,8 @@ public class scPresent
 
 		// Objlst[8] shows coins and Objlst[7] shows grapes; every grant below writes to these same
 		// slots.
-		UICtrl.PrjLst[1].Objlst[8].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
-		UICtrl.PrjLst[1].Objlst[7].FileName= PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
+		UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txGold].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
+		UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txGrape].FileName= PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
 
 		zWebdata= new zWebData(OnLoadWeb,null,null);
 		//배경만들기
@@ -37,10 +38,10 @@ public class scPresent
 		{
 			for(int x=0; x<10; x++)
 			{
-				zObject obj =UICtrl.PrjLst[0].Objlst[0].Clone();
+				zObject obj =UICtrl.PrjLst[(int)zPresent.Proj.BackGround].Objlst[(int)zPresent.OJ_BackGround.bgpattern].Clone();
 				obj.x= x*64;
 				obj.y= y*64;
-				UICtrl.PrjLst[0].Objlst.Add(obj);
+				UICtrl.PrjLst[(int)zPresent.Proj.BackGround].Objlst.Add(obj);
 			}
 		}
 
@@ -49,8 +50,8 @@ public class scPresent
 
 	public void init()
 	{
-		UICtrl.PrjLst[1].Objlst[8].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
-		UICtrl.PrjLst[1].Objlst[7].FileName= PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
+		UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txGold].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
+		UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txGrape].FileName= PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
 	}
 
 	public void SetLanguage()
@@ -59,16 +60,16 @@ public class scPresent
 		switch(zLanguage.eLang)
 		{
 		case zLanguage.Language._Korean:
-			UICtrl.PrjLst[1].Objlst[1].Page=0;
+			UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.giftbox_title].Page=0;
 			break;
 		case zLanguage.Language._Japanese:
-			UICtrl.PrjLst[1].Objlst[1].Page=2;
+			UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.giftbox_title].Page=2;
 			break;
 		case zLanguage.Language._Chinese:
-			UICtrl.PrjLst[1].Objlst[1].Page=3;
+			UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.giftbox_title].Page=3;
 			break;
 		default:
-			UICtrl.PrjLst[1].Objlst[1].Page=1;
+			UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.giftbox_title].Page=1;
 			break;
 		}
 	}
@@ -102,13 +103,13 @@ public class scPresent
 					{
 						GiftText+= zLanguage.txText["cs_grape"]+" "+ ReceiveValus[0]+" , ";
 						PlayerPrefs.SetInt("GrapeCnt",PlayerPrefs.GetInt("GrapeCnt",0)+int.Parse(ReceiveValus[0]));
-						UICtrl.PrjLst[1].Objlst[7].FileName= PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
+						UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txGrape].FileName= PlayerPrefs.GetInt("GrapeCnt",0).ToString("#,0");
 					}
 					if (int.Parse(ReceiveValus[1])!=0)//코인
 					{
 						GiftText+= zLanguage.txText["cs_gold"]+" "+ ReceiveValus[1]+" , ";
 						PlayerPrefs.SetInt("GoldCnt",PlayerPrefs.GetInt("GoldCnt",0)+int.Parse(ReceiveValus[1]));
-						UICtrl.PrjLst[1].Objlst[8].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
+						UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txGold].FileName= PlayerPrefs.GetInt("GoldCnt",0).ToString("#,0");
 					}
 					if (int.Parse(ReceiveValus[2])!=0)//꼬리감옥카드
 					{
@@ -122,8 +123,8 @@ public class scPresent
 						PlayerPrefs.SetInt("TotRouletteCnt",PlayerPrefs.GetInt("TotRouletteCnt",0)+int.Parse(ReceiveValus[3]));
 					}
 					Debug.Log(GiftText);
-					this.UICtrl.PrjLst[3].Objlst[2].FileName= GiftText;
-					this.UICtrl.PrjLst[3].visible=true;
+					this.UICtrl.PrjLst[(int)zPresent.Proj.MsgBox].Objlst[(int)zPresent.OJ_MsgBox.txText].FileName= GiftText;
+					this.UICtrl.PrjLst[(int)zPresent.Proj.MsgBox].visible=true;
 
 				}
 				// Runs only when the status is not "0", so the inbox is asked to refresh only
@@ -151,8 +152,8 @@ public class scPresent
 	{
 		// -1 or an index past the list gives 0, which is also the value passed by "receive all".
 		if (index==-1) return 0;
-		if (UICtrl.PrjLst[2].Objlst.Count<=index) return 0;
-		return UICtrl.GroupLst[UICtrl.PrjLst[2].Objlst[index].index].Objlst[4].Tag;
+		if (UICtrl.PrjLst[(int)zPresent.Proj.PresentScroll].Objlst.Count<=index) return 0;
+		return UICtrl.GroupLst[UICtrl.PrjLst[(int)zPresent.Proj.PresentScroll].Objlst[index].index].Objlst[(int)zPresent.GP_ScrollItem.btGifts].Tag;
 	}
 
 	void onScrollButtonClick(int PrjIdx,int index,int x,int y)
@@ -161,9 +162,9 @@ public class scPresent
 		// repeated taps.
 		if(zWebdata.RunCnt!=0)return;
 		int OjIdx;
-		if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[0].Objlst,x,y,out OjIdx,true,zAttrib.aButton))
+		if (UICtrl.GetObjectFromPosition(UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Objlst,x,y,out OjIdx,true,zAttrib.aButton))
 		{
-			if (OjIdx==4)
+			if (OjIdx==(int)zPresent.GP_ScrollItem.btGifts)
 			{
 				main.GiftReceive(GetPresentIndex(index));
 			}
@@ -174,15 +175,15 @@ public class scPresent
 	{
 		// The scroll list is rebuilt from scratch each time, so the old one is removed before
 		// adding it again.
-		if (UICtrl.ScrollCtr.Scrolls.ContainsKey(1))
+		if (UICtrl.ScrollCtr.Scrolls.ContainsKey((int)zPresent.Proj.Presents))
 		{
-			UICtrl.ScrollCtr.RemoveScroll(1,true);
+			UICtrl.ScrollCtr.RemoveScroll((int)zPresent.Proj.Presents,true);
 		}
-		UICtrl.PrjLst[2].Objlst.Clear();		
-		UICtrl.ScrollCtr.AddScroll(1,UICtrl.PrjLst[1].Objlst[5].rect,UICtrl.GroupLst[0].Width,90,false);
+		UICtrl.PrjLst[(int)zPresent.Proj.PresentScroll].Objlst.Clear();		
+		UICtrl.ScrollCtr.AddScroll((int)zPresent.Proj.Presents,UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.rtPresentScroll].rect,UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Width,90,false);
 		// The badge on the main menu counts every stored entry, including expired ones skipped
 		// below.
-		main.UICtrl.PrjLst[0].Objlst[9].FileName= PItems.Count.ToString();
+		main.UICtrl.PrjLst[(int)zMainPage.Proj.Channel].Objlst[(int)zMainPage.OJ_Channel.MessageCnt].FileName= PItems.Count.ToString();
 		foreach(string Str in PItems)
 		{
 			string[] vs=Str.Split(new char[]{','});
@@ -201,56 +202,56 @@ public class scPresent
 			// "40Min".
 			if (ts.Days >=1 )
 			{
-				UICtrl.GroupLst[0].Objlst[1].FileName= ts.Days +"Day";
+				UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Objlst[(int)zPresent.GP_ScrollItem.txDay].FileName= ts.Days +"Day";
 			}
 			else if (ts.Hours >=1 )
 			{
-				UICtrl.GroupLst[0].Objlst[1].FileName= ts.Hours +"Hour";
+				UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Objlst[(int)zPresent.GP_ScrollItem.txDay].FileName= ts.Hours +"Hour";
 			}
 			else 
 			{
-				UICtrl.GroupLst[0].Objlst[1].FileName= ts.Minutes +"Min";
+				UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Objlst[(int)zPresent.GP_ScrollItem.txDay].FileName= ts.Minutes +"Min";
 			}
 
 			// GroupLst[0] stays as the template; each row is a clone appended at the end, which
 			// Count-1 then addresses.
-			UICtrl.GroupLst.Add(UICtrl.GroupLst[0].Clone(null));
-			UICtrl.AddGroupObj(UICtrl.PrjLst[2].Objlst,UICtrl.GroupLst.Count-1,
+			UICtrl.GroupLst.Add(UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Clone(null));
+			UICtrl.AddGroupObj(UICtrl.PrjLst[(int)zPresent.Proj.PresentScroll].Objlst,UICtrl.GroupLst.Count-1,
 			                   "nn", "nn",0, 0,
-			                   UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height,true);
+			                   UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Width, UICtrl.GroupLst[(int)zPresent.Group.ScrollItem].Height,true);
 			
-			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[7].FileName= vs[4];
-			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[5].Page= int.Parse(vs[5]);
+			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.txCnt].FileName= vs[4];
+			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.icons].Page= int.Parse(vs[5]);
 			// The gift id is stored on the claim button as its tag.
-			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[4].Tag= int.Parse(vs[0]);
+			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.btGifts].Tag= int.Parse(vs[0]);
 			string MsgHeader= string.Empty;
 			// Field 6 picks the icon and the reward name; any other value leaves the header empty.
 			switch(int.Parse(vs[6]))
 			{
 			case 1:
-				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[4].Page= 4;
+				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.btGifts].Page= 4;
 				MsgHeader= zLanguage.txText["cs_grape"];
 				break;
 			case 2:
-				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[4].Page= 6;
+				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.btGifts].Page= 6;
 				MsgHeader= zLanguage.txText["cs_gold"];
 				break;
 			case 3:
-				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[4].Page= 5;
+				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.btGifts].Page= 5;
 				MsgHeader= zLanguage.txText["cs_tail"];
 				break;
 			case 4:
-				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[4].Page= 8;
+				UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.btGifts].Page= 8;
 				MsgHeader= zLanguage.txText["cs_Spin"];
 				break;
 			}
 
-			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[2].FileName= 
+			UICtrl.GroupLst[UICtrl.GroupLst.Count-1].Objlst[(int)zPresent.GP_ScrollItem.txDetail].FileName= 
 			string.Format (zLanguage.txText["gb_giftmessage"],vs[1],
 			               MsgHeader+"("+vs[4]+")");
 
 		}
-		UICtrl.ScrollCtr.AddScrollItems(1,ref UICtrl.PrjLst[2].Objlst); //오브잭트를 스크롤리스트에 추가합니다.
+		UICtrl.ScrollCtr.AddScrollItems((int)zPresent.Proj.Presents,ref UICtrl.PrjLst[(int)zPresent.Proj.PresentScroll].Objlst); //오브잭트를 스크롤리스트에 추가합니다.
 	}
 
 	void onPrjDrawFinish(int PrjIdx)
@@ -270,8 +271,8 @@ public class scPresent
 	{
 		// The life count and the timer text are refreshed every frame, even while a request is
 		// running.
-		this.UICtrl.SetNumberCenter(1,10,this.main.zPlayTime.TimeCnt,3,17);
-		UICtrl.PrjLst[1].Objlst[9].FileName=this.main.zPlayTime.TimeStr;
+		this.UICtrl.SetNumberCenter((int)zPresent.Proj.Presents,(int)zPresent.OJ_Presents.NUM01,this.main.zPlayTime.TimeCnt,3,17);
+		UICtrl.PrjLst[(int)zPresent.Proj.Presents].Objlst[(int)zPresent.OJ_Presents.txTailTime].FileName=this.main.zPlayTime.TimeStr;
 		if(zWebdata.RunCnt!=0)return;
 		int Prjidx,OjIdx;
 		if(UICtrl.GetObjectFromPosition(out Prjidx,out OjIdx,true,true,zAttrib.aButton))
@@ -283,7 +284,7 @@ public class scPresent
 				switch((zPresent.OJ_MsgBox)OjIdx)
 				{
 				case zPresent.OJ_MsgBox.SmallBt:
-					UICtrl.PrjLst[3].visible= false;
+					UICtrl.PrjLst[(int)zPresent.Proj.MsgBox].visible= false;
 					break;
 				}
 				break;
