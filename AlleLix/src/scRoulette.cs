@@ -303,7 +303,7 @@ public class scRoulette
 						}
 					}
 					LastWin= UnityEngine.Random.Range(0,8);
-					if (!PaidWithGrape)//무료가 아님
+					if (!PaidWithGrape)
 					{
 						// A spin paid with a spin counter can never land on slots 3 or 4, the
 						// grape prizes; only grape-paid spins can win them.
