@@ -106,42 +106,42 @@ public class scItemReady : MonoBehaviour
 		}
 		else // 아이템샵일때
 		{
-			UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[26].Page = index;
+			UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.itemdetail].Page = index;
 			switch( index )
 			{
 				case (int)eItemType.SpeedDown:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_speeddown" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_speeddown_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_speeddown" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_speeddown_ex" ];
 				break;
 			
 				case (int)eItemType.JackpotTime:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_fivesecond" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_fivesecond_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_fivesecond" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_fivesecond_ex" ];
 				break;
 
 				case (int)eItemType.TwoGold:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_coindouble" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_coindouble_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_coindouble" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_coindouble_ex" ];
 				break;
 
 				case (int)eItemType.TenGold:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_golddecuple" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_golddecuple_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_golddecuple" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_golddecuple_ex" ];
 				break;
 
 				case (int)eItemType.FreeRed:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_noredcoin" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_noredcoin_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_noredcoin" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_noredcoin_ex" ];
 				break;
 
 				case (int)eItemType.Long500m:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_500m" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_500m_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_500m" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_500m_ex" ];
 				break;
 				
 				case (int)eItemType.Long1500m:
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[27].FileName = zLanguage.txText[ "item_1500m" ];
-					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[28].FileName = zLanguage.txText[ "item_1500m_ex" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txSelectItem].FileName = zLanguage.txText[ "item_1500m" ];
+					UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txItemDetail].FileName = zLanguage.txText[ "item_1500m_ex" ];
 				break;
 
 			}			
@@ -228,7 +228,7 @@ public class scItemReady : MonoBehaviour
 			}					
 			
 			gTotPrice += ItemPrice[index];
-			UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[18].FileName = gTotPrice.ToString( "#,0" );
+			UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txTotPay].FileName = gTotPrice.ToString( "#,0" );
 			
 			// From here on i is the slot index chosen by the loop above, and the same i picks the
 			// slot icon (i), the stack marker (4+i) and the count display (8+i) in the BuyItem
@@ -240,14 +240,14 @@ public class scItemReady : MonoBehaviour
 			
 			if( ItemLst[i] == (int)eItemType.SpeedDown || ItemLst[i] == (int)eItemType.JackpotTime )
 			{
-				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[4+i].visible = true;
-				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[8+i].Page = ItemsInfo[index];
-				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[8+i].visible = true;
+				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.ImgX01+i].visible = true;
+				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.NUM01+i].Page = ItemsInfo[index];
+				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.NUM01+i].visible = true;
 			}
 			else
 			{				
-				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[4+i].visible = false;
-				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[8+i].visible = false;
+				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.ImgX01+i].visible = false;
+				UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.NUM01+i].visible = false;
 			}
 		}
 	} // void onScrollButtonClick( int PrjIdx, int index, int x, int y )
