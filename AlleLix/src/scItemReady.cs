@@ -453,7 +453,7 @@ public class scItemReady : MonoBehaviour
 	{	
 		if( UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].visible )
 		{
-			for( int i=5; i<=14; i++ )
+			for( int i=(int)zItemStart.OJ_LevelUP.star01; i<=(int)zItemStart.OJ_LevelUP.star10; i++ )
 			{
 				UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].Objlst[i].RotAngle ++;	
 			}
@@ -461,14 +461,14 @@ public class scItemReady : MonoBehaviour
 	
 		if( AllGet ) // 보너스 열쇠를 다 얻으면 ...
 		{
-			zBub.Action( (int)zItemStart.Proj.GameReady, 19, true, 1, 500 );
+			zBub.Action( (int)zItemStart.Proj.GameReady, (int)zItemStart.OJ_GameReady.present, true, 1, 500 );
 		}
 
 		zBub.Update( );
 		zPlayTime.Update( );
 
-		UICtrl.SetNumberCenter( (int)zItemStart.Proj.GameReady, 12, zPlayTime.TimeCnt, 3, 17 );
-		UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[15].FileName = zPlayTime.TimeStr;
+		UICtrl.SetNumberCenter( (int)zItemStart.Proj.GameReady, (int)zItemStart.OJ_GameReady.NUM1, zPlayTime.TimeCnt, 3, 17 );
+		UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.TailTime].FileName = zPlayTime.TimeStr;
 			
 		// The UI keeps animating and counting while a scene loads, but clicks are ignored, so a
 		// second scene load cannot begin.
@@ -552,7 +552,7 @@ public class scItemReady : MonoBehaviour
 							if( ( PlayerPrefs.GetInt( "GrapeCnt", 0 ) - CharPrice[NowSelectChar] ) >= 0 ) // 포도가 충분함
 							{
 								PlayerPrefs.SetInt( "GrapeCnt", PlayerPrefs.GetInt( "GrapeCnt" ) - CharPrice[NowSelectChar] );
-								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[17].FileName = PlayerPrefs.GetInt( "GrapeCnt", 0 ).ToString( "#,0" );
+								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txGr].FileName = PlayerPrefs.GetInt( "GrapeCnt", 0 ).ToString( "#,0" );
 								
 								string[] txt = PlayerPrefs.GetString( zUtil.Base64Encode( "ChLevel" ) ).Split(',');
 								txt[NowSelectChar] = "1";
@@ -596,10 +596,10 @@ public class scItemReady : MonoBehaviour
 							}
 							else
 							{							
-								UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].Objlst[4].FileName = "Level " + ( nl + 1 ).ToString( );
+								UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].Objlst[(int)zItemStart.OJ_LevelUP.txLevel].FileName = "Level " + ( nl + 1 ).ToString( );
 								UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].visible = true;
 								PlayerPrefs.SetInt( "GoldCnt", PlayerPrefs.GetInt( "GoldCnt" ) - ( nl * 100 ) );
-								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[16].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
+								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txGold].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
 								txt2[NowSelectChar] = ( nl + 1 ).ToString( );
 							
 								string str2 = string.Empty;
@@ -640,42 +640,42 @@ public class scItemReady : MonoBehaviour
 							switch( Random.Range( 0,4 ) )
 							{
 								case 0:
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[3].Page = 6;
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.gifts].Page = 6;
 									// Random.Range with int bounds leaves out the upper bound, so
 									// gold is 200 to 800 in steps of 100, and tickets and roulette
 									// spins are 1 to 5.
 									int ng = Random.Range( 2,9 ) * 100;
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[6].FileName = ng.ToString( );
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.txCnt].FileName = ng.ToString( );
 									PlayerPrefs.SetInt( "GoldCnt", PlayerPrefs.GetInt( "GoldCnt" ) + ng );
-									UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[16].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
+									UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txGold].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
 								break;
 								
 								case 1:
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[3].Page = 8;
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.gifts].Page = 8;
 									int nr = Random.Range( 1,6 );
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[6].FileName = nr.ToString( );
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.txCnt].FileName = nr.ToString( );
 									PlayerPrefs.SetInt( "TotRouletteCnt", PlayerPrefs.GetInt( "TotRouletteCnt" ) + nr );
 								break;
 								
 								case 2:
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[3].Page = 5;
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.gifts].Page = 5;
 									int nt = Random.Range( 1,6 );
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[6].FileName = nt.ToString( );
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.txCnt].FileName = nt.ToString( );
 									zPlayTime.AddTailCnt( nt );									
 								break;
 								
 								case 3:
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[3].Page = 4;
-									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[6].FileName = "1";
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.gifts].Page = 4;
+									UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].Objlst[(int)zItemStart.OJ_GetPresent.txCnt].FileName = "1";
 									PlayerPrefs.SetInt( "GrapeCnt", PlayerPrefs.GetInt( "GrapeCnt" ) + 1 );
-									UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[17].FileName = PlayerPrefs.GetInt( "GrapeCnt", 0 ).ToString( "#,0" );
+									UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txGr].FileName = PlayerPrefs.GetInt( "GrapeCnt", 0 ).ToString( "#,0" );
 								break;
 							}
 							
 							PlayerPrefs.SetString( "PresentGet", "0,0,0,0,0,0,0," );
 							for( int i=0; i<7; i++ )
 							{							
-								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[12+i].Page = 7;						
+								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.foxtail_letter01+i].Page = 7;						
 							}
 							UICtrl.PrjLst[(int)zItemStart.Proj.GetPresent].visible = true;
 							AllGet = false;
@@ -700,13 +700,13 @@ public class scItemReady : MonoBehaviour
 							{
 								if( VungleAndroid.isVideoAvailable() )
 								{
-									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[7].visible = true;
-									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[8].visible = true;
+									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[(int)zItemStart.OJ_BuyWin.btAdv].visible = true;
+									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[(int)zItemStart.OJ_BuyWin.txAdv].visible = true;
 								}
 								else
 								{
-									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[7].visible = false;
-									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[8].visible = false;
+									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[(int)zItemStart.OJ_BuyWin.btAdv].visible = false;
+									UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].Objlst[(int)zItemStart.OJ_BuyWin.txAdv].visible = false;
 								}
 								
 								UICtrl.PrjLst[(int)zItemStart.Proj.BuyWin].visible = true;
@@ -762,9 +762,9 @@ public class scItemReady : MonoBehaviour
 								ItemsInfo[UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[index].Page] = 0;
 								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[index].Page = 7;
 								ItemLst[index] = 7;
-								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[4+index].visible = false;
-								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[8+index].visible = false;
-								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[18].FileName = gTotPrice.ToString( "#,0" );	
+								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.ImgX01+index].visible = false;
+								UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.NUM01+index].visible = false;
+								UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txTotPay].FileName = gTotPrice.ToString( "#,0" );	
 							}
 						break;
 					}
