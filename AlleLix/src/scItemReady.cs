@@ -360,7 +360,7 @@ public class scItemReady : MonoBehaviour
 		
 		// The level-up effect pieces rotate about their centers, and Update turns them one degree
 		// per frame while the window is shown.
-		for( int i=5; i<=14; i++ )
+		for( int i=(int)zItemStart.OJ_LevelUP.star01; i<=(int)zItemStart.OJ_LevelUP.star10; i++ )
 		{
 			UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].Objlst[i].RotOffect = new Vector2( UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].Objlst[i].width/2,UICtrl.PrjLst[(int)zItemStart.Proj.LevelUP].Objlst[i].height/2 );
 		}
@@ -381,19 +381,19 @@ public class scItemReady : MonoBehaviour
 			{
 				if( int.Parse( gftxt[i] ) == 1 ) // 이미 받았음 present index = 0 ~ 6까지
 				{
-					UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[12+i].Page = i;
+					UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.foxtail_letter01+i].Page = i;
 				}
 				else // 안 받았음
 				{
-					UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[12+i].Page = 7;
+					UICtrl.PrjLst[(int)zItemStart.Proj.BuyItem].Objlst[(int)zItemStart.OJ_BuyItem.foxtail_letter01+i].Page = 7;
 					AllGet = false;
 				}
 			}
 		}
 		zPlayTime = new scPlayTimeCheck( );
 		
-		UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[16].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
-		UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[17].FileName = PlayerPrefs.GetInt( "GrapeCnt", 0 ).ToString( "#,0" );
+		UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txGold].FileName = PlayerPrefs.GetInt( "GoldCnt", 0 ).ToString( "#,0" );
+		UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.txGr].FileName = PlayerPrefs.GetInt( "GrapeCnt", 0 ).ToString( "#,0" );
 		
 		sLoading = new scLoading( MainSkin );
 		
@@ -402,7 +402,7 @@ public class scItemReady : MonoBehaviour
 		{
 			for( int x=0; x<10; x++ )
 			{
-				zObject obj = UICtrl.PrjLst[(int)zItemStart.Proj.BackGround].Objlst[0].Clone( );
+				zObject obj = UICtrl.PrjLst[(int)zItemStart.Proj.BackGround].Objlst[(int)zItemStart.OJ_BackGround.bgpattern].Clone( );
 				obj.x = x*64;
 				obj.y = y*64;			
 				UICtrl.PrjLst[(int)zItemStart.Proj.BackGround].Objlst.Add( obj );
@@ -410,11 +410,11 @@ public class scItemReady : MonoBehaviour
 		}
 		
 		// 아이템 구매 부분의 스크롤 생성
-		UICtrl.ScrollCtr.AddScroll( (int)zItemStart.Proj.GameReady, UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[9].rect, 
-		(int)UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[10].width, (int)UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[10].height, true );
+		UICtrl.ScrollCtr.AddScroll( (int)zItemStart.Proj.GameReady, UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.rtItemSelect].rect, 
+		(int)UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.Scroll_Item].width, (int)UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.Scroll_Item].height, true );
 		for( int i=0; i<7; i++ )
 		{
-			zObject obj = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[10].Clone( );
+			zObject obj = UICtrl.PrjLst[(int)zItemStart.Proj.GameReady].Objlst[(int)zItemStart.OJ_GameReady.Scroll_Item].Clone( );
 			obj.Page = i;
 			UICtrl.PrjLst[(int)zItemStart.Proj.ItemScroll].Objlst.Add( obj );
 		}
@@ -424,20 +424,20 @@ public class scItemReady : MonoBehaviour
 		UICtrl.PrjLst[(int)zItemStart.Proj.ItemScroll].Objlst.Clear( );
 		
 		// 캐릭터 구매 부분 스크롤 생성
-		UICtrl.ScrollCtr.AddScroll( (int)zItemStart.Proj.CharWin, UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[6].rect, 
-		UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, true );		
+		UICtrl.ScrollCtr.AddScroll( (int)zItemStart.Proj.CharWin, UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.rtScroll].rect, 
+		UICtrl.GroupLst[(int)zItemStart.Group.CharItem].Width, UICtrl.GroupLst[(int)zItemStart.Group.CharItem].Height, true );		
 		for( int i=0; i<6; i++ )
 		{
-			zGroup obj = UICtrl.GroupLst[0].Clone( );				
+			zGroup obj = UICtrl.GroupLst[(int)zItemStart.Group.CharItem].Clone( );				
 			UICtrl.GroupLst.Add( obj );
 			
-			obj.Objlst[3].FileName = "Lv. 1";
-			obj.Objlst[5].FileName = zLanguage.txText[ "char_name"+i ];
+			obj.Objlst[(int)zItemStart.GP_CharItem.txLevel].FileName = "Lv. 1";
+			obj.Objlst[(int)zItemStart.GP_CharItem.txName].FileName = zLanguage.txText[ "char_name"+i ];
 			
-			obj.Objlst[1].Page = i;
+			obj.Objlst[(int)zItemStart.GP_CharItem.SelectChar].Page = i;
 
 			UICtrl.AddGroupObj( UICtrl.PrjLst[(int)zItemStart.Proj.ItemScroll].Objlst, UICtrl.GroupLst.Count-1, "nn","nn", 0, 0,
-					UICtrl.GroupLst[0].Width, UICtrl.GroupLst[0].Height, true );			
+					UICtrl.GroupLst[(int)zItemStart.Group.CharItem].Width, UICtrl.GroupLst[(int)zItemStart.Group.CharItem].Height, true );			
 		}
 		UICtrl.ScrollCtr.AddScrollItems( (int)zItemStart.Proj.CharWin, ref UICtrl.PrjLst[(int)zItemStart.Proj.ItemScroll].Objlst );		
 		
@@ -445,8 +445,8 @@ public class scItemReady : MonoBehaviour
 		// shown comes from NowSelectChar's old value (0 on first start).
 		InitLevel(PlayerPrefs.GetInt("CharStyle"));
 		NowSelectChar = PlayerPrefs.GetInt("CharStyle",0);
-		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[8].FileName = zLanguage.txText[ "ch_Effect" ] + " : " + zLanguage.txText[ "char_Eff" + PlayerPrefs.GetInt("CharStyle",0).ToString( ) ];
-		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[7].FileName = zLanguage.txText[ "char_exp" + PlayerPrefs.GetInt("CharStyle",0).ToString( ) ];
+		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txEffect].FileName = zLanguage.txText[ "ch_Effect" ] + " : " + zLanguage.txText[ "char_Eff" + PlayerPrefs.GetInt("CharStyle",0).ToString( ) ];
+		UICtrl.PrjLst[(int)zItemStart.Proj.CharWin].Objlst[(int)zItemStart.OJ_CharWin.txCharDetail].FileName = zLanguage.txText[ "char_exp" + PlayerPrefs.GetInt("CharStyle",0).ToString( ) ];
 	}
 	
 	void Update () 
